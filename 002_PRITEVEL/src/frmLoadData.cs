@@ -212,10 +212,10 @@ namespace PRITEVEL
                     }
                 }
             }
-            // If the text is not an integer, this throws before Close, and the dialog stays open.
+            // If the text is not an integer, this throws before the dialog closes, and it stays open.
             SamplingFs = int.Parse(txtFs.Text);
 
-            this.Close();
+            DialogResult = DialogResult.OK;
         }
 
         private void frmLoadData_Load(object sender, EventArgs e)

@@ -7,13 +7,7 @@ using System.Windows.Forms;
 using NMath;
 using EXControls;
 using ZedGraph;
-using OSIsoft.AF.Asset;
-using OSIsoft.AF.Data;
-using OSIsoft.AF.PI;
-using OSIsoft.AF.Time;
-using OSIsoft.AF;
 using Microsoft.VisualBasic;
-using PIServerRetrieve;
 using System.Data.Odbc;
 #endregion
 

@@ -3,19 +3,55 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.IO;
 using System.Windows.Forms;
 using ZedGraph;
 using CenterSpace.NMath.Core;
 using System.Drawing.Drawing2D;
-using PIConnection;
 using Microsoft.VisualBasic;
 using System.Data.SqlClient;
-using PALs_Connection;
 namespace PRITEVEL
 {
     public partial class frmMain : Form
 
     {
+        private void SetupFreqPlot(ZedGraphControl zgc)
+        {
+            zgc.GraphPane.CurveList.Clear();
+            CreateGraph(zgc, null, "Frequency Estimates", "Time (sec)", "Frequency (Hz)");
+            zgc.Refresh();
+        }
+
+        private void SetupDampPlot(ZedGraphControl zgc)
+        {
+            zgc.GraphPane.CurveList.Clear();
+            CreateGraph(zgc, null, "Damping Ratio Estimates", "Time (sec)", "Damping Ratio (%)");
+            zgc.Refresh();
+        }
+
+        /// <summary>
+        /// Shows an axis value (seconds after start_timeDTS) as a clock time.
+        /// </summary>
+        private string axiscustomlabel(GraphPane pane, Axis axis, double val, int index)
+        {
+            if (double.IsNaN(val))
+                return index.ToString();
+            return "\r\n" + start_timeDTS.AddSeconds(val).ToString("HH:mm:ss");
+        }
+
+        /// <summary>
+        /// Reads settingsFDD.stg (window, modes, confidence %, MP_TH %, refresh) into the FDD fields.
+        /// </summary>
+        public void LoadParam()
+        {
+            string[] lines = File.ReadAllLines(".\\settingsFDD.stg");
+            WindowLength = double.Parse(lines[0]);
+            MaximumModeNumber = int.Parse(lines[1]);
+            MinConfi = double.Parse(lines[2]) / 100.0;
+            MP_TH = double.Parse(lines[3]) / 100.0;
+            RepeatTimeFDD = double.Parse(lines[4]);
+        }
+
         private void CreateGraph(ZedGraphControl zgc, List<PointPairList> yvalues, string title, string xlabel, string ylabel)
         {
             GraphPane myPane = zgc.GraphPane;

@@ -63,17 +63,19 @@ namespace PRITEVEL
         private List<List<List<double>>> Complete_dom_MSM_List = new List<List<List<double>>>();
         private List<List<List<double>>> Complete_dom_MSA_List = new List<List<List<double>>>();
         private List<TextBox> TotalErrorList = new List<TextBox>();
-        public static List<DoubleMatrix> All_Data = new List<DoubleMatrix>();
-        public static List<double> All_EventThresholds = new List<double>();
-        public static List<double[]> All_Events = new List<double[]>();
-        public static List<List<double>> MS_M_List = new List<List<double>>();
-        public static List<List<double>> MS_A_List = new List<List<double>>();
-        public static List<EXListView> lstAlgorithms = new List<EXListView>();
 
         private void cmdCFG_Click(object sender, EventArgs e)
         {
             frmLoadDatacfg f = new frmLoadDatacfg();
             f.ShowDialog();
+            ShowLoadedData(f);
+        }
+
+        /// <summary>
+        /// Adds the signals that a loader dialog closed with OK on to the signal list.
+        /// </summary>
+        private void ShowLoadedData(frmLoadDatacfg f)
+        {
             if (f.DialogResult == DialogResult.OK)
             {
                 try

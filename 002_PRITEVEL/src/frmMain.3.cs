@@ -9,11 +9,7 @@ using ZedGraph;
 using CenterSpace.NMath.Core;
 using static PRITEVEL.CommonModule;
 using Microsoft.VisualBasic;
-using PIServerRetrieve;
-using OSIsoft.AF.Data;
-using OSIsoft.AF.PI;
 using static PRITEVEL.ModelAnalysisEngine;
-using static PRITEVEL.NormalizationMethod;
 using System.Threading.Tasks;
 
 namespace PRITEVEL
@@ -107,7 +103,7 @@ namespace PRITEVEL
                     CommonModule.DataPreprocess(ref data, dataPointNum, channelNum, chkRmvMean.Checked, chkNormalize.Checked, chkDetrend.Checked, out Max_Abs, out DC_Values);
                     Max_Values = Max_Abs;
                     // This snapshot holds the preprocessed data, not the raw data.
-                    this.form2data = (DoubleMatrix)data.Clone();
+                    form2data = (DoubleMatrix)data.Clone();
                     bool flag_dom_found = false;
                     DoubleComplexVector domainSeries = new DoubleComplexVector(512);
                     DoubleMatrix outputAmplitude = new DoubleMatrix();
@@ -148,7 +144,7 @@ namespace PRITEVEL
                     // window length in seconds.
                     for (int idx = 0; idx < method_count; idx++)
                     {
-                        int en = this.Engines[idx];
+                        int en = Engines[idx];
                         switch (en)
                         {
                             case 0: // Prony
@@ -181,7 +177,7 @@ namespace PRITEVEL
                         flag_dom_found = false;
                         reconstructedData = new DoubleMatrix(data.Rows, data.Cols);
                         e_radial = new DoubleVector(dataPointNum);
-                        int en = this.Engines[idx];
+                        int en = Engines[idx];
 
                         bool success = false;
                         if (en == 0)
@@ -266,10 +262,10 @@ namespace PRITEVEL
 
                                 // The list for this engine is rebuilt for each window, and its
                                 // columns are added again after Clear.
-                                this.lstAlgorithms[en].Clear();
-                                this.lstAlgorithms[en].Columns.Add("Frequency (Hz)", 90);
-                                this.lstAlgorithms[en].Columns.Add("Damping (%)", 80);
-                                this.lstAlgorithms[en].Columns.Add("Relative Energy (%)", 110);
+                                lstAlgorithms[en].Clear();
+                                lstAlgorithms[en].Columns.Add("Frequency (Hz)", 90);
+                                lstAlgorithms[en].Columns.Add("Damping (%)", 80);
+                                lstAlgorithms[en].Columns.Add("Relative Energy (%)", 110);
                                 for (int num = 0; num < outputFrequency.Length; num++)
                                 {
                                     EXControls.EXListViewItem item = new EXControls.EXListViewItem();
@@ -339,12 +335,18 @@ namespace PRITEVEL
                                 }
                                 // reconstructedDataList grows by one matrix for each successful
                                 // method in each window.
-                                this.reconstructedDataList.Add(reconstructedData);
+                                reconstructedDataList.Add(reconstructedData);
                                 form2reconstructedData[en] = (DoubleMatrix)reconstructedData.Clone();
                                 e_data = new DoubleMatrix(data.Rows, data.Cols);
 
-                                // The delegate ap runs once per mode index. It is expected to fill
-                                // e_data, which was freshly zeroed just above and is summed below.
+                                // The delegate ap runs once per mode index. It fills e_data, which
+                                // was freshly zeroed just above and is summed below.
+                                Action<int> ap = mode_num =>
+                                {
+                                    for (int i = 0; i < e_data.Rows; i++)
+                                        for (int j = 0; j < e_data.Cols; j++)
+                                            e_data[i, j] = Math.Abs(data[i, j] - reconstructedData[i, j]);
+                                };
                                 Parallel.For(0, outputFrequency.Length, ap);
 
                                 double totalError = 0;
@@ -354,7 +356,7 @@ namespace PRITEVEL
                                     {
                                         // Channel_Errors is indexed by engine id and accumulates
                                         // across windows, since it is not cleared here.
-                                        this.Channel_Errors[Engines[idx]][ch] = this.Channel_Errors[Engines[idx]][ch] + Math.Pow(e_data[ch, ptNum], 2);
+                                        Channel_Errors[Engines[idx]][ch] = Channel_Errors[Engines[idx]][ch] + Math.Pow(e_data[ch, ptNum], 2);
                                         // e_radial[pt] is the squared error summed over channels
                                         // at one sample. totalError is its sum over the window.
                                         e_radial[ptNum] = e_radial[ptNum] + Math.Pow(e_data[ch, ptNum], 2);
@@ -774,9 +776,9 @@ namespace PRITEVEL
                                         ppl.Add(sum_amp[ch] * Math.Cos(sum_arg[ch]), sum_amp[ch] * Math.Sin(sum_arg[ch]));
                                         LineItem myCurve;
                                         if (ch == indx)
-                                            myCurve = plotModeShape.GraphPane.AddCurve("", ppl, this.ColorList[1], SymbolType.Circle);
+                                            myCurve = plotModeShape.GraphPane.AddCurve("", ppl, ColorList[1], SymbolType.Circle);
                                         else
-                                            myCurve = plotModeShape.GraphPane.AddCurve("", ppl, this.ColorList[2], SymbolType.Circle);
+                                            myCurve = plotModeShape.GraphPane.AddCurve("", ppl, ColorList[2], SymbolType.Circle);
                                         myCurve.Symbol.Size = 20;
                                         myCurve.Line.Width = 4;
                                     }

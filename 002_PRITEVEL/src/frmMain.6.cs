@@ -68,7 +68,7 @@ namespace PRITEVEL
                 List<double> thresholds = new List<double>();
                 DoubleMatrix data = new DoubleMatrix(channelNum, dataPointNum);
 
-                this.PMUs = PMU;
+                PMUs = PMU;
 
                 #region =================== Gather Selected Datasets into a nx(m*N) matrix ===================
                 // k counts only checked channels. Rows of data and entries of thresholds therefore
@@ -146,8 +146,8 @@ namespace PRITEVEL
                     // The label is window end plus start_time and Time_Bias, less one second. For
                     // example, window_count 3, stepsize 1, window 10 and the other terms at 0 give
                     // 00:00:12.
-                    CommonModule.WriteToLogfile("Possible event detected @ " + TimeSpan.FromSeconds(window_count * stepsize + window + start_time + this.Time_Bias - 1).ToString(@"hh\:mm\:ss") + " in channels: " + msg, false);
-                    WritetoexList(lstReport, "Possible event detected @ " + TimeSpan.FromSeconds(window_count * stepsize + window + start_time + this.Time_Bias - 1).ToString(@"hh\:mm\:ss") + " in channels: " + msg);
+                    CommonModule.WriteToLogfile("Possible event detected @ " + TimeSpan.FromSeconds(window_count * stepsize + window + start_time + Time_Bias - 1).ToString(@"hh\:mm\:ss") + " in channels: " + msg, false);
+                    WritetoexList(lstReport, "Possible event detected @ " + TimeSpan.FromSeconds(window_count * stepsize + window + start_time + Time_Bias - 1).ToString(@"hh\:mm\:ss") + " in channels: " + msg);
                 }
                 #endregion
 
@@ -182,7 +182,7 @@ namespace PRITEVEL
             }
             EndOfWhile();
 
-            textBox1.Text = TimeSpan.FromSeconds(window_count * stepsize + window + start_time + this.Time_Bias - 1).ToString(@"hh\:mm\:ss");
+            textBox1.Text = TimeSpan.FromSeconds(window_count * stepsize + window + start_time + Time_Bias - 1).ToString(@"hh\:mm\:ss");
             // Wall-clock time elapsed since time0.
             textBox2.Text = (DateTime.Now - time0).ToString(@"hh\:mm\:ss");
         }
@@ -240,7 +240,7 @@ namespace PRITEVEL
                     for (int i = 0; i < 5; i++)
                         form2reconstructedData.Add(new DoubleMatrix(channelNum, dataPointNum));
 
-                    this.PMUs = PMU;
+                    PMUs = PMU;
 
                     #region =================== Gather Selected Datasets into a nx(m*N) matrix ===================
                     int row = 0;
@@ -606,7 +606,7 @@ namespace PRITEVEL
 
                         textBox2.Text = (DateTime.Now - time0).ToString(@"hh\:mm\:ss");
                     }
-                    textBox1.Text = TimeSpan.FromSeconds(window_count * stepsize + window + start_time + this.Time_Bias - 1).ToString(@"hh\:mm\:ss");
+                    textBox1.Text = TimeSpan.FromSeconds(window_count * stepsize + window + start_time + Time_Bias - 1).ToString(@"hh\:mm\:ss");
                     #endregion
 
                     #region Sort Channel Errors from Min to Max

@@ -8,17 +8,8 @@ using EXControls;
 using CenterSpace.NMath.Core;
 using CenterSpace.NMath.Matrix;
 using CenterSpace.NMath.Analysis;
-using OSIsoft.AF.Analysis;
-using OSIsoft.AF.Asset;
-using OSIsoft.AF.PI;
-using OSIsoft.AF.Data;
-using OSIsoft.AF.Time;
-using OSIsoft.AF.Search;
-using omsLib;
 using System.Drawing.Drawing2D;
-using PRITEVEL.Properties;
 using System.Linq;
-using OSIsoft.AF;
 namespace PRITEVEL
 {
     /// <summary>
@@ -427,7 +418,7 @@ namespace PRITEVEL
 
         private void cmdAutomaticMS_Click(object sender, EventArgs e) 
         {
-            frmModeShapesPlot f = new frmModeShapesPlot();
+            Display.Display_ModeShape f = new Display.Display_ModeShape();
             f.ShowDialog();
             if (f.DialogResult != DialogResult.OK)
                 return;

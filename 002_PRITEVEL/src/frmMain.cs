@@ -16,6 +16,24 @@ namespace PRITEVEL
 {
     public partial class frmMain : System.Windows.Forms.Form
     {
+        public frmMain()
+        {
+            InitializeComponent();
+            // Engine order 0..3: Prony, Matrix Pencil, HTLS, ERA.
+            lstAlgorithms = new List<EXControls.EXListView> { lstProny, lstMP, lstHTLS, lstERA };
+            TotalErrorList.AddRange(new[] { txtErProny, txtErMP, txtErHTLS, txtErERA });
+            plotErrors.AddRange(new[] { plotProny, plotMP, plotHTLS, plotERA });
+            Method_Name.AddRange(new[] { "Prony", "Matrix Pencil", "HTLS", "ERA" });
+            ColorList = new List<Color> { Color.Red, Color.Blue, Color.Green, Color.Orange, Color.Black, Color.Gray, Color.Aqua, Color.BlueViolet, Color.Brown, Color.Fuchsia };
+            CreateModeShape(plotModeShape);
+            Log_Path = ".\\Log.txt";
+            lstResults.Columns.Add("Time", 80);
+            lstResults.Columns.Add("Location", 120);
+            lstResults.Columns.Add("Frequency", 80);
+            lstResults.Columns.Add("Damping", 80);
+            lstResults.Columns.Add("Energy", 80);
+        }
+
         /// <summary>
         /// Validates the start/end inputs, loads the settings files, resets all per-run result
         /// state and starts one of the timer-driven analyses. Analysis_Type records the mode: 1 is
@@ -812,6 +830,18 @@ namespace PRITEVEL
 
         private void cmdCSV_Click(object sender, System.EventArgs e)
         {
+            frmLoadData csv = new frmLoadData();
+            if (csv.ShowDialog() != DialogResult.OK)
+                return;
+            // A CSV file holds no date; the record is taken to start at midnight today.
+            start_timeDT = DateTime.Today;
+            frmLoadDatacfg f = new frmLoadDatacfg();
+            frmLoadDatacfg.CSV_format = true;
+            frmLoadDatacfg.CFG_format = false;
+            f.File_Name = "";
+            f.SetSignals(csv.data_all, csv.data_headers, csv.SamplingFs);
+            f.DialogResult = DialogResult.OK;
+            ShowLoadedData(f);
         }
     }
 }

@@ -392,6 +392,8 @@ namespace PRITEVEL
 
             }
 
+            // The axes are rescaled so the new points fall inside them.
+            zg1.AxisChange();
             zg1.Invalidate();
         }
         /// <summary>

@@ -14,7 +14,7 @@ namespace PRITEVEL.Tests
     /// three channels (30 samples/s, five minutes: shorter records get no event threshold) with a damped 0.5 Hz,
     /// 5 % oscillation from 120 s.
     /// </summary>
-    public class JobsTests : IDisposable
+    public partial class JobsTests : IDisposable
     {
         readonly frmMain form;
         readonly string folder = Path.Combine(Path.GetTempPath(), "pritevel-tests-" + Guid.NewGuid().ToString("N"));

@@ -106,11 +106,10 @@ namespace PRITEVEL
 
 			try
 			{
-				// Unlike the load path, the value saved here is not divided by 100, so MaxDamping,
-				// MinEnergy and ratioRange differ in scale from what frmSettings_Load produces
-				// until the form is loaded again.
+				// The file keeps percent, as typed; the field is a fraction, as frmSettings_Load
+				// and the main window's Start read it.
 				writer.WriteLine(double.Parse(txtMaxDamp.Text));
-				MaxDamping = double.Parse(txtMaxDamp.Text);
+				MaxDamping = double.Parse(txtMaxDamp.Text) / 100d;
 			}
 			catch
 			{
@@ -124,12 +123,12 @@ namespace PRITEVEL
 			try
 			{
 				writer.WriteLine(double.Parse(txtMinEnergy.Text));
-				MinEnergy = double.Parse(txtMinEnergy.Text);
+				MinEnergy = double.Parse(txtMinEnergy.Text) / 100d;
 			}
 			catch
 			{
 				writer.WriteLine("0.1");
-				MinEnergy = 0.1;
+				MinEnergy = 0.1 / 100d;
 			}
 
 			try
@@ -168,7 +167,7 @@ namespace PRITEVEL
 			try
 			{
 				writer.WriteLine(double.Parse(txtratioRange.Text));
-				ratioRange = double.Parse(txtratioRange.Text);
+				ratioRange = double.Parse(txtratioRange.Text) / 100d;
 			}
 			catch
 			{
@@ -189,9 +188,7 @@ namespace PRITEVEL
 
 			try
 			{
-				// The line is written from a double parse but the field needs an int parse; "2.5"
-				// writes 2.5 and then falls into the catch, which writes "2" as a second line.
-				writer.WriteLine(double.Parse(txtConsis.Text));
+				writer.WriteLine(int.Parse(txtConsis.Text));
 				consistent = int.Parse(txtConsis.Text);
 			}
 			catch

@@ -191,8 +191,13 @@ public class frmLog : Form
 		}
 	}
 
+	/// <summary>
+	/// Empties the log file and the rows shown from it.
+	/// </summary>
 	private void CleartoolStripMenuItem_Click(object sender, EventArgs e)
 	{
+		File.WriteAllText(log_path, "");
+		lstLog.Items.Clear();
 	}
 
 	private void todayToolStripMenuItem_Click(object sender, EventArgs e)

@@ -30,12 +30,15 @@ namespace PRITEVEL
         }
 
         /// <summary>
-        /// Shows an axis value (seconds after start_timeDTS) as a clock time.
+        /// Shows an axis value (seconds after start_timeDTS) as a clock time. The error plots
+        /// count from the start of the analysed window, start_time.
         /// </summary>
         private string axiscustomlabel(GraphPane pane, Axis axis, double val, int index)
         {
             if (double.IsNaN(val))
                 return index.ToString();
+            if (plotErrors.Exists(plot => plot.GraphPane == pane))
+                val += start_time;
             return "\r\n" + start_timeDTS.AddSeconds(val).ToString("HH:mm:ss");
         }
 

@@ -104,9 +104,6 @@ namespace PRITEVEL
 
 
 
-                    All_EventThresholds.Clear();
-                    All_Events.Clear();
-
                     if (Selected_Headers.Count != 0)
                     {
                         // The loop assumes the four selected lists have the same length as
@@ -114,10 +111,8 @@ namespace PRITEVEL
                         // error.
                         for (int i = 0; i < Selected_Headers.Count; i++)
                         {
-                            // All_Data and All_Headers are appended to, never cleared, so a second
-                            // load adds channels after the first. All_EventThresholds and
-                            // All_Events are cleared above, so after a reload their indices no
-                            // longer match All_Data's.
+                            // All four lists are appended to, never cleared, so a second load adds
+                            // channels after the first and their indices stay matched.
                             All_Data.Add(Selected_Data[i]);
                             All_Headers.Add(Selected_Headers[i]);
                             All_EventThresholds.Add(Selected_EventThresholds[i]);

@@ -421,13 +421,14 @@ namespace PRITEVEL
                     {
                         int temp = checked_index[i];
 
-                        // All_Data, All_Headers, lstSignals, and All_Events are parallel by index
-                        // and must lose the same entry together.
+                        // All_Data, All_Headers, lstSignals, All_Events and All_EventThresholds
+                        // are parallel by index and must lose the same entry together.
                         All_Data.RemoveAt(temp - num2);
                         All_Headers.RemoveAt(temp - num2);
                         lstSignals.Items.RemoveAt(temp - num2);
 
                         All_Events.RemoveAt(temp - num2);
+                        All_EventThresholds.RemoveAt(temp - num2);
 
                         num2 += 1;
                     }
@@ -454,6 +455,7 @@ namespace PRITEVEL
             lstSignals.Items.Clear();
 
             All_Events.Clear();
+            All_EventThresholds.Clear();
 
             all_events_time.Clear();
 

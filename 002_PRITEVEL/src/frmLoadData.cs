@@ -62,6 +62,8 @@ namespace PRITEVEL
                         // The grid grows to one row per data line but is never shrunk. A second
                         // load adds more columns and keeps the rows already there.
                         if (gridSignals.RowCount < rows.Length - 1) gridSignals.Rows.Add(rows.Length - 1 - gridSignals.RowCount);
+                        // This file's columns are the last headers.Length of the grid.
+                        int first = gridSignals.ColumnCount - headers.Length;
 
                         for (int i = 1; i < rows.Length; i++)
                         {
@@ -74,12 +76,12 @@ namespace PRITEVEL
                                     // Cells that parse as NaN are stored as -99999. Text that will
                                     // not parse is kept as it is, so it is caught later during
                                     // conversion.
-                                    if (double.IsNaN(double.Parse(data[j]))) { gridSignals[j, i - 1].Value = -99999; }
-                                    else { gridSignals[j, i - 1].Value = data[j].ToString(); }
+                                    if (double.IsNaN(double.Parse(data[j]))) { gridSignals[first + j, i - 1].Value = -99999; }
+                                    else { gridSignals[first + j, i - 1].Value = data[j].ToString(); }
                                 }
                                 catch
                                 {
-                                    gridSignals[j, i - 1].Value = data[j].ToString();
+                                    gridSignals[first + j, i - 1].Value = data[j].ToString();
                                 }
                             }
                         }
@@ -91,9 +93,9 @@ namespace PRITEVEL
                     }
                     else
                     {
-                        // Every column gets a 1 x RowCount matrix, added in column order so that
-                        // data_all[k] lines up with grid column k.
-                        for (int i = 0; i < gridSignals.ColumnCount; i++) data_all.Add(new DoubleMatrix(1, gridSignals.RowCount));
+                        // Every new column gets a 1 x RowCount matrix, added in column order so
+                        // that data_all[k] lines up with grid column k.
+                        for (int i = data_all.Count; i < gridSignals.ColumnCount; i++) data_all.Add(new DoubleMatrix(1, gridSignals.RowCount));
                         progSignals.Style = ProgressBarStyle.Continuous;
                         progSignals.Value = 100;
                     }
@@ -206,8 +208,14 @@ namespace PRITEVEL
                             }
                             catch { j += 1; }
                         }
-                        DoubleVector vector = new DoubleVector(end - begin - 1);
-                        for (int i = 0; i < vector.Length; i++) gridSignals[k, j + i].Value = (bef_value + (aft_value - bef_value) / (vector.Length + 1)).ToString();
+                        // The gap is the cells begin to end - 1, filled on the line between the
+                        // neighbours.
+                        DoubleVector vector = new DoubleVector(end - begin);
+                        for (int i = 0; i < vector.Length; i++)
+                        {
+                            gridSignals[k, begin + i].Value = (bef_value + (aft_value - bef_value) * (i + 1) / (vector.Length + 1)).ToString();
+                            data_all[k][0, begin + i] = Convert.ToDouble(gridSignals[k, begin + i].Value);
+                        }
                         data_all[k][0, j] = Convert.ToDouble(gridSignals[k, j].Value);
                     }
                 }

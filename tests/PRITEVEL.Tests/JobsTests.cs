@@ -28,6 +28,8 @@ namespace PRITEVEL.Tests
             Program.frmmain = form;
             frmMain.All_Data.Clear();
             form.All_Headers.Clear();
+            frmMain.All_EventThresholds.Clear();
+            frmMain.All_Events.Clear();
             form.Show();
         }
 

@@ -471,9 +471,10 @@ namespace PRITEVEL
         {
             string mycopy = "";
             int StepSize;
-            // The whole string must parse as an integer, otherwise int.Parse throws. The value is
-            // read but not used by the copy below.
-            StepSize = int.Parse(Interaction.InputBox("Specify Step size is seconds", "", "", -1, -1));
+            // Cancel (an empty answer) or a value that is not a whole number ends the export. The
+            // value is read but not used by the copy below.
+            if (!int.TryParse(Interaction.InputBox("Specify Step size is seconds", "", "", -1, -1), out StepSize))
+                return;
 
 
             // Each result row becomes one CRLF-terminated line in the clipboard text.
@@ -483,7 +484,9 @@ namespace PRITEVEL
 
             }
 
-            Clipboard.SetText(mycopy);
+            // With no result rows there is nothing to copy, and SetText would throw on "".
+            if (mycopy != "")
+                Clipboard.SetText(mycopy);
 
         }
         private void mnuDispModes_Opening(object sender, System.ComponentModel.CancelEventArgs e)

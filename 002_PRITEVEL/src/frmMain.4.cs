@@ -145,11 +145,11 @@ namespace PRITEVEL
                             eventDetected = false;
 
                             DoubleComplexVector y = new DoubleComplexVector(512);
-                            DoubleMatrix output_r;
+                            DoubleMatrix output_r = new DoubleMatrix();
                             DoubleMatrix output_m;
-                            DoubleVector Frequency;
+                            DoubleVector Frequency = new DoubleVector();
                             DoubleVector Eigen_Val_Real;
-                            DoubleVector Damping_Ratio;
+                            DoubleVector Damping_Ratio = new DoubleVector();
                             DoubleMatrix Channel_Energy = new DoubleMatrix();
                             DoubleMatrix Mode_Energy = new DoubleMatrix();
                             DoubleVector Energy = new DoubleVector();
@@ -816,6 +816,7 @@ namespace PRITEVEL
                                             lst2.SubItems.Add(ConsisDampingValue.ToString("N2"));
                                             lst2.SubItems.Add(ConsisEnergyValue.ToString());
                                             lstResults.Items.Add(lst2);
+                                            All_Modes.Add(new List<DoubleVector> { Frequency, Damping_Ratio }.Concat(Enumerable.Range(0, channelNum).Select(ch => output_r.Row(ch))).ToList());
                                             lstResults.Refresh();
                                             lstResults.EnsureVisible(lstResults.Items.Count - 1);
 

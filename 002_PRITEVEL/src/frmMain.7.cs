@@ -230,7 +230,7 @@ namespace PRITEVEL
                             plotModeShape.ZoomOutAll(plotModeShape.GraphPane);
                             // lstResults_Index records the row that was drawn, so other code can
                             // tell which result is on the plot.
-                            lstResults_Index = index;
+                            lstResults_Index = SelectedResult = index;
                         }
                     }
                 }
@@ -394,7 +394,7 @@ namespace PRITEVEL
 
                             plotModeShape.RestoreScale(plotModeShape.GraphPane);
                             plotModeShape.ZoomOutAll(plotModeShape.GraphPane);
-                            lstResults_Index = index;
+                            lstResults_Index = SelectedResult = index;
                         }
                     }
                 }

@@ -512,6 +512,7 @@ namespace PRITEVEL
                 MS_A_List.Clear();
                 PMU_List.Clear();
                 All_Modes.Clear();
+                SelectedResult = -1;
                 PMU = new string[lstSignals.CheckedItems.Count];
                 for (int Ind = 0; Ind < PMU.Length; Ind++)
                     PMU[Ind] = (lstSignals.CheckedItems[Ind].ToString());

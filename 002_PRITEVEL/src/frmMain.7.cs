@@ -418,11 +418,40 @@ namespace PRITEVEL
 
         private void cmdAutomaticMS_Click(object sender, EventArgs e) 
         {
+            FillDisplayMain();
             Display.Display_ModeShape f = new Display.Display_ModeShape();
             f.ShowDialog();
             if (f.DialogResult != DialogResult.OK)
                 return;
 
+        }
+
+        /// <summary>
+        /// Hands the run's results to Display_ModeShape: the mode shape of each result row, its
+        /// channels as positions in PMU, and the rows' times, frequencies, damping and energies
+        /// with their means and standard deviations. A run gives no confidence level, so that
+        /// column is NaN, as is the energy of rows that have none.
+        /// </summary>
+        private void FillDisplayMain()
+        {
+            List<ListViewItem> rows = lstResults.Items.Cast<ListViewItem>().ToList();
+            Display.DisplayMain.Magnitude = MS_M_List;
+            Display.DisplayMain.Angle = MS_A_List;
+            Display.DisplayMain.MSID = PMU_List.Select(names => names.Select(name => (double)Array.IndexOf(PMU, name)).ToList()).ToList();
+            Display.DisplayMain.timeForSave = rows.Select(row => row.Text).ToList();
+            Display.DisplayMain.freqForSave = rows.Select(row => double.Parse(row.SubItems[2].Text)).ToList();
+            Display.DisplayMain.dampForSave = rows.Select(row => double.Parse(row.SubItems[3].Text)).ToList();
+            Display.DisplayMain.ConfForSave = rows.Select(row => double.NaN).ToList();
+            Display.DisplayMain.EnergyForSave = rows.Select(row => row.SubItems.Count > 4 ? double.Parse(row.SubItems[4].Text) : double.NaN).ToList();
+            Display.DisplayMain.MeanSTDforSave.Clear();
+            foreach (List<double> column in new[] { Display.DisplayMain.freqForSave, Display.DisplayMain.dampForSave, Display.DisplayMain.ConfForSave, Display.DisplayMain.EnergyForSave })
+            {
+                double mean = column.Sum() / column.Count;
+                Display.DisplayMain.MeanSTDforSave.Add(mean);
+                Display.DisplayMain.MeanSTDforSave.Add(Math.Sqrt(column.Sum(x => (x - mean) * (x - mean)) / column.Count));
+            }
+            Display.DisplayMain.ModeFre = Math.Round(Display.DisplayMain.MeanSTDforSave[0], 2);
+            Display.DisplayMain.timeinfo = rows.Count == 0 ? "" : " from " + rows[0].Text + " to " + rows[rows.Count - 1].Text;
         }
 
         /// <summary>

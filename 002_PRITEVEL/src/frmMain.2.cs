@@ -487,10 +487,10 @@ namespace PRITEVEL
 
                                             row = new CsvRow();
                                             row.Add(String.Format("{0}", "Time:"));
-                                            // The event time is seconds since midnight. The
-                                            // hh\:mm\:ss format drops whole days, so 90000 s
-                                            // prints as 01:00:00.
-                                            row.Add(String.Format("{0}", TimeSpan.FromSeconds(Event_Time_List[i]).ToString(@"hh\:mm\:ss")));
+                                            // The event time is seconds since the record start;
+                                            // Time_Bias makes it the clock time. The hh\:mm\:ss
+                                            // format drops whole days, so 90000 s prints as 01:00:00.
+                                            row.Add(String.Format("{0}", TimeSpan.FromSeconds(Event_Time_List[i] + Time_Bias).ToString(@"hh\:mm\:ss")));
                                             writer.WriteRow(row);
 
                                             row = new CsvRow();

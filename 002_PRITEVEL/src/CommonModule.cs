@@ -345,9 +345,8 @@ namespace PRITEVEL
         }
 
         /// <summary>
-        /// Same as the overload above, but it can detrend first and reports per-channel values.
-        /// DC_Values is filled only when the mean is removed, and Max_Abs only when normalising, so
-        /// either list may be empty.
+        /// Same as the overload above, but it can detrend first and reports per-channel values:
+        /// the removed mean (0 when not removed) and the scale (1 when not normalising).
         /// </summary>
         public static void DataPreprocess(ref DoubleMatrix data, int dataPointNum, int channelNum, bool m_removeMeanValue,
             bool m_normalizeData, bool m_detrendData, out List<double> Max_Abs, out List<double> DC_Values)
@@ -428,7 +427,9 @@ namespace PRITEVEL
                     Max_Abs.Add(temp_max);
                 }
             }
-
+            // Callers index both lists per channel, so a step left out gives neutral values.
+            for (j = 0; j < channelNum && !m_removeMeanValue; j++) DC_Values.Add(0);
+            for (j = 0; j < channelNum && !m_normalizeData; j++) Max_Abs.Add(1);
         }
 
         /// <summary>

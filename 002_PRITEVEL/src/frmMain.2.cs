@@ -191,6 +191,8 @@ namespace PRITEVEL
             this.timer1.Enabled = false;
             this.timer2.Enabled = false;
             this.timer3.Enabled = false;
+            this.timer4.Enabled = false;
+            this.timer5.Enabled = false;
             Cursor = Cursors.Default;
             // Clearing the pending event indices means a restart begins from an empty event queue
             // instead of resuming.

@@ -101,10 +101,10 @@ namespace PRITEVEL
                     CommonModule.Downsample(ref data, ref Fs, ref dataPointNum, 2);
                 }
 
-                if (counter == timestamp.Length) timer3.Enabled = false;
-                // The stamp is the time at the window end. The index uses the Fs left after any
-                // downsampling.
-                timestamp[counter] = time[time_index + (int)(window * Fs)];
+                if (counter == timestamp.Length) timer4.Enabled = false;
+                // The stamp is the time of the window's last sample (a window may end with the
+                // record). The index uses the Fs left after any downsampling.
+                timestamp[counter] = time[time_index + (int)(window * Fs) - 1];
 
                 #region ======== Sliding Window Event Detection ================
                 bool event_detected = false;
@@ -167,7 +167,7 @@ namespace PRITEVEL
             }
             else
             {
-                timer3.Enabled = false;
+                timer4.Enabled = false;
                 // Subtracting 0 sends the end time through a double and back, which only rewrites
                 // its text format.
                 if (!chkSlidingWindow.Checked) txtEndTime.Text = (Convert.ToDouble(txtEndTime.Text) - 0).ToString();

@@ -307,6 +307,8 @@ namespace PRITEVEL
                                                 for (int j = 0; j < modeNum; j++)
                                                 {
                                                     residue_re2[i, j] = 0;
+                                                    // residue holds each mode's complex residue (magnitude, phase in radians).
+                                                    residue[j, i] = new DoubleComplex(residue_re1[i, j] * Math.Cos(residue_im1[i, j]), residue_re1[i, j] * Math.Sin(residue_im1[i, j]));
                                                     // Modes with near-zero frequency, damping above
                                                     // MaxDamping, or frequency outside FreqLo..FreqUp
                                                     // get energy 0. They can then never be chosen as a
@@ -434,9 +436,8 @@ namespace PRITEVEL
                                                     // as equally scaled.
                                                     for (int j = 0; j < Max_Abs.Count; j++) Max_Abs[j] = 1;//ignore the scale back 
                                                 }
-                                                // index_overall is looked up by frequency value. It
-                                                // needs to match a row of residue, which is created
-                                                // here but not filled in the code shown.
+                                                // index_overall is looked up by frequency value; it
+                                                // is the row of residue for the dominant mode.
                                                 int index_overall = CommonModule.FindIndex(Max_Ratio[dom_index], dom_test);
                                                 for (int i = 0; i < channelNum; i++)
                                                 {
@@ -624,10 +625,9 @@ namespace PRITEVEL
                                         LineModeShape.Symbol.Size = 20;
                                         LineModeShape.Line.Width = 4;
                                     }
-                                    // Labels the reference channel using PMU rather than PMUs; the
-                                    // two are the same array only if event detection did not
-                                    // rewrite PMUs.
-                                    TextObj text2 = new TextObj(PMU[ip], 0, 0.8);
+                                    // Labels the reference channel; ip indexes the auto-selected
+                                    // channels.
+                                    TextObj text2 = new TextObj(Autoselect_PMUs[ip], 0, 0.8);
                                     text2.FontSpec.Size = 24;
                                     plotModeShape.GraphPane.GraphObjList.Add(text2);
                                     plotModeShape.GraphPane.Title.Text = "ModeShape " + start_timeDT.Date.ToString("MM/dd/yyyy ") + TimeSpan.FromSeconds(consis_t[consistent - 1] + Time_Bias).ToString("hh\\:mm\\:ss");

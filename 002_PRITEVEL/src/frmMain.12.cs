@@ -606,7 +606,6 @@ namespace PRITEVEL
 
         private void SetTime(ref bool error)
         {
-            error = false;
             TimeSpan duration1;
 
 

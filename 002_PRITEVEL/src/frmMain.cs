@@ -568,9 +568,8 @@ namespace PRITEVEL
                     for (int i = 0; i < lstSignals.Items.Count; i++)
                         m_LocalTasks.Add(new LocalTask(null, lstSignals.Items[i].ToString(), false));
                     string method_engines = "";
-                    // The method names are joined as "A, B and C". This assumes at least one
-                    // engine is checked. With none checked, Engines[Count − 1] is read at index
-                    // −1. The two branches below first test for an empty list.
+                    // The method names are joined as "A, B and C"; with none checked (data and
+                    // event check only) the list stays empty, as in the two branches below.
                     for (int i = 0; i < Engines.Count - 1; i++)
                     {
                         if (i != Engines.Count - 2)
@@ -578,7 +577,8 @@ namespace PRITEVEL
                         else
                             method_engines = method_engines + Method_Name[Engines[i]];
                     }
-                    method_engines = method_engines + " and " + Method_Name[Engines[Engines.Count - 1]];
+                    if (Engines.Count > 0)
+                        method_engines = method_engines + " and " + Method_Name[Engines[Engines.Count - 1]];
                     CommonModule.WriteToLogfile("Number of selected channels: " + lstSignals.CheckedItems.Count, false);
                     if (lstSignals.CheckedItems.Count == lstSignals.Items.Count)
                     {
@@ -751,7 +751,7 @@ namespace PRITEVEL
                     timer2.Enabled = true;
                     Analysis_Type = 2;
                 }
-                else if (!chkSlidingWindow.Checked && !chkAutoSelect.Checked)
+                else if (!chkSlidingWindow.Checked)
                 {
                     singleWindowAnalysis = true;
                     // module for creating a log file

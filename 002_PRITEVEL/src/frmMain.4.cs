@@ -24,7 +24,7 @@ namespace PRITEVEL
             // The window start, in samples, must leave room for a whole window before end_time.
             // For example, with end_time 100, window 10 and Fs 30, ticks keep analysing while
             // time_index < (100 + 1 - 10) * 30 = 2730.
-            if (time_index < (end_time + 1 - window) * Fs)
+            if (time_index < (end_time + 1 - window) * Sample_Freq)
             {
                 //=========================================================================================================
                 // Event detection and analysis code must start here and wrap-up in EndOfWhile function
@@ -134,8 +134,8 @@ namespace PRITEVEL
                         if (chkDownsample.Checked)
                         {
                             // Decimating by 2 changes the matrix, Fs and dataPointNum together.
-                            // Later uses of Fs, including 1/Fs and the step advance, see the
-                            // reduced rate.
+                            // The engines see the reduced rate; the window time and the step
+                            // are taken at the recorded rate, Sample_Freq.
                             CommonModule.Downsample(ref signalMatrix, ref Fs, ref dataPointNum, 2);
                         }
 
@@ -167,7 +167,7 @@ namespace PRITEVEL
                             }
 
                             // The timestamp of a window is the time of its last sample.
-                            timestamp[counter] = time[time_index + (int)(window * Fs)];
+                            timestamp[counter] = time[time_index + (int)(window * Sample_Freq)];
 
                             // Detect and check for underflow/overflow problems/MaxdV check... 
                             bool event_detected = false;
@@ -975,7 +975,7 @@ namespace PRITEVEL
                             // gives 50.
                             progressBar.Value = (int)(counter / (double)dom_freq.Rows * 100);
                             counter += 1;
-                            time_index += (int)(Fs * stepsize);
+                            time_index += (int)(Sample_Freq * stepsize);
                         }
                     }
                     catch
@@ -984,7 +984,7 @@ namespace PRITEVEL
                         // the sweep does not stall on one window.
                         progressBar.Value = (int)(counter / (double)dom_freq.Rows * 100);
                         counter += 1;
-                        time_index += (int)(Fs * stepsize);
+                        time_index += (int)(Sample_Freq * stepsize);
                     }
                 }
                 else
@@ -993,7 +993,7 @@ namespace PRITEVEL
                     event_lenght = 0;
                     progressBar.Value = (int)(counter / (double)dom_freq.Rows * 100);
                     counter += 1;
-                    time_index += (int)(Fs * stepsize);
+                    time_index += (int)(Sample_Freq * stepsize);
                 }
 
                 //=========================================================================================================

@@ -23,7 +23,7 @@ namespace PRITEVEL
             // The last window must start no later than (end_time + 1 - window) seconds. For
             // example, with end_time 60, window 10 and Fs 30, windows run while time_index < 51 *
             // 30 = 1530.
-            if (time_index < (end_time + 1 - window) * Fs)
+            if (time_index < (end_time + 1 - window) * Sample_Freq)
             {
                 if (chkPlotSliding.Checked)
                 {
@@ -104,7 +104,7 @@ namespace PRITEVEL
                         timer3.Enabled = false;
                     // The timestamp is taken at the end of the window (time_index + window * Fs),
                     // so results are plotted at the time the window closes.
-                    timestamp[counter] = time[time_index + (int)(window * Fs)]; //set current timestamp
+                    timestamp[counter] = time[time_index + (int)(window * Sample_Freq)]; //set current timestamp
                     Double maxA;
                     int ip;
                     Boolean event_test = false;
@@ -645,9 +645,8 @@ namespace PRITEVEL
                     // percent.
                     progressBar.Value = (int)(((double)counter / (double)dom_freq.Rows) * 100);
                     counter = counter + 1;
-                    // The step is in samples of the current Fs. After downsampling it advances
-                    // half as many original samples, so windows overlap more.
-                    time_index = time_index + (int)(Fs * stepsize);
+                    // The step is in samples of the recorded rate, also when downsampling.
+                    time_index = time_index + (int)(Sample_Freq * stepsize);
                 }
                 catch
                 {
@@ -655,7 +654,7 @@ namespace PRITEVEL
                     // on a bad window.
                     progressBar.Value = (int)(((double)counter / (double)dom_freq.Rows) * 100);
                     counter = counter + 1;
-                    time_index = time_index + (int)(Fs * stepsize);
+                    time_index = time_index + (int)(Sample_Freq * stepsize);
                 }
             }
             else

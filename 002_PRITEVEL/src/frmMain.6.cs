@@ -21,7 +21,7 @@ namespace PRITEVEL
             // Loop bound is in samples, while end_time and window are in seconds. For example,
             // end_time 60, window 10 and Fs 30 stop the loop once time_index reaches (60+1-10)*30
             // = 1530.
-            if (time_index < (end_time + 1.0 - window) * Fs)
+            if (time_index < (end_time + 1.0 - window) * Sample_Freq)
             {
                 #region Zed Graph Settings
                 // Only the first graph object is removed, so the previous window's green band is
@@ -103,8 +103,8 @@ namespace PRITEVEL
 
                 if (counter == timestamp.Length) timer4.Enabled = false;
                 // The stamp is the time of the window's last sample (a window may end with the
-                // record). The index uses the Fs left after any downsampling.
-                timestamp[counter] = time[time_index + (int)(window * Fs) - 1];
+                // record), at the recorded rate also when downsampling.
+                timestamp[counter] = time[time_index + (int)(window * Sample_Freq) - 1];
 
                 #region ======== Sliding Window Event Detection ================
                 bool event_detected = false;
@@ -159,9 +159,9 @@ namespace PRITEVEL
                 progressBar.Value = (int)((double)counter / (double)dom_freq.Rows * 100);
 
                 counter++;
-                // The window advances by stepsize seconds converted with the current Fs. For
+                // The window advances by stepsize seconds at the recorded rate. For
                 // example, Fs 30 and stepsize 1 advance 30 samples.
-                time_index += (int)(Fs * (double)stepsize);
+                time_index += (int)(Sample_Freq * (double)stepsize);
 
                 #endregion
             }

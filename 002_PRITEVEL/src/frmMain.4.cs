@@ -21,6 +21,9 @@ namespace PRITEVEL
         /// </summary>
         private void timer2_Tick(object sender, System.EventArgs e)
         {
+            // event_lenght counts windows: the window lies wholly after the event's start once
+            // window / stepsize of them have passed.
+            double event_windows = Math.Ceiling(window / stepsize);
             // The window start, in samples, must leave room for a whole window before end_time.
             // For example, with end_time 100, window 10 and Fs 30, ticks keep analysing while
             // time_index < (100 + 1 - 10) * 30 = 2730.
@@ -183,7 +186,7 @@ namespace PRITEVEL
                                 event_detected = true;
 
                             // event_lenght counts consecutive event windows and resets to 0 on a
-                            // quiet one. Engines only run once it reaches window (see below).
+                            // quiet one. Engines only run once it reaches event_windows (see below).
                             if (event_detected)
                                 event_lenght += 1;
                             else
@@ -264,7 +267,7 @@ namespace PRITEVEL
                                 }
 
 
-                                else if (event_lenght < window)
+                                else if (event_lenght < event_windows)
                                 {
                                     dom_freq[counter, method] = double.NaN;
                                     dom_ratio[counter, method] = double.NaN;
@@ -554,7 +557,7 @@ namespace PRITEVEL
                                                 Complete_dom_E_List[Complete_dom_E_List.Count - 1].Add(dom_energy[counter, method]);
                                             }
 
-                                            if (eventDetected && event_lenght >= window)
+                                            if (eventDetected && event_lenght >= event_windows)
                                             {
                                                 v2 = new List<double>();
                                                 v3 = new List<double>();
@@ -576,7 +579,7 @@ namespace PRITEVEL
                                                 double theta = v3[maxIndex];
 
                                                 // Save the highest magnitude of the event if this is the beginning of the detected event...
-                                                if (event_detected && event_lenght == window + 2)
+                                                if (event_detected && event_lenght == event_windows + 2)
                                                 {
                                                     beginning_mag = max;
                                                 }
@@ -590,7 +593,7 @@ namespace PRITEVEL
                                                 else
                                                     Report_Results = false;
 
-                                                if (event_lenght == window || event_lenght == window + 1)
+                                                if (event_lenght == event_windows || event_lenght == event_windows + 1)
                                                     Report_Results = true;
 
                                                 if (Report_Results)

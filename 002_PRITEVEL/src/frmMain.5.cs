@@ -20,6 +20,9 @@ namespace PRITEVEL
         /// </summary>
         private void timer3_Tick(object sender, EventArgs e)
         {
+            // event_lenght counts windows: the window lies wholly after the event's start once
+            // window / stepsize of them have passed.
+            double event_windows = Math.Ceiling(window / stepsize);
             // The last window must start no later than (end_time + 1 - window) seconds. For
             // example, with end_time 60, window 10 and Fs 30, windows run while time_index < 51 *
             // 30 = 1530.
@@ -124,15 +127,15 @@ namespace PRITEVEL
                     {
                         // Without event detection, or outside sliding mode, every window counts as
                         // an event, so the engines run on each one once event_lenght has reached
-                        // window.
+                        // event_windows.
                         event_test = true;
                     }
                     // event_lenght counts consecutive event windows and resets to 0 on the first
-                    // quiet one. Engines only run once it reaches window.
+                    // quiet one. Engines only run once it reaches event_windows.
                     if (event_test == true) event_lenght = event_lenght + 1;
                     else event_lenght = 0;
                     // Once an event happened, the analysis is extended by window_size - 1 steps **********
-                    if (event_lenght == (window - 1))
+                    if (event_lenght == (event_windows - 1))
                     {
                         // The channel selection is frozen only at the moment the event run reaches
                         // window - 1. Later windows of the same event keep these channels even if
@@ -149,7 +152,7 @@ namespace PRITEVEL
                     // Autoselect_data is rebuilt from the frozen indices on every window from
                     // window - 1 onward, so the engines always see the current samples of the same
                     // channels.
-                    if (event_lenght >= (window - 1))
+                    if (event_lenght >= (event_windows - 1))
                     {
                         Autoselect_data = new DoubleMatrix(Autoselect_Number, newdata.Cols);
                         Autoselect_PMUs = new string[Autoselect_Number];
@@ -211,10 +214,10 @@ namespace PRITEVEL
                             }
                             else
                             {
-                                // event_lenght reaches window only one tick after the channels are
-                                // frozen at window - 1. So the first window of data the engines
+                                // event_lenght reaches event_windows only one tick after the channels are
+                                // frozen at event_windows - 1. So the first window of data the engines
                                 // see is the second one on the frozen channels.
-                                if ((event_lenght < window)) // if event has not push up window time, quit
+                                if ((event_lenght < event_windows)) // if event has not push up window time, quit
                                 {
                                     dom_freq[counter, i0] = Double.NaN;
                                     dom_ratio[counter, i0] = Double.NaN;
@@ -424,7 +427,7 @@ namespace PRITEVEL
                                             // check whether there are freq n degree trusted, if not, the dom_freq and ratio are NaN
                                             int dom_index = FindDominantIndex(Max_Ratio, 0.0001);
                                             if ((dom_index > -1) &
-                                                event_lenght >= window) //if no dominant vector was found, return -1, and no indicator announced
+                                                event_lenght >= event_windows) //if no dominant vector was found, return -1, and no indicator announced
                                             {
                                                 dom_freq[counter, i0] = Max_Ratio[dom_index];
                                                 dom_ratio[counter, i0] = Max_Test_Ratio[dom_index];
@@ -454,10 +457,10 @@ namespace PRITEVEL
                                                 double Reference_Phase = max_row_img[maxindex_row];
 
                                                 // The reference magnitude is captured at
-                                                // event_lenght == window + 2, the third analysed
+                                                // event_lenght == event_windows + 2, the third analysed
                                                 // window. Before that capture, beginning_mag keeps
                                                 // its value from an earlier event.
-                                                if (event_test == true && event_lenght == window + 2) beginning_mag = Max_ModeShape_Magnitude;
+                                                if (event_test == true && event_lenght == event_windows + 2) beginning_mag = Max_ModeShape_Magnitude;
                                                 // Later windows are reported only while the mode
                                                 // keeps more than a quarter of its starting
                                                 // magnitude. For example, a start of 0.8 requires
@@ -467,7 +470,7 @@ namespace PRITEVEL
                                                 // This overrides the test above for the first two
                                                 // analysed windows, when beginning_mag has not yet
                                                 // been captured for this event.
-                                                if (event_lenght == window | event_lenght == window + 1) Report_Results = true; // Always print the engine results for 2 windows after event detection
+                                                if (event_lenght == event_windows | event_lenght == event_windows + 1) Report_Results = true; // Always print the engine results for 2 windows after event detection
                                                 if (Report_Results == true)
                                                 {
                                                     for (int i = 0; i < max_row_img.Count; i++)

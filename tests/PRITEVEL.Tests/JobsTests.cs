@@ -81,6 +81,8 @@ namespace PRITEVEL.Tests
         [Fact]
         public void Sliding_window_analysis_finds_the_mode_after_the_event()
         {
+            // A half-second step: the engines wait until a window lies wholly after the event.
+            File.WriteAllText("advsettings.stg", "5\n2\n10\n0.5\n");
             LoadRecord();
             TestSignals.Get<CheckBox>(form, "chkSlidingWindow").Checked = true;
             Run("timer2");

@@ -97,8 +97,8 @@ namespace PRITEVEL
                     DoubleComplexVector y = new DoubleComplexVector(512);
                     bool model_analysis_solved = true;
                     // tell if the analysis time is exceed the time limitation;
-                    DoubleMatrix residue_re1, residue_im1;
-                    DoubleVector alpha1, dom_test, Damping1;
+                    DoubleMatrix residue_re1 = new DoubleMatrix(), residue_im1;
+                    DoubleVector alpha1, dom_test = new DoubleVector(), Damping1 = new DoubleVector();
                     DoubleMatrix residue_re2, residue_im2, residue_ratio;
                     DoubleVector dom_test_ratio = new DoubleVector();
                     // Stops the timer when counter hits the end of timestamp. The write below then
@@ -588,6 +588,7 @@ namespace PRITEVEL
                                     item3.SubItems.Add(mean_freq.ToString("N2"));
                                     item3.SubItems.Add(max_ratio_100.ToString("N2"));
                                     lstResults.Items.Add(item3);
+                                    All_Modes.Add(new List<DoubleVector> { dom_test, Damping1 }.Concat(Enumerable.Range(0, residue_re1.Rows).Select(ch => residue_re1.Row(ch))).ToList());
                                     lstResults.Refresh();
                                     lstResults.EnsureVisible(lstResults.Items.Count - 1);
                                     

@@ -118,6 +118,8 @@ namespace PRITEVEL.Tests
             List<double> magnitudes = TestSignals.Get<List<List<double>>>(form, "MS_M_List").Last();
             Assert.All(magnitudes, m => Assert.InRange(m, 0.01, 1));
             Assert.Equal(chosen[magnitudes.IndexOf(1)], ModeShapeLabel());
+            // Each result keeps its modes for the modes table.
+            Assert.Equal(results.Items.Count, TestSignals.Get<List<List<DoubleVector>>>(form, "All_Modes").Count);
         }
 
         /// <summary>J10 with auto-select ticked too: no method, so only the data and event check runs.</summary>

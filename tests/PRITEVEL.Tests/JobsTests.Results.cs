@@ -78,7 +78,7 @@ namespace PRITEVEL.Tests
             Assert.Equal("Ch1", highlight.Lines[0]);
             Assert.Contains("0.50", highlight.Lines[1]);
             TestSignals.Call(window, "cmdSelectAll_Click", null, EventArgs.Empty);
-            Assert.Equal(0, channels.CheckedItems.Count);
+            Assert.Empty(channels.CheckedItems);
             Assert.Single(Get<ZedGraph.ZedGraphControl>(window, "plotModeShape").GraphPane.CurveList);
             window.Dispose();
         }

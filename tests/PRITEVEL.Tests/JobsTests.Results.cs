@@ -21,10 +21,7 @@ namespace PRITEVEL.Tests
         void RunSingleWindow()
         {
             LoadRecord();
-            TestSignals.Get<TextBox>(form, "txtStartm").Text = "17";
-            TestSignals.Get<TextBox>(form, "txtStarts").Text = "2";
-            TestSignals.Get<TextBox>(form, "txtEndm").Text = "17";
-            TestSignals.Get<TextBox>(form, "txtEnds").Text = "12";
+            Times("10:17:02", "10:17:12");
             Run("timer1");
         }
 

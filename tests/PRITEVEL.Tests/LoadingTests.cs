@@ -133,9 +133,7 @@ namespace PRITEVEL.Tests
 
             Signals.SelectedIndex = 0;
             TestSignals.Call(form, "SelectAllToolStripItem_Click", null, EventArgs.Empty);
-            TestSignals.Get<TextBox>(form, "txtStartm").Text = TestSignals.Get<TextBox>(form, "txtEndm").Text = "2";
-            TestSignals.Get<TextBox>(form, "txtStarts").Text = "2";
-            TestSignals.Get<TextBox>(form, "txtEnds").Text = "22";
+            Times("0:02:02", "0:02:22");
             Run("timer1");
             Assert.InRange(double.Parse(frmMain.lstAlgorithms[0].Items[0].SubItems[0].Text), 0.49, 0.51);
 

@@ -17,9 +17,7 @@ namespace PRITEVEL.Tests
         void SingleWindow()
         {
             TestSignals.Get<CheckBox>(form, "chkProny").Checked = false;
-            TestSignals.Get<TextBox>(form, "txtStartm").Text = "17";
-            TestSignals.Get<TextBox>(form, "txtEndm").Text = "17";
-            TestSignals.Get<TextBox>(form, "txtEnds").Text = "20";
+            Times("10:17:00", "10:17:20");
             Run("timer1");
         }
 
@@ -142,10 +140,7 @@ namespace PRITEVEL.Tests
                 // A higher threshold ends the event interval earlier.
                 Assert.InRange(frmMain.All_Events[0].Last(), 120 * TestSignals.Fs, eventEnd - 5 * TestSignals.Fs);
 
-                TestSignals.Get<TextBox>(form, "txtStartm").Text = "16";
-                TestSignals.Get<TextBox>(form, "txtStarts").Text = "50";
-                TestSignals.Get<TextBox>(form, "txtEndm").Text = "17";
-                TestSignals.Get<TextBox>(form, "txtEnds").Text = "30";
+                Times("10:16:50", "10:17:30");
                 TestSignals.Get<CheckBox>(form, "chkSlidingWindow").Checked = true;
                 Run("timer2");
                 Assert.Equal("12", TestSignals.Get<TextBox>(form, "windowDisplay").Text);

@@ -494,6 +494,15 @@ namespace PRITEVEL
 
         }
 
+        /// <summary>
+        /// Keeps a result's modes for cmdShowModes_Click: the frequencies, the damping ratios, then
+        /// one amplitude row per channel, as frmModes shows them.
+        /// </summary>
+        private void AddModes(DoubleVector frequency, DoubleVector dampingRatio, DoubleMatrix amplitude, int channels)
+        {
+            All_Modes.Add(new List<DoubleVector> { frequency, dampingRatio }.Concat(Enumerable.Range(0, channels).Select(ch => amplitude.Row(ch))).ToList());
+        }
+
         private void cmdShowModes_Click(object sender, EventArgs e)
         {
             // SelectedResult is -1 while no result is picked, and it indexes All_Modes otherwise.

@@ -742,7 +742,7 @@ namespace PRITEVEL
                                     lvi.SubItems.Add(avgDamp.ToString("N2"));
                                     lvi.SubItems.Add(avgEnergy.ToString());
                                     lstResults.Items.Add(lvi);
-                                    All_Modes.Add(new List<DoubleVector> { outputFrequency, outputDampingRatio }.Concat(Enumerable.Range(0, channelNum).Select(ch => outputAmplitude.Row(ch))).ToList());
+                                    AddModes(outputFrequency, outputDampingRatio, outputAmplitude, channelNum);
                                     lstResults.Refresh();
                                     lstResults.EnsureVisible(lstResults.Items.Count - 1);
                                     // Removes the last text object from the mode-shape plot. This

@@ -819,7 +819,7 @@ namespace PRITEVEL
                                             lst2.SubItems.Add(ConsisDampingValue.ToString("N2"));
                                             lst2.SubItems.Add(ConsisEnergyValue.ToString());
                                             lstResults.Items.Add(lst2);
-                                            All_Modes.Add(new List<DoubleVector> { Frequency, Damping_Ratio }.Concat(Enumerable.Range(0, channelNum).Select(ch => output_r.Row(ch))).ToList());
+                                            AddModes(Frequency, Damping_Ratio, output_r, channelNum);
                                             lstResults.Refresh();
                                             lstResults.EnsureVisible(lstResults.Items.Count - 1);
 

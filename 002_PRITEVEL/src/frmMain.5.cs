@@ -588,7 +588,7 @@ namespace PRITEVEL
                                     item3.SubItems.Add(mean_freq.ToString("N2"));
                                     item3.SubItems.Add(max_ratio_100.ToString("N2"));
                                     lstResults.Items.Add(item3);
-                                    All_Modes.Add(new List<DoubleVector> { dom_test, Damping1 }.Concat(Enumerable.Range(0, residue_re1.Rows).Select(ch => residue_re1.Row(ch))).ToList());
+                                    AddModes(dom_test, Damping1, residue_re1, residue_re1.Rows);
                                     lstResults.Refresh();
                                     lstResults.EnsureVisible(lstResults.Items.Count - 1);
                                     

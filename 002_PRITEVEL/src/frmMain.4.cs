@@ -21,9 +21,6 @@ namespace PRITEVEL
         /// </summary>
         private void timer2_Tick(object sender, System.EventArgs e)
         {
-            // event_lenght counts windows: the window lies wholly after the event's start once
-            // window / stepsize of them have passed.
-            double event_windows = Math.Ceiling(window / stepsize);
             // The window start, in samples, must leave room for a whole window before end_time.
             // For example, with end_time 100, window 10 and Fs 30, ticks keep analysing while
             // time_index < (100 + 1 - 10) * 30 = 2730.

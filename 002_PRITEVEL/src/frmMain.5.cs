@@ -20,9 +20,6 @@ namespace PRITEVEL
         /// </summary>
         private void timer3_Tick(object sender, EventArgs e)
         {
-            // event_lenght counts windows: the window lies wholly after the event's start once
-            // window / stepsize of them have passed.
-            double event_windows = Math.Ceiling(window / stepsize);
             // The last window must start no later than (end_time + 1 - window) seconds. For
             // example, with end_time 60, window 10 and Fs 30, windows run while time_index < 51 *
             // 30 = 1530.

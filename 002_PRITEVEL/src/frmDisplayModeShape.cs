@@ -139,9 +139,9 @@ namespace PRITEVEL
                     // Calculate angle difference from REF
                     if (frmMain.MS_listindex == 4)
                     {
-                        for (int j = 0; j < frmMain.PMUs.Length; j++)
+                        for (int j = 0; j < frmMain.MS_M_List[frmMain.lstResults_Index].Count; j++)
                         {
-                            ID.Add(j);
+                            ID.Add(Array.IndexOf(frmMain.PMU, frmMain.PMU_List[frmMain.lstResults_Index][j]));
                             Mag.Add(frmMain.MS_M_List[frmMain.lstResults_Index][j]);
                             // Angle relative to unit REF, wrapped into [0, 2π). For a difference
                             // of -0.5 rad, Floor(-0.5/2π) = -1, so 2π is added and the result is

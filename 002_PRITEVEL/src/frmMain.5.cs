@@ -637,7 +637,7 @@ namespace PRITEVEL
                                     plotModeShape.ZoomOutAll(plotModeShape.GraphPane);
                                     MS_M_List.Add(msm);
                                     MS_A_List.Add(msa);
-                                    PMU_List.Add(PMUs);
+                                    PMU_List.Add(Autoselect_PMUs);
                                 }
                             }
                         }                        

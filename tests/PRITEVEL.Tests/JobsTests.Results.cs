@@ -109,6 +109,32 @@ namespace PRITEVEL.Tests
             window.Dispose();
         }
 
+        /// <summary>J14 and J15 after J9: the results hold the two chosen channels of the three.
+        /// Normalize is unticked, as timer3 shows the residues of the scaled data.</summary>
+        [Fact]
+        public void Mode_shape_windows_after_an_auto_select_run_show_the_chosen_channels()
+        {
+            LoadRecord();
+            Tick("chkSlidingWindow", true);
+            Tick("chkAutoSelect", true);
+            Tick("chkNormalize", false);
+            Get<TextBox>(form, "txtAutonumber").Text = "2";
+            Times("10:16:55", "10:17:25");
+            Run("timer3");
+            TestSignals.Call(form, "FillDisplayMain");
+            Display.Display_ModeShape average = new Display.Display_ModeShape();
+            TestSignals.Call(average, "Display_ModeShape_Load", null, EventArgs.Empty);
+            Assert.Equal(new[] { "Ch3", "Ch2" }, Get<CheckedListBox>(average, "chkPMU").Items.Cast<string>());
+            Assert.InRange(Get<List<double>>(average, "Mag")[1], 0.7, 0.8);
+            average.Dispose();
+            ClickFirstRow("lstResults");
+            frmDisplayModeShape chosen = new frmDisplayModeShape();
+            TestSignals.Call(chosen, "Display_ModeShape_Load", null, EventArgs.Empty);
+            Assert.Equal(new[] { "Ch3", "Ch2" }, Get<CheckedListBox>(chosen, "chkPMU").Items.Cast<string>());
+            Assert.StartsWith("Ch3", Get<TextBox>(chosen, "txtHighlightPMU").Text);
+            chosen.Dispose();
+        }
+
         [Fact]
         public void Modes_table_lists_the_modes_of_the_selected_result()
         {

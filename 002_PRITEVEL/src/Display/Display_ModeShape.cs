@@ -62,7 +62,7 @@ namespace Display
                     Cnt = Cnt + 1.0;
                     if (this.ID.Count == 0)
                     {
-                        for (int j = 0; j < PRITEVEL.frmMain.PMUs.Length; j++)
+                        for (int j = 0; j < DisplayMain.MSID[i].Count; j++)
                         {
                             this.ID.Add((int)DisplayMain.MSID[i][j]);
                             this.Mag.Add(DisplayMain.Magnitude[i][j]);
@@ -76,7 +76,7 @@ namespace Display
                     }
                     else
                     {
-                        for (int j = 0; j < PRITEVEL.frmMain.PMUs.Length; j++)
+                        for (int j = 0; j < this.ID.Count; j++)
                         {
                             // Later rows may list the channels in a different order, so the
                             // channel ID fixed from the first row is looked up by value in this

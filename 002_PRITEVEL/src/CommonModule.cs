@@ -87,13 +87,13 @@ namespace PRITEVEL
                 for (int j = 0; j < num_mode; j++)
                 {
                     Energy[i, j] = 0.0;
-                    for (int k = 0; k < num_mode; k++)
+                    for (int k = 0; k < window * Fs; k++)
                     {
                         // Squares 2*A*e^(d*t)*cos(2*pi*f*t + phase) at t = k/Fs and sums the
-                        // results. Phase is in degrees and is converted to radians here. The sum
-                        // runs over num_mode samples.
-                        Energy[i, j] += (Amplitude[i, j] * Math.Exp(Damping[j] * k * 1.0 / Fs)) * 2 * Math.Cos(2 * Math.PI * Frequency[j] * k * 1.0 / Fs + Phase[i, j] * Math.PI / 180) *
-                                        (Amplitude[i, j] * Math.Exp(Damping[j] * k * 1.0 / Fs)) * 2 * Math.Cos(2 * Math.PI * Frequency[j] * k * 1.0 / Fs + Phase[i, j] * Math.PI / 180);
+                        // results. Phase is in radians, as CalculateOutput gives it. The sum
+                        // runs over the window's samples.
+                        Energy[i, j] += (Amplitude[i, j] * Math.Exp(Damping[j] * k * 1.0 / Fs)) * 2 * Math.Cos(2 * Math.PI * Frequency[j] * k * 1.0 / Fs + Phase[i, j]) *
+                                        (Amplitude[i, j] * Math.Exp(Damping[j] * k * 1.0 / Fs)) * 2 * Math.Cos(2 * Math.PI * Frequency[j] * k * 1.0 / Fs + Phase[i, j]);
                     }
                     // Each channel's row is normalised to sum to 1. A row whose total is not
                     // positive keeps its previous relativeEnergy values.
@@ -218,13 +218,15 @@ namespace PRITEVEL
             DoubleMatrix temp_relativeEnergy = new DoubleMatrix(num_channel, num_mode);
             DoubleVector temp_TotalEnergy = new DoubleVector(num_mode);
             DoubleVector temp_TotalrelativeEnergy = new DoubleVector(num_mode);
-
+            // Each mode fills one slot, so modes of equal energy keep their own slots.
+            bool[] taken = new bool[num_mode];
 
             for (int i = 0; i < num_mode; i++)
             {
                 for (int j = 0; j < num_mode; j++)
-                    if (Math.Abs(TotalrelativeEnergy[j] - templist[i]) < 0.000001)
+                    if (!taken[j] && Math.Abs(TotalrelativeEnergy[j] - templist[i]) < 0.000001)
                     {
+                        taken[j] = true;
                         temp_TotalrelativeEnergy[i] = TotalrelativeEnergy[j];
                         temp_TotalEnergy[i] = TotalEnergy[j];
                         temp_F[i] = Frequency[j];
@@ -1166,7 +1168,7 @@ namespace PRITEVEL
         /// <param name="EventList"></param>
         /// <param name="dvt"></param>
         /// <param name="cvt"></param>
-        public static void DataEventCheck(DoubleMatrix data, ref int channelNum, ref string[] PMUs,
+        public static void DataEventCheck(ref DoubleMatrix data, ref int channelNum, ref string[] PMUs,
               ref bool[] EventList, double dvt, double cvt)
         {
             bool eventflag = true;
@@ -1194,8 +1196,9 @@ namespace PRITEVEL
                         localEventList[ch] = false;
                         //way to find dvt is difference between subsequent samples / mean value
                         //to find cvt is std / mean value
-                        for (int k = 1; k < data.Row(ch).Length; k++)
-                            if (Math.Abs((data[ch, k] - data[ch, k - 1]) / mean_value) * 100 > dvt)
+                        // The copy c_data is read here, since a lambda cannot use the ref data.
+                        for (int k = 1; k < c_data.Row(ch).Length; k++)
+                            if (Math.Abs((c_data[ch, k] - c_data[ch, k - 1]) / mean_value) * 100 > dvt)
                             {
                                 localEventList[ch] = true; // dvt
                                 break;
@@ -1277,8 +1280,6 @@ namespace PRITEVEL
                             }
                         if (Math.Abs(std_value / mean_value) * 100 > cvt)
                             localeventlist[ch] = true;
-                        else
-                            localeventlist[ch] = false;
                     });
             EventList = localeventlist;
             data = localdata;
@@ -1332,8 +1333,6 @@ namespace PRITEVEL
                     }
                     if (Math.Abs(std_value / mean_value) * 100 > cvt)
                         EventList[i] = true;
-                    else
-                        EventList[i] = false;
                 }
                 for (i = 0; i < channelNum; i++)
                 {

@@ -45,7 +45,7 @@ namespace PRITEVEL
                 // the sequences come from the largest eigenvalues.
                 d[k] = Math.Pow((N - 1 - 2 * k), 2) * 0.25 * Math.Cos(2 * Math.PI * W);
                 if (k != 0)
-                    e[k - 1] = k * (N - k) / 2;
+                    e[k - 1] = k * (N - k) / 2.0;
             }
             // The number of well-concentrated tapers is about 2NW, capped at N.
             n = Math.Min((Math.Round(2 * N * W)), N);
@@ -427,12 +427,12 @@ namespace PRITEVEL
             x_len = x.Length;
             b_len = b.Length;
 
-            // A filter at least as long as the data gets a single FFT; the size is the power of
-            // two nearest the full convolution length.
+            // A filter at least as long as the data gets a single FFT; the size is the smallest
+            // power of two that holds the full convolution length.
             if (b_len >= x_len)
             {
                 double m_log;
-                m_log = Math.Round(Math.Log(b_len + x_len - 1, 2));
+                m_log = Math.Ceiling(Math.Log(b_len + x_len - 1, 2));
                 N = (int)Math.Pow(2, m_log);
                 blocksize = x_len;
 
@@ -1283,6 +1283,7 @@ namespace PRITEVEL
             }
             catch
             {
+                successful = false;
             }
             finally
             {

@@ -71,10 +71,10 @@ namespace PRITEVEL
                 double tol = (double)Amat.Rows * sigs[0] * 2.2204 * Math.Pow(10, -16);
                 DoubleMatrix sigmat = new DoubleMatrix(order, order, 0);
                 int numcol = order;
-                // Only the first order-1 singular values are tested, so numcol stops at order - 1
-                // when none falls under tol. When one does, numcol = ii + 1 still keeps that small
-                // value's column, whose reciprocal in sigmat was never set and stays zero.
-                for (ii = 0; ii < order - 1; ii++)
+                // All order singular values are tested. When one falls under tol, numcol = ii + 1
+                // still keeps that small value's column, whose reciprocal in sigmat was never set
+                // and stays zero.
+                for (ii = 0; ii < order; ii++)
                 {
                     if (sigs[ii] > tol)
                         sigmat[ii, ii] = 1 / sigs[ii];

@@ -500,7 +500,7 @@ namespace PRITEVEL
             }
             catch
             {
-                // ignored
+                successful = false;
             }
             finally
             {
@@ -573,12 +573,12 @@ namespace PRITEVEL
                 DoubleComplexVector du = new DoubleComplexVector(dom.Count);
                 for (int i = 0; i < dom.Count; i++)
                 {
-                    // Rebuilds each discrete pole from frequency and damping as s = -sqrt(z^2 w^2
-                    // / (1 - z^2)) + jw with w = 2pi f, then z = exp(s / Fs). For example, f = 0.5
-                    // and damping 0.05 give a real part of about -0.157. The real part is never
-                    // positive, whatever the sign of the damping.
+                    // Rebuilds each discrete pole from frequency and damping as s = -z w /
+                    // sqrt(1 - z^2) + jw with w = 2pi f, then z = exp(s / Fs). For example, f = 0.5
+                    // and damping 0.05 give a real part of about -0.157. A negative damping gives
+                    // a positive real part, a growing mode.
                     DoubleComplex zValue =
-                        new DoubleComplex(-Math.Sqrt(Math.Pow(doo[i], 2) * Math.Pow(dom[i] * 2 * Math.PI, 2) / (1 - Math.Pow(doo[i], 2))),
+                        new DoubleComplex(-doo[i] * dom[i] * 2 * Math.PI / Math.Sqrt(1 - Math.Pow(doo[i], 2)),
                             dom[i] * 2 * Math.PI);
                     du[i] = NMathFunctions.Exp(zValue / frmMain.Fs);
                 }

@@ -349,22 +349,21 @@ namespace PRITEVEL
                 // bar. Any window overlapping it at that moment is captured as well.
                 int w = this.Width;
                 int h = this.Height;
-                Image dummyBitmap = new Bitmap(w, h);
-                Graphics fullFormGraphics = Graphics.FromImage(dummyBitmap);
+                using Image dummyBitmap = new Bitmap(w, h);
+                using Graphics fullFormGraphics = Graphics.FromImage(dummyBitmap);
                 fullFormGraphics.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                 fullFormGraphics.CopyFromScreen(this.Left, this.Top, 0, 0, new Size(w, h));
 
-                SaveFileDialog dialog1 = new SaveFileDialog();
+                using SaveFileDialog dialog1 = new SaveFileDialog();
                 dialog1.FileName = "*";
                 dialog1.DefaultExt = "bmp";
                 dialog1.ValidateNames = true;
                 dialog1.Filter = "Bitmap Image (.bmp)|*.bmp|Gif Image (.gif)|*.gif|JPEG Image (.jpeg)|*.jpeg|Png Image (.png)|*.png|Tiff Image (.tiff)|*.tiff|Wmf Image (.wmf)|*.wmf";
                 if (dialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    // Image.Save(string) chooses the encoder from the image's RawFormat and not
-                    // from the extension. Every filter choice may therefore write the same format
-                    // under the name given.
-                    dummyBitmap.Save(dialog1.FileName);
+                    // The encoder follows the filter chosen; a format the platform cannot encode,
+                    // such as WMF, is written as PNG.
+                    dummyBitmap.Save(dialog1.FileName, new[] { System.Drawing.Imaging.ImageFormat.Bmp, System.Drawing.Imaging.ImageFormat.Gif, System.Drawing.Imaging.ImageFormat.Jpeg, System.Drawing.Imaging.ImageFormat.Png, System.Drawing.Imaging.ImageFormat.Tiff, System.Drawing.Imaging.ImageFormat.Wmf }[dialog1.FilterIndex - 1]);
                 }
 
                 // This message is shown even when the dialog is cancelled.
@@ -550,10 +549,10 @@ namespace PRITEVEL
                         REFp.Add(Mag[j] * Math.Cos(An[j]), Mag[j] * Math.Sin(An[j]));
 
                         gg = 1;
-                        // This first pass uses colour 0 for the selected unit and 2 for the left
-                        // half-plane. The second pass draws the same arrows again with the
-                        // load-time colours, and those are drawn over the first ones.
-                        if (j == SelectedPMU) { gg = 0;} else if (An[j] >= Math.PI / 2 & An[j] <= 1.5 * Math.PI) { gg = 2; }
+                        // This first pass uses the load-time colours, 2 for the selected unit and
+                        // 0 for the left half-plane. The chart draws earlier curves on top, so
+                        // these are the colours shown over the second pass.
+                        if (j == SelectedPMU) { gg = 2;} else if (An[j] >= Math.PI / 2 & An[j] <= 1.5 * Math.PI) { gg = 0; }
                         REFcurve = plotModeShape.GraphPane.AddCurve("", REFp, ColorList[gg], SymbolType.Circle);
                         REFcurve.Symbol.Size = (float)20;
                         REFcurve.Line.Width = (float)4;

@@ -68,7 +68,7 @@ public class frmModes : Form
 				{
 					if (Current_Modes[i + 2][num3] == 0.0)
 					{
-						listViewItem.SubItems.Add(".09");
+						listViewItem.SubItems.Add("0");
 					}
 					else
 					{

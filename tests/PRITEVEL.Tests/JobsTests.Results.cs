@@ -55,6 +55,11 @@ namespace PRITEVEL.Tests
             }
             Assert.Equal("0.500 Hz", Get<Label>(form, "lblMeanFreq").Text);
             Assert.Equal("ModeShape 12/13/2026 10:17:12", pane.Title.Text);
+            // Save results' detailed estimates keep each method's shape, relative to Ch3.
+            List<double> magnitude = Get<List<List<List<double>>>>(form, "Complete_dom_MSM_List").Last()[0];
+            List<double> angle = Get<List<List<List<double>>>>(form, "Complete_dom_MSA_List").Last()[0];
+            Assert.Equal(new[] { 0.5, 0.75, 1 }, magnitude.Select(m => Math.Round(m, 2)));
+            Assert.Equal(new[] { -1.2, -0.6, 0 }, angle.Select(a => Math.Round(a, 1)));
         }
 
         [Fact]
@@ -76,7 +81,12 @@ namespace PRITEVEL.Tests
             Assert.Contains("0.50", highlight.Lines[1]);
             TestSignals.Call(window, "cmdSelectAll_Click", null, EventArgs.Empty);
             Assert.Empty(channels.CheckedItems);
-            Assert.Single(Get<ZedGraph.ZedGraphControl>(window, "plotModeShape").GraphPane.CurveList);
+            ZedGraph.CurveList curves = Get<ZedGraph.ZedGraphControl>(window, "plotModeShape").GraphPane.CurveList;
+            Assert.Single(curves);
+            // Select All again: the curves drawn on top (the first after the circle) show the
+            // selected Ch1 in red.
+            TestSignals.Call(window, "cmdSelectAll_Click", null, EventArgs.Empty);
+            Assert.Equal(Color.Red, ((ZedGraph.LineItem)curves[3]).Color);
             window.Dispose();
         }
 
@@ -107,6 +117,21 @@ namespace PRITEVEL.Tests
             Assert.Equal(0.5, magnitude[2], 1);
             Assert.StartsWith(" ModeShape of the Mode @ 0.5 Hz from ", Get<ZedGraph.ZedGraphControl>(window, "plotModeShape").GraphPane.Title.Text);
             window.Dispose();
+        }
+
+        /// <summary>Each result row counts once in the average, the second as much as the first.</summary>
+        [Fact]
+        public void Automatic_mode_shape_window_weighs_every_row_alike()
+        {
+            frmMain.PMU = new[] { "A", "B" };
+            Display.DisplayMain.MSID = new List<List<double>> { new List<double> { 0, 1 }, new List<double> { 0, 1 }, new List<double> { 0, 1 } };
+            Display.DisplayMain.Magnitude = new List<List<double>> { new List<double> { 1, 0.2 }, new List<double> { 1, 0.4 }, new List<double> { 1, 0.6 } };
+            Display.DisplayMain.Angle = new List<List<double>> { new List<double> { 0, 0 }, new List<double> { 0, 0 }, new List<double> { 0, 0 } };
+            using (Display.Display_ModeShape window = new Display.Display_ModeShape())
+            {
+                TestSignals.Call(window, "Display_ModeShape_Load", null, EventArgs.Empty);
+                Assert.Equal(new[] { 1, 0.4 }, Get<List<double>>(window, "Mag").Select(m => Math.Round(m, 6)));
+            }
         }
 
         /// <summary>J14 and J15 after J9: the results hold the two chosen channels of the three.
@@ -151,6 +176,13 @@ namespace PRITEVEL.Tests
             // One residue per channel, Ch3 twice Ch1.
             Assert.Equal(2, double.Parse(first.SubItems[5].Text) / double.Parse(first.SubItems[3].Text), 1);
             table.Dispose();
+            // A residue trimmed to zero shows as 0.
+            DoubleVector zero = new DoubleVector(modes[0].Length);
+            using (frmModes trimmed = new frmModes(new List<DoubleVector> { modes[0], modes[1], zero }))
+            {
+                TestSignals.Call(trimmed, "frmModes_Load", null, EventArgs.Empty);
+                Assert.Equal("0", Get<ListView>(trimmed, "lstModes").Items[0].SubItems[3].Text);
+            }
             // A new run forgets the selection, so Show modes cannot index the old results.
             TestSignals.Call(form, "cmdStart_Click", null, EventArgs.Empty);
             TestSignals.Call(form, "cmdStop_Click", null, EventArgs.Empty);

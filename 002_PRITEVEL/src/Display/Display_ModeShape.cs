@@ -51,7 +51,8 @@ namespace Display
             try
             {
                 int Pos = 0;
-                double Cnt = 0.0;
+                // Cnt[j] counts the rows averaged into channel j so far.
+                List<double> Cnt = new List<double>();
                 
                 // Builds one magnitude and relative angle per channel from every row of results.
                 // The first row fixes the channel order in ID, and later rows are matched to it by
@@ -59,7 +60,6 @@ namespace Display
                 // indexing below then fail inside the try.
                 for (int i = 0; i <= DisplayMain.Magnitude.Count - 1; i++)
                 {
-                    Cnt = Cnt + 1.0;
                     if (this.ID.Count == 0)
                     {
                         for (int j = 0; j < DisplayMain.MSID[i].Count; j++)
@@ -72,6 +72,7 @@ namespace Display
                             double TemAn = DisplayMain.Angle[i][j] - DisplayMain.Angle[i][Pos] - 2 * Math.PI * Math.Floor((DisplayMain.Angle[i][j] - DisplayMain.Angle[i][Pos]) / 2 / Math.PI);
 
                             this.An.Add(TemAn);
+                            Cnt.Add(1.0);
                         }
                     }
                     else
@@ -101,13 +102,13 @@ namespace Display
                             if (Math.Abs(this.An[j] - TemAn) < 1.5707963267948966)
                             {
 
-                                // The running mean weights the stored angle by Cnt and the new
-                                // angle by 1. Cnt is already 2 when the second row arrives, so
-                                // that row counts as one third, not one half. The result is
-                                // wrapped back into [0, 2π).
-                                double TemAngle = ((Cnt * this.An[j]) + TemAn) / (Cnt + 1.0) - 2 * Math.PI * Math.Floor(((Cnt * this.An[j]) + TemAn) / (Cnt + 1.0) / 2.0 / Math.PI);
+                                // The running mean weights the stored angle by the Cnt[j] rows
+                                // already in it and the new angle by 1, so the second row counts
+                                // as one half. The result is wrapped back into [0, 2π).
+                                double TemAngle = ((Cnt[j] * this.An[j]) + TemAn) / (Cnt[j] + 1.0) - 2 * Math.PI * Math.Floor(((Cnt[j] * this.An[j]) + TemAn) / (Cnt[j] + 1.0) / 2.0 / Math.PI);
                                 this.An[j] = TemAngle;
-                                this.Mag[j] = ((Cnt * this.Mag[j]) + DisplayMain.Magnitude[i][P]) / (Cnt + 1.0);
+                                this.Mag[j] = ((Cnt[j] * this.Mag[j]) + DisplayMain.Magnitude[i][P]) / (Cnt[j] + 1.0);
+                                Cnt[j] += 1.0;
                             }
                         }
 
@@ -273,8 +274,8 @@ namespace Display
 
         /// <summary>
         /// Captures the form's screen area, so anything overlapping the window appears in the
-        /// image. Bitmap.Save(string) writes PNG regardless of the filter chosen or the extension
-        /// typed.
+        /// image. The image is written in the format of the filter chosen; one the platform
+        /// cannot encode, such as WMF, is written as PNG.
         /// </summary>
         private void cmdSaveImage_Click(object sender, EventArgs e)
         {
@@ -283,19 +284,19 @@ namespace Display
 
                 int Width = this.Width;
                 int Height = this.Height;
-                Image bitmap = new Bitmap(Width, Height);
-                Graphics Img = Graphics.FromImage(bitmap);
+                using Image bitmap = new Bitmap(Width, Height);
+                using Graphics Img = Graphics.FromImage(bitmap);
                 Img.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
 
 
 
                 Img.CopyFromScreen(this.Left, this.Top, 0, 0, new Size(Width, Height));
-                System.Windows.Forms.SaveFileDialog savedialog = new System.Windows.Forms.SaveFileDialog();
+                using System.Windows.Forms.SaveFileDialog savedialog = new System.Windows.Forms.SaveFileDialog();
                 savedialog.ValidateNames = true;
                 savedialog.Filter = "Png Image (.png)|*.png|Bitmap Image (.bmp)|*.bmp|Gif Image (.gif)|*.gif|JPEG Image (.jpeg)|*.jpeg|Tiff Image (.tiff)|*.tiff|Wmf Image (.wmf)|*.wmf";
                 if (savedialog.ShowDialog() == DialogResult.OK)
                 {
-                    bitmap.Save(savedialog.FileName);
+                    bitmap.Save(savedialog.FileName, new[] { System.Drawing.Imaging.ImageFormat.Png, System.Drawing.Imaging.ImageFormat.Bmp, System.Drawing.Imaging.ImageFormat.Gif, System.Drawing.Imaging.ImageFormat.Jpeg, System.Drawing.Imaging.ImageFormat.Tiff, System.Drawing.Imaging.ImageFormat.Wmf }[savedialog.FilterIndex - 1]);
                 }
             }
 

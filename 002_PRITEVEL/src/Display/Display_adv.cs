@@ -55,8 +55,9 @@ namespace Display
             // int.Parse and double.Parse use the current culture and throw FormatException on
             // empty or malformed text, so a bad entry stops here before any DisplayMain value is
             // changed and the dialog stays open.
-            DisplayMain.AverageIndex = int.Parse(txtAveIndex.Text);
+            int index = int.Parse(txtAveIndex.Text);
             DisplayMain.AverageExponent = double.Parse(txtAveExp.Text);
+            DisplayMain.AverageIndex = index;
             DisplayMain.AveragingFilter = chkAveFilter.Checked;
             DisplayMain.RecursiveFilter = chkRecFilter.Checked;
             DisplayMain.FastStartFilter = chkFSFilter.Checked;

@@ -1079,7 +1079,8 @@ namespace PRITEVEL
                 Output_FFT_Mag.Add(new DoubleVector(FFTLength));            //  FFT information in mag    
                 for (int jj = 0; jj < FFTLength; jj++)
                 {
-                    Output_FFT_Mag[ii][jj] = PaddedSignal_FFT_Mag[ii][jj];
+                    // The vector just appended is filled, also when the list held entries.
+                    Output_FFT_Mag[Output_FFT_Mag.Count - 1][jj] = PaddedSignal_FFT_Mag[ii][jj];
                 }
                 
             }

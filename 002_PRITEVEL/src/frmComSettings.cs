@@ -61,10 +61,12 @@ namespace PRITEVEL
         private void frmComSettings_Load(System.Object sender, System.EventArgs e)
         {
             // The relative path resolves against the process's current working directory, not
-            // necessarily the executable's folder.
-            StreamReader sr = new StreamReader(".\\Comtradesettings.stg");
+            // necessarily the executable's folder. A file that cannot be opened shows the
+            // defaults.
+            StreamReader sr = null;
             try
             {
+                sr = new StreamReader(".\\Comtradesettings.stg");
                 string strAll = sr.ReadToEnd();
                 // Splitting on "\r" and "\n" separately with RemoveEmptyEntries accepts both CRLF
                 // and LF files. For example, "5\r\n10\r\n" gives ["5", "10"]. Blank lines are
@@ -73,17 +75,10 @@ namespace PRITEVEL
                 string[] temp = { "\r", "\n" };
                 string[] strSplit = strAll.Split(temp, StringSplitOptions.RemoveEmptyEntries);
 
-                // double.Parse uses the current culture, matching the culture WriteLine used when
-                // saving. The statics are assigned before any text box, so if a parse fails
-                // partway, the earlier statics are already updated while every box stays empty.
-                MissMax = double.Parse(strSplit[0]);
-                MissData = double.Parse(strSplit[1]);
-                SpeedLow = double.Parse(strSplit[2]);
-                SpeedHigh = double.Parse(strSplit[3]);
-                MaxMinF = double.Parse(strSplit[4]);
-                JumpThresh = double.Parse(strSplit[5]);
-                EventThresh = double.Parse(strSplit[6]);
-
+                // The boxes are filled before the statics are parsed, so a value that does not
+                // parse stays in its box beside the others, and Done writes the default for that
+                // box alone. double.Parse uses the current culture, matching the culture WriteLine
+                // used when saving.
                 txtMissMax.Text = strSplit[0];
                 txtMisData.Text = strSplit[1];
                 txtSpeedLow.Text = strSplit[2];
@@ -91,6 +86,14 @@ namespace PRITEVEL
                 txtMaxMinF.Text = strSplit[4];
                 txtJumpThresh.Text = strSplit[5];
                 txtEventThresh.Text = strSplit[6];
+
+                MissMax = double.Parse(strSplit[0]);
+                MissData = double.Parse(strSplit[1]);
+                SpeedLow = double.Parse(strSplit[2]);
+                SpeedHigh = double.Parse(strSplit[3]);
+                MaxMinF = double.Parse(strSplit[4]);
+                JumpThresh = double.Parse(strSplit[5]);
+                EventThresh = double.Parse(strSplit[6]);
                 // A file with only seven values throws here, after all seven values and boxes are
                 // already set. The catch then leaves the box unchecked. Only the exact text "1"
                 // checks it.
@@ -104,7 +107,10 @@ namespace PRITEVEL
             }
             catch (Exception ex)
             {
-                sr.Close();
+                if (sr == null)
+                    cmdDefault_Click(sender, e);
+                else
+                    sr.Close();
                 // A read or parse failure is swallowed and the form still opens. It is logged only
                 // in debug mode.
                 if (frmMain.Debug_Mode)

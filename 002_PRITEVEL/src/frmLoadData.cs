@@ -31,6 +31,8 @@ namespace PRITEVEL
                     System.IO.StreamReader objReader = new System.IO.StreamReader(fdlg.FileName);
 
                     string stringData = objReader.ReadToEnd();
+                    // Closed at once, so a row that fails to parse below leaves no file open.
+                    objReader.Close();
                     // Splitting on both CR and LN with empty entries removed drops blank lines, so
                     // row indexes count only non-empty lines.
                     string[] rows = stringData.Split(new string[] { "\r", "\n" },
@@ -99,7 +101,6 @@ namespace PRITEVEL
                         progSignals.Style = ProgressBarStyle.Continuous;
                         progSignals.Value = 100;
                     }
-                    objReader.Close();
                 }
                 catch (Exception ex)
                 {
@@ -144,16 +145,17 @@ namespace PRITEVEL
             }
             else
             {
-                for (int i = 0; i < gridSignals.SelectedColumns.Count; i++)
+                // The count is taken before the removals change the selection.
+                col_num -= gridSignals.SelectedColumns.Count;
+                // The last selected column goes first, so the ones still to remove keep their
+                // places in SelectedColumns.
+                for (int i = gridSignals.SelectedColumns.Count - 1; i >= 0; i--)
                 {
                     // The data_all entry is removed before its column, because the index is read
                     // from the column that is still selected.
                     data_all.RemoveAt(gridSignals.SelectedColumns[i].Index);
                     gridSignals.Columns.RemoveAt(gridSignals.SelectedColumns[i].Index);
                 }
-                // This reads the count again after the removals, when the selection may already
-                // have changed.
-                col_num -= gridSignals.SelectedColumns.Count;
             }
         }
 
@@ -190,24 +192,25 @@ namespace PRITEVEL
                     }
                     catch
                     {
-                        // The gap fill reads the cell one row up, so a gap in the first row throws
-                        // out of the handler.
+                        // The gap fill reads the cell one row up; a gap in the first row takes
+                        // the value after it.
                         int begin = j;
-                        double bef_value = Convert.ToDouble(gridSignals[k, j - 1].Value);
+                        double bef_value = j > 0 ? Convert.ToDouble(gridSignals[k, j - 1].Value) : double.NaN;
                         int end = j;
                         double aft_value = 0.0;
                         while (true)
                         {
                             try
                             {
-                                // This scans down until a cell converts. If no later cell in the
-                                // column converts, the indexer throws past the last row.
-                                aft_value = Convert.ToDouble(gridSignals[k, j].Value);
+                                // This scans down until a cell converts. A gap that runs to the
+                                // last row takes the value before it.
+                                aft_value = j < data_all[k].Cols ? Convert.ToDouble(gridSignals[k, j].Value) : bef_value;
                                 end = j;
                                 break;
                             }
                             catch { j += 1; }
                         }
+                        if (begin == 0) bef_value = aft_value;
                         // The gap is the cells begin to end - 1, filled on the line between the
                         // neighbours.
                         DoubleVector vector = new DoubleVector(end - begin);
@@ -216,7 +219,7 @@ namespace PRITEVEL
                             gridSignals[k, begin + i].Value = (bef_value + (aft_value - bef_value) * (i + 1) / (vector.Length + 1)).ToString();
                             data_all[k][0, begin + i] = Convert.ToDouble(gridSignals[k, begin + i].Value);
                         }
-                        data_all[k][0, j] = Convert.ToDouble(gridSignals[k, j].Value);
+                        if (j < data_all[k].Cols) data_all[k][0, j] = Convert.ToDouble(gridSignals[k, j].Value);
                     }
                 }
             }

@@ -101,6 +101,8 @@ public class frmLog : Form
 			log_path = frmMain.Log_Path;
 			StreamReader streamReader = new StreamReader(log_path);
 			string buff = streamReader.ReadToEnd();
+			// Closed at once, so a line that fails below leaves no file open.
+			streamReader.Close();
 			string[] seperator = new string[2] { "\r", "\n" };
 			string[] buffs = buff.Split(seperator, StringSplitOptions.RemoveEmptyEntries);
 			lstLog.Clear();
@@ -121,6 +123,11 @@ public class frmLog : Form
 						if (buffs[num2] == "*")
 						{
 							num2++;
+							// A separator on the last line opens no block.
+							if (num2 == buffs.Length)
+							{
+								break;
+							}
 							Times.Add(Convert.ToDateTime(buffs[num2]));
 							Times_string.Add(buffs[num2]);
 							if (num2 < buffs.Length)
@@ -157,6 +164,11 @@ public class frmLog : Form
 						if (buffs[num2] == "*")
 						{
 							num2++;
+							// A separator on the last line opens no block.
+							if (num2 == buffs.Length)
+							{
+								break;
+							}
 							Times.Add(Convert.ToDateTime(buffs[num2]));
 							Times_string.Add(buffs[num2]);
 							if (num2 < buffs.Length)
@@ -184,7 +196,6 @@ public class frmLog : Form
 					}
 				}
 			}
-			streamReader.Close();
 		}
 		catch
 		{

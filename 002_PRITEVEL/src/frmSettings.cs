@@ -52,6 +52,8 @@ namespace PRITEVEL
 			StreamReader sr = new StreamReader(".\\settings.stg");
 
 			string tempSetting = sr.ReadToEnd();
+			// The reader is closed at once, so a parse that fails below leaves no file open.
+			sr.Close();
 			string[] seperator = {
 				"\r",
 				"\n"
@@ -89,10 +91,6 @@ namespace PRITEVEL
 			txtMP.Text = settingArray[9];
 			txtHTLS.Text = settingArray[10];
 			txtERA.Text = settingArray[11];
-
-			// The reader is closed only after every parse succeeds; an exception above leaves the
-			// file open until the reader is finalized.
-			sr.Close();
 		}
 
 		/// <summary>

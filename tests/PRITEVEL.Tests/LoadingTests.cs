@@ -74,18 +74,22 @@ namespace PRITEVEL.Tests
             Assert.Contains(TimePlot.GraphObjList, o => o is PolyObj);
         }
 
+        /// <summary>Bus2's gaps at the first and last row take the value next to them.</summary>
         [Fact]
         public void Csv_finish_fills_a_gap_on_the_line_between_its_neighbours()
         {
-            DoubleMatrix data = new DoubleMatrix(1, 8);
+            DoubleMatrix data = new DoubleMatrix(2, 8);
             for (int i = 0; i < 8; i++)
-                data[0, i] = i * 10;
-            frmLoadData csv = CsvLoader(data, "Bus1");
+                data[0, i] = data[1, i] = i * 10;
+            frmLoadData csv = CsvLoader(data, "Bus1", "Bus2");
             DataGridView grid = TestSignals.Get<DataGridView>(csv, "gridSignals");
             grid[0, 1].Value = "";
             grid[0, 4].Value = grid[0, 5].Value = "";
+            grid[1, 0].Value = "";
+            grid[1, 7].Value = "x";
             TestSignals.Call(csv, "cmdFinish_Click", null, EventArgs.Empty);
             Assert.Equal(new double[] { 0, 10, 20, 30, 40, 50, 60, 70 }, csv.data_all[0].Row(0).ToArray().Select(v => Math.Round(v, 6)));
+            Assert.Equal(new double[] { 10, 10, 20, 30, 40, 50, 60, 60 }, csv.data_all[1].Row(0).ToArray().Select(v => Math.Round(v, 6)));
         }
 
         [Fact]

@@ -6,6 +6,7 @@ namespace RefactorUnit
 	using System.Collections;
 	using System.Collections.Generic;
 	using System.IO;
+	using System.Linq;
 	using System.Windows.Forms;
 	using System.Reflection;
 	using System.Linq.Expressions;
@@ -33,8 +34,10 @@ namespace RefactorUnit
             foreach (MethodInfo m in methodlist)
             {
                 Console.WriteLine("method variable: {0}", m.Name);
-                // GetMethodBody returns null for abstract, extern and interface methods, and this
-                // line reads it without a check.
+                // GetMethodBody returns null for abstract, extern and interface methods, which
+                // have no local variables to print.
+                if (m.GetMethodBody() == null)
+                    continue;
                 var paraInfo = m.GetMethodBody().LocalVariables;
                 foreach (var pa in paraInfo)
                 {
@@ -126,19 +129,15 @@ namespace RefactorUnit
                             // of this method is checked against files written for call N; the path
                             // is fixed and independent of directoryname.
                             string tempfilename = string.Format("D:\\PRITEVELSerializer\\{0}{1}.xml", f.Name, Counter);
-                            if (System.IO.File.Exists(tempfilename))
+                            // A null current value skips only the comparison, not the later save
+                            // or load step.
+                            if (val != null && System.IO.File.Exists(tempfilename))
                             {
                                 using (var fs2 = new FileStream(tempfilename, System.IO.FileMode.Open))
                                 {
-                                    // A null current value skips the whole field, including the
-                                    // later save or load step, not just the comparison.
-                                    if (val == null)
-                                    {
-                                        continue;
-                                    }
-                                    // Only serializer2 is built here, so comparison reads the file
-                                    // as XML whatever SerializeType is.
-                                    object obj2 = serializer2.Deserialize(fs2);
+                                    // The comparison file is XML whatever SerializeType is, so an
+                                    // XML serializer is built for it when the save is binary.
+                                    object obj2 = (serializer2 ?? new XmlSerializer(f.FieldType)).Deserialize(fs2);
                                     // For reference types without an Equals override this is
                                     // reference equality, so a freshly deserialized object always
                                     // reports a difference; the typed checks below repeat the test
@@ -162,7 +161,7 @@ namespace RefactorUnit
                                     if (f.FieldType == typeof(List<DoubleMatrix>))
                                     {
                                         List<DoubleMatrix> doublemv = (List<DoubleMatrix>)obj2;
-                                        if (!doublemv.Equals(val))
+                                        if (!doublemv.SequenceEqual((List<DoubleMatrix>)val))
                                             Console.WriteLine("DoubleMatrix {0} is different when {1}", f.Name, Counter);
                                     }
                                 }
@@ -170,6 +169,9 @@ namespace RefactorUnit
                         }
 
                         FileStream fs = null;
+                        // Auto-property backing fields are named <Name>k__BackingField; the
+                        // characters a file name cannot hold become '_'.
+                        string fieldname = string.Join("_", f.Name.Split(Path.GetInvalidFileNameChars()));
                         if (saveorload)
                         {
                             if (val == null)
@@ -186,7 +188,7 @@ namespace RefactorUnit
                             }
                             // Each field gets its own file named after the field, so two calls
                             // into the same directory overwrite each other's files.
-                            fs = System.IO.File.Create(directoryname + "\\" + f.Name + (SerializeType == 1 ? ".XML" : ".bin"));
+                            fs = System.IO.File.Create(directoryname + "\\" + fieldname + (SerializeType == 1 ? ".XML" : ".bin"));
                             if (SerializeType == 1)
                                 serializer2.Serialize(fs, val);
                             else if (SerializeType == 2)
@@ -198,7 +200,7 @@ namespace RefactorUnit
                             // Loading expects the directory and file names written by a save with
                             // the same SerializeType; a missing file just leaves the field
                             // unchanged.
-                            string filename = directoryname + "\\" + f.Name + (SerializeType == 1 ? ".XML" : ".bin");
+                            string filename = directoryname + "\\" + fieldname + (SerializeType == 1 ? ".XML" : ".bin");
                             if (!System.IO.File.Exists(filename))
                             {
                                 continue;
@@ -253,12 +255,13 @@ namespace RefactorUnit
                     // product.
                     savefilename = Application.StartupPath + "\\saveddata\\" + Application.ProductName;
                 }
-                FileStream fs = System.IO.File.Create(savefilename);
+                // The using declaration closes the stream even when Serialize throws.
+                using FileStream fs = System.IO.File.Create(savefilename);
                 if (SerializeType == 1)
                 {
-                    // XmlSerializer on List<object> can only write element types it knows about,
-                    // so other field types make this Serialize call throw.
-                    XmlSerializer serializer1 = new XmlSerializer(typeof(List<object>));
+                    // XmlSerializer on List<object> writes only the element types it is told
+                    // of, so the types of the collected values are passed to it.
+                    XmlSerializer serializer1 = new XmlSerializer(typeof(List<object>), fieldvalues.Where(v => v != null).Select(v => v.GetType()).Distinct().ToArray());
                     serializer1.Serialize(fs, fieldvalues);
                 }
                 else if (SerializeType == 2)

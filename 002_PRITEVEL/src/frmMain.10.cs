@@ -190,10 +190,10 @@ namespace PRITEVEL
                         plotModeShape.RestoreScale(plotModeShape.GraphPane);
                         plotModeShape.ZoomOutAll(plotModeShape.GraphPane);
                         lblTimeDetected.Text = txtEndTime.Text + " s";
-                        // Frequency is taken from column 0 and damping from column 1 of the first
-                        // selected row.
-                        lblMeanFreq.Text = lstHTLS.Items[lstHTLS.SelectedIndices[0]].Text + " Hz";
-                        lblMeanDamp.Text = lstHTLS.Items[lstHTLS.SelectedIndices[0]].SubItems[1].Text + " %";
+                        // Frequency is taken from column 0 and damping from column 1 of the
+                        // clicked row, ms_ind.
+                        lblMeanFreq.Text = lstHTLS.Items[ms_ind].Text + " Hz";
+                        lblMeanDamp.Text = lstHTLS.Items[ms_ind].SubItems[1].Text + " %";
                     }
                 }
                 // The left-button branch repeats the right-button steps exactly. A change to the
@@ -334,8 +334,8 @@ namespace PRITEVEL
                         plotModeShape.RestoreScale(plotModeShape.GraphPane);
                         plotModeShape.ZoomOutAll(plotModeShape.GraphPane);
                         lblTimeDetected.Text = txtEndTime.Text + " s";
-                        lblMeanFreq.Text = lstHTLS.Items[lstHTLS.SelectedIndices[0]].Text + " Hz";
-                        lblMeanDamp.Text = lstHTLS.Items[lstHTLS.SelectedIndices[0]].SubItems[1].Text + " %";
+                        lblMeanFreq.Text = lstHTLS.Items[ms_ind].Text + " Hz";
+                        lblMeanDamp.Text = lstHTLS.Items[ms_ind].SubItems[1].Text + " %";
                     }
                 }
             }

@@ -625,8 +625,8 @@ namespace PRITEVEL
                 duration1 = TimeSpan.FromSeconds(double.Parse(txtStarts.Text) + double.Parse(txtStartm.Text) * 60 + double.Parse(txtStarth.Text) * 3600);
                 txtStarts.Text = duration1.Seconds.ToString();
                 txtStartm.Text = duration1.Minutes.ToString();
-                // Hours keep only the part below a day, so totals of 24 h or more lose whole days.
-                txtStarth.Text = duration1.Hours.ToString();
+                // Hours are the whole hours of the total, so 24 h or more keep their days.
+                txtStarth.Text = ((int)duration1.TotalHours).ToString();
             }
 
             catch
@@ -644,7 +644,7 @@ namespace PRITEVEL
                 duration2 = TimeSpan.FromSeconds(double.Parse(txtEnds.Text) + double.Parse(txtEndm.Text) * 60 + double.Parse(txtEndh.Text) * 3600);
                 txtEnds.Text = duration2.Seconds.ToString();
                 txtEndm.Text = duration2.Minutes.ToString();
-                txtEndh.Text = duration2.Hours.ToString();
+                txtEndh.Text = ((int)duration2.TotalHours).ToString();
             }
 
 

@@ -510,15 +510,13 @@ namespace PRITEVEL
 
                                             writer.WriteRow(row);
 
-                                            // Index ii relies on the methods being stored in the
-                                            // order of the checked boxes (Prony, Matrix Pencil,
-                                            // HTLS, ERA) that Method_Names is built from. If a box
-                                            // was changed after the analysis, the labels shift or
-                                            // go out of range.
+                                            // Index ii is the method slot of the analysis, so the
+                                            // label comes from Engines, the methods that ran, and
+                                            // not from the boxes ticked now.
                                             for (int ii = 0; ii < Complete_dom_F_List[i].Count; ii++) // For each method
                                             {
                                                 row = new CsvRow();
-                                                row.Add(String.Format("{0}", Method_Names[ii]));
+                                                row.Add(String.Format("{0}", Method_Name[Engines[ii]]));
                                                 row.Add(String.Format("{0}", "Dominant"));
                                                 row.Add(String.Format("{0}", Complete_dom_F_List[i][ii]));
                                                 // The damping ratio is stored as a fraction and

@@ -453,6 +453,7 @@ namespace PRITEVEL
                                     {
                                         fc.Add(outputAmplitude[ch, icandidate]);
                                         ac.Add(outputAngle[ch, icandidate]);
+                                        ms_finite[ch] = !double.IsNaN(outputAmplitude[ch, icandidate]);
                                     }
                                     double amp2, arg2;
                                     int maxIndex;
@@ -472,17 +473,19 @@ namespace PRITEVEL
                                     }
 
                                     int cntr = 0;
-                                    // ms_finite is never set in the shown code, so every flag
-                                    // stays false. The loop only adds zero placeholders, one per
-                                    // channel.
+                                    // ms_finite marks the channels whose amplitude is a number;
+                                    // each gets its relative magnitude and angle, the others a
+                                    // zero placeholder.
                                     for (int ch = 0; ch < ms_finite.Count(); ++ch)
                                     {
                                         Complete_dom_MSM_List[Complete_dom_MSM_List.Count - 1][idx].Add(0);
                                         Complete_dom_MSA_List[Complete_dom_MSA_List.Count - 1][idx].Add(0);
                                         if (ms_finite[ch])
                                         {
+                                            // ac is already relative to the largest channel and
+                                            // wrapped above.
                                             Complete_dom_MSM_List[Complete_dom_MSM_List.Count - 1][idx][ch] = fc[cntr] / amp2;
-                                            Complete_dom_MSA_List[Complete_dom_MSA_List.Count - 1][idx][ch] = ac[cntr] - arg2;
+                                            Complete_dom_MSA_List[Complete_dom_MSA_List.Count - 1][idx][ch] = ac[cntr];
                                             if (Complete_dom_MSM_List[Complete_dom_MSM_List.Count - 1][idx][ch] >= Math.PI)
                                                 Complete_dom_MSA_List[Complete_dom_MSA_List.Count - 1][idx][ch] += -2 * Math.PI;
                                             else if (Complete_dom_MSA_List[Complete_dom_MSA_List.Count - 1][idx][ch] < -Math.PI)
@@ -516,8 +519,9 @@ namespace PRITEVEL
                             Sorted_Channel_Errors[tmp1].Add(Channel_Errors[tmp1][tmp2]);
                     }
 
-                    // Soretd_Indices_Normal is not cleared, so it gains four more lists on every
-                    // tick.
+                    // Soretd_Indices_Normal is rebuilt on every tick, four lists of the current
+                    // channels.
+                    Soretd_Indices_Normal.Clear();
                     for (int tmp1 = 0; tmp1 < 4; ++tmp1)
                     {
                         Soretd_Indices_Normal.Add(new List<int>());
@@ -602,7 +606,7 @@ namespace PRITEVEL
                     // less than freqRange and their damping ratios span less than ratioRange. Any
                     // NaN in the row makes Max or Min NaN, and the comparison is then false. The
                     // '&' evaluates every operand.
-                    if ((dom_freq.Rows > 2) & (Math.Abs(NMathFunctions.MaxValue(dom_freq.Row(counter)) - NMathFunctions.MinValue(dom_freq.Row(counter))) < freqRange) & (Math.Abs(NMathFunctions.MaxValue(dom_ratio.Row(counter)) - NMathFunctions.MinValue(dom_ratio.Row(counter))) < ratioRange))
+                    if ((dom_freq.Cols > 2) & (Math.Abs(NMathFunctions.MaxValue(dom_freq.Row(counter)) - NMathFunctions.MinValue(dom_freq.Row(counter))) < freqRange) & (Math.Abs(NMathFunctions.MaxValue(dom_ratio.Row(counter)) - NMathFunctions.MinValue(dom_ratio.Row(counter))) < ratioRange))
                     {
                         consis_freq.Add(dom_freq.Row(counter));
                         consis_ratio.Add(dom_ratio.Row(counter));
@@ -807,6 +811,8 @@ namespace PRITEVEL
                 }
                 catch
                 {
+                    // The window is skipped and the error logged below.
+                    analysis_error = true;
                     progressBar.Value = (int)(((double)counter / (double)dom_freq.Rows) * 100);
                     this.counter++;
                     this.time_index += (int)(Fs * stepsize);

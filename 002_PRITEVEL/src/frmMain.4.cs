@@ -23,8 +23,9 @@ namespace PRITEVEL
         {
             // The window start, in samples, must leave room for a whole window before end_time.
             // For example, with end_time 100, window 10 and Fs 30, ticks keep analysing while
-            // time_index < (100 + 1 - 10) * 30 = 2730.
-            if (time_index < (end_time + 1 - window) * Sample_Freq)
+            // time_index < (100 + 1 - 10) * 30 = 2730. A window that would run past the record's
+            // last sample (a step under 1 s near the record end) also ends the run.
+            if (time_index < (end_time + 1 - window) * Sample_Freq && time_index + window * Sample_Freq <= time.Length)
             {
                 //=========================================================================================================
                 // Event detection and analysis code must start here and wrap-up in EndOfWhile function
@@ -647,7 +648,7 @@ namespace PRITEVEL
                             // A row counts as consistent only when all methods agree within
                             // freqRange on frequency and within ratioRange on damping. Every
                             // condition is evaluated because single & is used.
-                            if (dom_freq.Rows > 2 & Math.Abs(NMathFunctions.MaxValue(dom_freq.Row(counter)) - NMathFunctions.MinValue(dom_freq.Row(counter))) < freqRange & Math.Abs(NMathFunctions.MaxValue(dom_ratio.Row(counter)) - NMathFunctions.MinValue(dom_ratio.Row(counter))) < ratioRange)
+                            if (dom_freq.Cols > 2 & Math.Abs(NMathFunctions.MaxValue(dom_freq.Row(counter)) - NMathFunctions.MinValue(dom_freq.Row(counter))) < freqRange & Math.Abs(NMathFunctions.MaxValue(dom_ratio.Row(counter)) - NMathFunctions.MinValue(dom_ratio.Row(counter))) < ratioRange)
                             {
                                 consis_freq.Add(dom_freq.Row(counter));
                                 consis_ratio.Add(dom_ratio.Row(counter));
@@ -671,6 +672,11 @@ namespace PRITEVEL
                                 consis_freq.Add(nan_vector);
                                 consis_ratio.Add(nan_vector);
                                 consis_energy.Add(nan_vector);
+                                for (int i = 0; i < channelNum; i++)
+                                {
+                                    consis_msm[i].Add(nan_vector);
+                                    consis_msa[i].Add(nan_vector);
+                                }
                             }
 
                             consis_t.Add(timestamp[counter]);
@@ -981,7 +987,8 @@ namespace PRITEVEL
                     catch
                     {
                         // Any exception in the analysis still advances counter and time_index so
-                        // the sweep does not stall on one window.
+                        // the sweep does not stall on one window; the error is logged below.
+                        analysis_error = true;
                         progressBar.Value = (int)(counter / (double)dom_freq.Rows * 100);
                         counter += 1;
                         time_index += (int)(Sample_Freq * stepsize);

@@ -22,8 +22,9 @@ namespace PRITEVEL
         {
             // The last window must start no later than (end_time + 1 - window) seconds. For
             // example, with end_time 60, window 10 and Fs 30, windows run while time_index < 51 *
-            // 30 = 1530.
-            if (time_index < (end_time + 1 - window) * Sample_Freq)
+            // 30 = 1530. A window that would run past the record's last sample (a step under 1 s
+            // near the record end) also ends the run.
+            if (time_index < (end_time + 1 - window) * Sample_Freq && time_index + window * Sample_Freq <= time.Length)
             {
                 if (chkPlotSliding.Checked)
                 {
@@ -429,20 +430,21 @@ namespace PRITEVEL
                                                 dom_freq[counter, i0] = Max_Ratio[dom_index];
                                                 dom_ratio[counter, i0] = Max_Test_Ratio[dom_index];
                                                 //form the mode shape
+                                                List<double> Shape_Scale = new List<double>(Max_Abs);
                                                 if (Scale_Back == false)
                                                 {
-                                                    // With Scale_Back off, Max_Abs is overwritten in
-                                                    // place to 1. From here on, the channels are treated
-                                                    // as equally scaled.
-                                                    for (int j = 0; j < Max_Abs.Count; j++) Max_Abs[j] = 1;//ignore the scale back 
+                                                    // With Scale_Back off, the mode shape takes every
+                                                    // channel's scale as 1. Max_Abs itself is kept, so
+                                                    // every engine's list shows the same units.
+                                                    for (int j = 0; j < Shape_Scale.Count; j++) Shape_Scale[j] = 1;//ignore the scale back 
                                                 }
                                                 // index_overall is looked up by frequency value; it
                                                 // is the row of residue for the dominant mode.
                                                 int index_overall = CommonModule.FindIndex(Max_Ratio[dom_index], dom_test);
                                                 for (int i = 0; i < channelNum; i++)
                                                 {
-                                                    max_row_real.Add(NMathFunctions.Abs(residue[index_overall, i] * Max_Abs[i]));
-                                                    max_row_img.Add(DoubleComplex.Arg(residue[index_overall, i] * Max_Abs[i]));
+                                                    max_row_real.Add(NMathFunctions.Abs(residue[index_overall, i] * Shape_Scale[i]));
+                                                    max_row_img.Add(DoubleComplex.Arg(residue[index_overall, i] * Shape_Scale[i]));
                                                 }
                                                 //identify the max amplitude of mode shape
                                                 double Max_ModeShape_Magnitude;
@@ -512,7 +514,7 @@ namespace PRITEVEL
                     plotDamp.ZoomOutAll(plotDamp.GraphPane);
 
                     //add the current matrix to the consistent freq time list;                
-                    if (dom_freq.Rows > 2 & Math.Abs(NMathFunctions.MaxValue(dom_freq.Row(counter)) - NMathFunctions.MinValue(dom_freq.Row(counter))) < freqRange & Math.Abs(NMathFunctions.MaxValue(dom_ratio.Row(counter)) - NMathFunctions.MinValue(dom_ratio.Row(counter))) < ratioRange)
+                    if (dom_freq.Cols > 2 & Math.Abs(NMathFunctions.MaxValue(dom_freq.Row(counter)) - NMathFunctions.MinValue(dom_freq.Row(counter))) < freqRange & Math.Abs(NMathFunctions.MaxValue(dom_ratio.Row(counter)) - NMathFunctions.MinValue(dom_ratio.Row(counter))) < ratioRange)
                     { consis_freq.Add(dom_freq.Row(counter)); consis_ratio.Add(dom_ratio.Row(counter)); for (int i = 0; i < channelNum; i++) { consis_msm[i].Add(dom_msm[i].Row(counter)); consis_msa[i].Add(dom_msa[i].Row(counter)); } }
                     else { DoubleVector nans = new DoubleVector(method_count); for (int i = 0; i < method_count; i++) nans[i] = Double.NaN; consis_freq.Add(nans); consis_ratio.Add(nans); }
                     // The buffer is a sliding window of the last `consistent` rows. Each list is
@@ -652,7 +654,8 @@ namespace PRITEVEL
                 catch
                 {
                     // Any failure skips this window but still advances, so the timer cannot stall
-                    // on a bad window.
+                    // on a bad window; the error is logged below.
+                    analysis_error = true;
                     progressBar.Value = (int)(((double)counter / (double)dom_freq.Rows) * 100);
                     counter = counter + 1;
                     time_index = time_index + (int)(Sample_Freq * stepsize);

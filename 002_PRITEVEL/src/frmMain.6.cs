@@ -20,8 +20,9 @@ namespace PRITEVEL
         {
             // Loop bound is in samples, while end_time and window are in seconds. For example,
             // end_time 60, window 10 and Fs 30 stop the loop once time_index reaches (60+1-10)*30
-            // = 1530.
-            if (time_index < (end_time + 1.0 - window) * Sample_Freq)
+            // = 1530. A window that would run past the record's last sample (a step under 1 s
+            // near the record end) also ends the run.
+            if (time_index < (end_time + 1.0 - window) * Sample_Freq && time_index + window * Sample_Freq <= time.Length)
             {
                 #region Zed Graph Settings
                 // Only the first graph object is removed, so the previous window's green band is
@@ -111,13 +112,9 @@ namespace PRITEVEL
                 bool[] important_events = new bool[channelNum];
                 if (chkEventDet.Checked && chkSlidingWindow.Checked)
                 {
-                    // The check may change data, channelNum and PMUs by ref, and it fills
-                    // important_events per channel.
+                    // The check keeps every channel, so Reference_Index still points at the
+                    // reference in PMU, and it fills important_events per channel.
                     CommonModule.SlidingDataEventCheck(ref data, ref channelNum, ref PMUs, ref important_events, ref event_detected, thresholds, Reference_Index);
-
-                    for (int i = 0; i < Reference_Index; i++)
-                        if (!important_events[i])
-                            Reference_Index--;
                 }
                 else
                 {
@@ -620,6 +617,7 @@ namespace PRITEVEL
                             Channel_Errors_Sorted[i].Add(Channel_Errors[i][j]);
                     }
 
+                    Soretd_Indices_Normal.Clear();
                     for (int i = 0; i < 4; i++)
                     {
                         Soretd_Indices_Normal.Add(new List<int>());
@@ -712,7 +710,8 @@ namespace PRITEVEL
 
                 catch
                 {
-                  
+                    // The window is skipped and the error logged below.
+                    analysis_error = true;
                     //------- Updating Progress Bar ------------
                     progressBar.Value = (int)((double)counter / (double)dom_freq.Rows * 100);
 

@@ -621,6 +621,8 @@ namespace PRITEVEL
             // minimum count, the window length and the step size.
             var SAdvSettings = new StreamReader(@".\advsettings.stg");
             var alltext3 = SAdvSettings.ReadToEnd();
+            // Closed at once, so a bad entry below leaves no file open.
+            SAdvSettings.Close();
             Char[] delimiterChars3 = { '\r', '\n' };
             string[] words3 = alltext3.Split(delimiterChars3, StringSplitOptions.RemoveEmptyEntries);
             MinNum = int.Parse(words3[1]);
@@ -630,7 +632,6 @@ namespace PRITEVEL
             windowDisplay.Text = words3[2];
             stepsize = double.Parse(words3[3]);
             stepsizeDisplay.Text = words3[3];
-            SAdvSettings.Close();
             reconstructedDataList.Clear();
 
             // With the non-short-circuit &, both sides are evaluated, but a message appears only
@@ -755,7 +756,7 @@ namespace PRITEVEL
                 if (Engines.Count > 0)
                 {
                     // This builds a readable list for the log. Three engines give "Prony, Matrix
-                    // Pencil and HTLS". A single engine gives " and Prony".
+                    // Pencil and HTLS". A single engine gives "Prony".
                     for (int i = 0; i < Engines.Count - 1; i++)
                     {
                         if (i != Engines.Count - 2)
@@ -768,7 +769,7 @@ namespace PRITEVEL
                         }
                     }
 
-                    methods = methods + " and " + Method_Name[Engines[(Engines.Count - 1)]];
+                    methods = methods + (Engines.Count > 1 ? " and " : "") + Method_Name[Engines[(Engines.Count - 1)]];
                     CommonModule.WriteToLogfile("Number of selected channels: " + lstSignals.CheckedItems.Count.ToString(), false);
                 }
 

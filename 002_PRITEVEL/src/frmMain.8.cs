@@ -187,11 +187,9 @@ namespace PRITEVEL
 
                             // update EventInfo entries
                             lblTimeDetected.Text = txtEndTime.Text + " s";
-                            // The labels read lstProny.SelectedIndices[0], not ms_ind. If nothing
-                            // is selected yet, the index throws and the empty catch hides it,
-                            // leaving the labels unchanged.
-                            lblMeanFreq.Text = lstProny.Items[lstProny.SelectedIndices[0]].Text + " Hz";
-                            lblMeanDamp.Text = lstProny.Items[lstProny.SelectedIndices[0]].SubItems[1].Text + " %";
+                            // The labels read the clicked row, ms_ind.
+                            lblMeanFreq.Text = lstProny.Items[ms_ind].Text + " Hz";
+                            lblMeanDamp.Text = lstProny.Items[ms_ind].SubItems[1].Text + " %";
                         }
                     }
 
@@ -333,8 +331,8 @@ namespace PRITEVEL
 
                             // update EventInfo entries
                             lblTimeDetected.Text = txtEndTime.Text + " s";
-                            lblMeanFreq.Text = lstProny.Items[lstProny.SelectedIndices[0]].Text + " Hz";
-                            lblMeanDamp.Text = lstProny.Items[lstProny.SelectedIndices[0]].SubItems[1].Text + " %";
+                            lblMeanFreq.Text = lstProny.Items[ms_ind].Text + " Hz";
+                            lblMeanDamp.Text = lstProny.Items[ms_ind].SubItems[1].Text + " %";
                         }
                     }
                 }

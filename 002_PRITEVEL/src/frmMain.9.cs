@@ -181,11 +181,9 @@ namespace PRITEVEL
                     plotModeShape.RestoreScale(plotModeShape.GraphPane);
                     plotModeShape.ZoomOutAll(plotModeShape.GraphPane);
                     lblTimeDetected.Text = txtEndTime.Text + " s";
-                    // Frequency and damping come from the first selected row, which can differ
-                    // from the ms_ind row hit-tested above; with no selection, SelectedIndices[0]
-                    // throws and the labels keep their old values.
-                    lblMeanFreq.Text = lstMP.Items[lstMP.SelectedIndices[0]].Text + " Hz";
-                    lblMeanDamp.Text = lstMP.Items[lstMP.SelectedIndices[0]].SubItems[1].Text + " %";
+                    // Frequency and damping come from the ms_ind row hit-tested above.
+                    lblMeanFreq.Text = lstMP.Items[ms_ind].Text + " Hz";
+                    lblMeanDamp.Text = lstMP.Items[ms_ind].SubItems[1].Text + " %";
                     #endregion
                 }
 
@@ -306,8 +304,8 @@ namespace PRITEVEL
                     plotModeShape.RestoreScale(plotModeShape.GraphPane);
                     plotModeShape.ZoomOutAll(plotModeShape.GraphPane);
                     lblTimeDetected.Text = txtEndTime.Text + " s";
-                    lblMeanFreq.Text = lstMP.Items[lstMP.SelectedIndices[0]].Text + " Hz";
-                    lblMeanDamp.Text = lstMP.Items[lstMP.SelectedIndices[0]].SubItems[1].Text + " %";
+                    lblMeanFreq.Text = lstMP.Items[ms_ind].Text + " Hz";
+                    lblMeanDamp.Text = lstMP.Items[ms_ind].SubItems[1].Text + " %";
                     #endregion
                 }
             }

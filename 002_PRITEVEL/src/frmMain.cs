@@ -331,6 +331,8 @@ namespace PRITEVEL
                 // later used in place of the fields.
                 System.IO.StreamReader mys2 = new System.IO.StreamReader(".\\advsettings.stg");
                 string tt2 = mys2.ReadToEnd();
+                // Closed at once, so a bad entry below leaves no file open.
+                mys2.Close();
                 string[] seps2 = { "\r", "\n" };
                 string[] splitValues2 = tt2.Split(seps2, StringSplitOptions.RemoveEmptyEntries);
                 MinNum = int.Parse(splitValues2[1]);
@@ -338,7 +340,6 @@ namespace PRITEVEL
                 windowDisplay.Text = splitValues2[2];
                 stepsize = double.Parse(splitValues2[3]);
                 stepsizeDisplay.Text = splitValues2[3];
-                mys2.Close();
             }
 
             // SetTime runs even when err is already set, and it may set err itself.
@@ -568,8 +569,9 @@ namespace PRITEVEL
                     for (int i = 0; i < lstSignals.Items.Count; i++)
                         m_LocalTasks.Add(new LocalTask(null, lstSignals.Items[i].ToString(), false));
                     string method_engines = "";
-                    // The method names are joined as "A, B and C"; with none checked (data and
-                    // event check only) the list stays empty, as in the two branches below.
+                    // The method names are joined as "A, B and C", one alone as "A"; with none
+                    // checked (data and event check only) the list stays empty, as in the two
+                    // branches below.
                     for (int i = 0; i < Engines.Count - 1; i++)
                     {
                         if (i != Engines.Count - 2)
@@ -578,7 +580,7 @@ namespace PRITEVEL
                             method_engines = method_engines + Method_Name[Engines[i]];
                     }
                     if (Engines.Count > 0)
-                        method_engines = method_engines + " and " + Method_Name[Engines[Engines.Count - 1]];
+                        method_engines = method_engines + (Engines.Count > 1 ? " and " : "") + Method_Name[Engines[Engines.Count - 1]];
                     CommonModule.WriteToLogfile("Number of selected channels: " + lstSignals.CheckedItems.Count, false);
                     if (lstSignals.CheckedItems.Count == lstSignals.Items.Count)
                     {
@@ -634,7 +636,7 @@ namespace PRITEVEL
                             else
                                 method_engines = method_engines + Method_Name[Engines[i]];
                         }
-                        method_engines = method_engines + " and " + Method_Name[Engines[Engines.Count - 1]];
+                        method_engines = method_engines + (Engines.Count > 1 ? " and " : "") + Method_Name[Engines[Engines.Count - 1]];
                         CommonModule.WriteToLogfile("Number of selected channels: " + lstSignals.CheckedItems.Count, false);
                     }
                     if (lstSignals.CheckedItems.Count == lstSignals.Items.Count)
@@ -765,7 +767,7 @@ namespace PRITEVEL
                             else
                                 method_engines = method_engines + Method_Name[Engines[i]];
                         }
-                        method_engines = method_engines + " and " + Method_Name[Engines[Engines.Count - 1]];
+                        method_engines = method_engines + (Engines.Count > 1 ? " and " : "") + Method_Name[Engines[Engines.Count - 1]];
                         CommonModule.WriteToLogfile("Number of selected channels: " + lstSignals.CheckedItems.Count, false);
                     }
                     if (lstSignals.CheckedItems.Count == lstSignals.Items.Count)

@@ -197,10 +197,9 @@ namespace PRITEVEL
                         plotModeShape.ZoomOutAll(plotModeShape.GraphPane);
 
                         lblTimeDetected.Text = txtEndTime.Text + " s";
-                        // These labels read the selected row, which may differ from the row found
-                        // at ms_ind.
-                        lblMeanFreq.Text = lstERA.Items[lstERA.SelectedIndices[0]].Text + " Hz";
-                        lblMeanDamp.Text = lstERA.Items[lstERA.SelectedIndices[0]].SubItems[1].Text + " %";
+                        // These labels read the row found at ms_ind.
+                        lblMeanFreq.Text = lstERA.Items[ms_ind].Text + " Hz";
+                        lblMeanDamp.Text = lstERA.Items[ms_ind].SubItems[1].Text + " %";
                     }
                 }
             }
@@ -227,12 +226,13 @@ namespace PRITEVEL
             }
             else
             {
-                groupAutoselect.Enabled = true;
+                groupAutoselect.Enabled = false;
                 for (int i = 0; i < lstSignals.Items.Count; i++)
                 {
                     lstSignals.SetItemChecked(i, false);
                 }
-                lstSignals.SetItemChecked(0, true);
+                if (lstSignals.Items.Count > 0)
+                    lstSignals.SetItemChecked(0, true);
             }
         }
 
@@ -252,7 +252,7 @@ namespace PRITEVEL
             }
             else
             {
-                groupSlidingWindow.Enabled = true;
+                groupSlidingWindow.Enabled = false;
                 tabControl1.SelectTab(0);
             }
         }
@@ -284,6 +284,7 @@ namespace PRITEVEL
             this.MP_Cutoff = settingFrm.MP_Cutoff;
             this.HTLS_Cutoff = settingFrm.HTLS_Cutoff;
             this.ERA_Cutoff = settingFrm.ERA_Cutoff;
+            settingFrm.Dispose();
         }
 
         private void AdvSettingsToolStripItem_Click(object sender, EventArgs e)
@@ -313,6 +314,8 @@ namespace PRITEVEL
             StreamReader sr3 = new StreamReader(@".\advsettings.stg");
 
             String Allsettings3 = sr3.ReadToEnd();
+            // Closed at once, so a short file or a bad value below leaves no file open.
+            sr3.Close();
             string[] ArrayStrings3 = Allsettings3.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             MinNum = Int32.Parse(ArrayStrings3[1]);
             window = Double.Parse(ArrayStrings3[2]);
@@ -320,7 +323,6 @@ namespace PRITEVEL
             stepsize = Double.Parse(ArrayStrings3[3]);
             stepsizeDisplay.Text = ArrayStrings3[3];
 
-            sr3.Close();
             #endregion
             #region plot
             // Clears the event shading from the previous signal before replotting.

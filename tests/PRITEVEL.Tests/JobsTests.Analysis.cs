@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CenterSpace.NMath.Core;
@@ -120,13 +121,19 @@ namespace PRITEVEL.Tests
             Assert.Equal(chosen[magnitudes.IndexOf(1)], ModeShapeLabel());
             // Each result keeps its modes for the modes table.
             Assert.Equal(results.Items.Count, TestSignals.Get<List<List<DoubleVector>>>(form, "All_Modes").Count);
+            // Every engine lists the 0.5 Hz residue of Ch3 in the channel's units (Normalize is ticked).
+            Func<string, double> residue = list => double.Parse(TestSignals.Get<ListView>(form, list).Items.Cast<ListViewItem>()
+                .First(item => Math.Abs(double.Parse(item.Text) - 0.5) < 0.01).SubItems[3].Text);
+            Assert.InRange(residue("lstMP") / residue("lstProny"), 0.9, 1.1);
         }
 
-        /// <summary>J10 with auto-select ticked too: no method, so only the data and event check runs.</summary>
+        /// <summary>J10 with auto-select ticked too: no method, so only the data and event check
+        /// runs. Ch3, the selected signal, is the reference, which the report lines leave out.</summary>
         [Fact]
         public void Data_and_event_check_runs_to_the_end_of_the_record()
         {
             LoadRecord();
+            Signals.SelectedIndex = 2;
             Tick("chkSlidingWindow", true);
             Tick("chkAutoSelect", true);
             foreach (string method in new[] { "chkProny", "chkMatrixPencil", "chkHTLS", "chkERA" })
@@ -134,7 +141,22 @@ namespace PRITEVEL.Tests
             Run("timer4");
             Assert.Equal("10:20:00", TestSignals.Get<TextBox>(form, "textBox1").Text);
             Assert.Contains(TestSignals.Get<ListView>(form, "lstReport").Items.Cast<ListViewItem>(), item => item.Text.StartsWith("Possible event detected @ 10:17:01"));
+            Assert.All(TestSignals.Get<ListView>(form, "lstReport").Items.Cast<ListViewItem>(), item => Assert.DoesNotContain("Ch3", item.Text));
             Assert.Empty(TestSignals.Get<ListView>(form, "lstResults").Items);
+            Assert.Equal(Cursors.Default, form.Cursor);
+        }
+
+        /// <summary>With a half-second step the last window that fits ends with the record.</summary>
+        [Fact]
+        public void Data_check_with_a_half_second_step_stops_at_the_record_end()
+        {
+            File.WriteAllText("advsettings.stg", "5\n2\n10\n0.5\n");
+            LoadRecord();
+            Tick("chkSlidingWindow", true);
+            foreach (string method in new[] { "chkProny", "chkMatrixPencil", "chkHTLS", "chkERA" })
+                Tick(method, false);
+            Times("10:19:00", "10:20:00");
+            Run("timer4");
             Assert.Equal(Cursors.Default, form.Cursor);
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -222,9 +223,12 @@ namespace PRITEVEL.Tests
         [Fact]
         public void J26_option_toggles_tick_the_signals_enable_their_groups_and_switch_tabs()
         {
+            CheckBox autoSelect = TestSignals.Get<CheckBox>(form, "chkAutoSelect");
+            // With no signal loaded there is none to keep ticked.
+            autoSelect.Checked = true;
+            autoSelect.Checked = false;
             LoadRecord();
             CheckedListBox signals = TestSignals.Get<CheckedListBox>(form, "lstSignals");
-            CheckBox autoSelect = TestSignals.Get<CheckBox>(form, "chkAutoSelect");
             signals.SetItemChecked(1, false);
             autoSelect.Checked = true;
             Assert.Equal(3, signals.CheckedItems.Count);
@@ -234,6 +238,39 @@ namespace PRITEVEL.Tests
             TestSignals.Get<CheckBox>(form, "chkSlidingWindow").Checked = true;
             Assert.True(TestSignals.Get<GroupBox>(form, "groupSlidingWindow").Enabled);
             Assert.Equal(1, TestSignals.Get<TabControl>(form, "tabControl1").SelectedIndex);
+        }
+
+        /// <summary>A first run without Comtradesettings.stg shows the defaults.</summary>
+        [Fact]
+        public void Comtrade_settings_dialog_shows_the_defaults_without_its_file()
+        {
+            Keeping("Comtradesettings.stg", () =>
+            {
+                File.Delete("Comtradesettings.stg");
+                using (frmComSettings settings = new frmComSettings())
+                {
+                    TestSignals.Call(settings, "frmComSettings_Load", null, EventArgs.Empty);
+                    Assert.Equal("5", TestSignals.Get<TextBox>(settings, "txtMissMax").Text);
+                    Assert.Equal("0.8", TestSignals.Get<TextBox>(settings, "txtMaxMinF").Text);
+                }
+            });
+        }
+
+        class Saved
+        {
+            public List<double> values = new List<double> { 0.5, 1.5 };
+            public string name = "case";
+        }
+
+        /// <summary>The one-file XML save of fields whose types the serializer is not told of, and
+        /// the listing of a type with abstract methods.</summary>
+        [Fact]
+        public void Fields_save_to_one_xml_file_and_abstract_members_list()
+        {
+            string file = Path.Combine(folder, "fields.xml");
+            RefactorUnit.CommonFuns.SaveFieldsToFile(new Saved(), file);
+            Assert.Contains("<double>1.5</double>", File.ReadAllText(file));
+            RefactorUnit.CommonFuns.GetTypeMethod(typeof(System.IO.Stream));
         }
 
         [Fact]

@@ -10,7 +10,8 @@ using ZedGraph;
 namespace PRITEVEL.Tests
 {
     /// <summary>
-    /// The analysis jobs J7 and J9-J12 (J8 is in JobsTests.cs) and the rules they rest on.
+    /// The single-window, auto-select, data-check and re-analysis runs (the sliding-window run is
+    /// in JobsTests.cs) and the rules they rest on.
     /// Channel 3 has the largest amplitude, so it is the mode-shape reference.
     /// </summary>
     public partial class JobsTests
@@ -30,8 +31,8 @@ namespace PRITEVEL.Tests
 
         string ModeShapeLabel() => TestSignals.Get<ZedGraphControl>(form, "plotModeShape").GraphPane.GraphObjList.OfType<TextObj>().Last().Text;
 
-        /// <summary>J7 with Normalize unticked (scale 1) and auto-select ticked (it applies to sliding
-        /// windows only), then J12 on the result row it made.</summary>
+        /// <summary>A single-window run with Normalize unticked (scale 1) and auto-select ticked (it
+        /// applies to sliding windows only), then a re-analysis of the result row it made.</summary>
         [Fact]
         public void Single_window_analysis_and_re_analysis_of_its_result()
         {
@@ -49,7 +50,7 @@ namespace PRITEVEL.Tests
             Assert.Equal("Ch3", ModeShapeLabel());
             Assert.Equal(Cursors.Default, form.Cursor);
 
-            // J12: the 10 s window ending at the result's time is analysed again.
+            // Re-analysis: the 10 s window ending at the result's time is analysed again.
             prony.Items.Clear();
             TestSignals.Get<TabControl>(form, "tabControl1").SelectTab(1);
             results.Items[0].Selected = true;
@@ -62,8 +63,9 @@ namespace PRITEVEL.Tests
             Assert.Contains(prony.Items.Cast<ListViewItem>(), item => item.Text == "10:17:01" && item.SubItems[1].Text == "10:17:11");
         }
 
-        /// <summary>J8 with Downsample ticked: the engines see 15 samples/s, the window times and
-        /// the step stay at the recorded 30 (Prony's order 125 needs more than 10 s at 15/s).</summary>
+        /// <summary>A sliding-window run with Downsample ticked: the engines see 15 samples/s, the
+        /// window times and the step stay at the recorded 30 (Prony's order 125 needs more than 10 s
+        /// at 15/s).</summary>
         [Fact]
         public void Sliding_window_analysis_with_downsampling_keeps_the_recorded_time()
         {
@@ -127,8 +129,9 @@ namespace PRITEVEL.Tests
             Assert.InRange(residue("lstMP") / residue("lstProny"), 0.9, 1.1);
         }
 
-        /// <summary>J10 with auto-select ticked too: no method, so only the data and event check
-        /// runs. Ch3, the selected signal, is the reference, which the report lines leave out.</summary>
+        /// <summary>The data and event check with auto-select ticked too: no method, so only the data
+        /// and event check runs. Ch3, the selected signal, is the reference, which the report lines
+        /// leave out.</summary>
         [Fact]
         public void Data_and_event_check_runs_to_the_end_of_the_record()
         {

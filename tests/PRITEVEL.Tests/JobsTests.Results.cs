@@ -10,11 +10,11 @@ using Xunit;
 namespace PRITEVEL.Tests
 {
     /// <summary>
-    /// The result jobs (J13-J19) on the results of a single-window run (10:17:02 to 10:17:12, one
-    /// window after the step) or of the sliding-window run. The channels of the record have
-    /// amplitudes 1, 1.5 and 2 at phases 0, 0.6 and 1.2 rad, so Ch3 is the largest and the mode
-    /// shape, made relative to it, is 0.5 at -1.2 rad, 0.75 at -0.6 rad and 1 at 0. The dialogs
-    /// are built and their Load handlers called without showing them.
+    /// The result views, saves and exports on the results of a single-window run (10:17:02 to
+    /// 10:17:12, one window after the step) or of the sliding-window run. The channels of the
+    /// record have amplitudes 1, 1.5 and 2 at phases 0, 0.6 and 1.2 rad, so Ch3 is the largest and
+    /// the mode shape, made relative to it, is 0.5 at -1.2 rad, 0.75 at -0.6 rad and 1 at 0. The
+    /// dialogs are built and their Load handlers called without showing them.
     /// </summary>
     public partial class JobsTests
     {
@@ -134,8 +134,9 @@ namespace PRITEVEL.Tests
             }
         }
 
-        /// <summary>J14 and J15 after J9: the results hold the two chosen channels of the three.
-        /// Normalize is unticked, as timer3 shows the residues of the scaled data.</summary>
+        /// <summary>Both mode-shape windows after an auto-select run: the results hold the two chosen
+        /// channels of the three. Normalize is unticked, as timer3 shows the residues of the scaled
+        /// data.</summary>
         [Fact]
         public void Mode_shape_windows_after_an_auto_select_run_show_the_chosen_channels()
         {

@@ -11,7 +11,7 @@ using ZedGraph;
 namespace PRITEVEL.Tests
 {
     /// <summary>
-    /// Loading (J2, J3), viewing (J4), checking (J5) and removing (J6) signals, through the
+    /// Loading, viewing, checking and removing signals, through the
     /// loaders' reading and hand-over and the main window's handlers, without any dialog.
     /// </summary>
     public partial class JobsTests

@@ -9,7 +9,7 @@ using ZedGraph;
 namespace PRITEVEL.Tests
 {
     /// <summary>
-    /// J20-J26: case, settings, about, log, plot symbols and option toggles, through the
+    /// Case, settings, about, log, plot symbols and option toggles, through the
     /// handlers behind their menus; no dialog is shown.
     /// </summary>
     public partial class JobsTests
@@ -50,7 +50,7 @@ namespace PRITEVEL.Tests
         }
 
         [Fact]
-        public void J20_a_saved_case_brings_signals_settings_and_results_back()
+        public void A_saved_case_brings_signals_settings_and_results_back()
         {
             LoadRecord();
             SingleWindow();
@@ -82,7 +82,7 @@ namespace PRITEVEL.Tests
         }
 
         [Fact]
-        public void J21_settings_file_keeps_percent_and_the_dialog_gives_the_fractions_Start_reads()
+        public void Settings_file_keeps_percent_and_the_dialog_gives_the_fractions_Start_reads()
         {
             Keeping("settings.stg", () =>
             {
@@ -129,7 +129,7 @@ namespace PRITEVEL.Tests
         }
 
         [Fact]
-        public void J22_advanced_settings_write_the_file_recompute_events_and_set_window_and_step()
+        public void Advanced_settings_write_the_file_recompute_events_and_set_window_and_step()
         {
             Keeping("Importsettings.stg", () =>
             {
@@ -166,7 +166,7 @@ namespace PRITEVEL.Tests
         }
 
         [Fact]
-        public void J23_about_names_the_program_and_its_version()
+        public void About_names_the_program_and_its_version()
         {
             using (frmAbout about = new frmAbout())
             {
@@ -176,7 +176,7 @@ namespace PRITEVEL.Tests
         }
 
         [Fact]
-        public void J24_log_lists_start_and_stop_with_their_time_and_clear_empties_it()
+        public void Log_lists_start_and_stop_with_their_time_and_clear_empties_it()
         {
             File.WriteAllText(frmMain.Log_Path, "");
             LoadRecord();
@@ -198,7 +198,7 @@ namespace PRITEVEL.Tests
         }
 
         [Fact]
-        public void J25_symbol_and_size_go_on_the_estimate_plots_and_axes_show_clock_time()
+        public void Symbol_and_size_go_on_the_estimate_plots_and_axes_show_clock_time()
         {
             LoadRecord();
             SingleWindow();
@@ -221,7 +221,7 @@ namespace PRITEVEL.Tests
         }
 
         [Fact]
-        public void J26_option_toggles_tick_the_signals_enable_their_groups_and_switch_tabs()
+        public void Option_toggles_tick_the_signals_enable_their_groups_and_switch_tabs()
         {
             CheckBox autoSelect = TestSignals.Get<CheckBox>(form, "chkAutoSelect");
             // With no signal loaded there is none to keep ticked.

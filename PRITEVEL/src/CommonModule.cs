@@ -242,15 +242,15 @@ namespace PRITEVEL
                         break;
                     }
             }
-            Frequency = (DoubleVector)temp_F.Clone();
-            Damping = (DoubleVector)temp_D.Clone();
-            DampRatio = (DoubleVector)temp_DR.Clone();
-            Amplitude = (DoubleMatrix)temp_A.Clone();
-            Phase = (DoubleMatrix)temp_P.Clone();
-            Energy = (DoubleMatrix)temp_Energy.Clone();
-            TotalrelativeEnergy = (DoubleVector)temp_TotalrelativeEnergy.Clone();
-            TotalEnergy = (DoubleVector)temp_TotalEnergy.Clone();
-            relativeEnergy = (DoubleMatrix)temp_relativeEnergy.Clone();
+            Frequency = temp_F.Clone();
+            Damping = temp_D.Clone();
+            DampRatio = temp_DR.Clone();
+            Amplitude = temp_A.Clone();
+            Phase = temp_P.Clone();
+            Energy = temp_Energy.Clone();
+            TotalrelativeEnergy = temp_TotalrelativeEnergy.Clone();
+            TotalEnergy = temp_TotalEnergy.Clone();
+            relativeEnergy = temp_relativeEnergy.Clone();
         }
 
         /// <summary>
@@ -1406,7 +1406,7 @@ namespace PRITEVEL
                 bool[] localeventlist = EventList;
                 // data is replaced by a clone, so the caller gets a new matrix with the same
                 // values.
-                DoubleMatrix localdata = data.Clone() as DoubleMatrix;
+                DoubleMatrix localdata = data.Clone();
 
                 Parallel.For(0, channelNum,
                     ch =>
@@ -1422,7 +1422,7 @@ namespace PRITEVEL
                 #endregion
        
                 EventList = localeventlist;
-                data = localdata.Clone() as DoubleMatrix;
+                data = localdata.Clone();
 
                 for (i = 0; i < channelNum; i++)
                     if (EventList[i])

@@ -126,10 +126,10 @@ namespace PRITEVEL
                     // The angle of the log of a pole, divided by 2*pi and multiplied by the
                     // sampling rate Fs, is its frequency in Hz; negative angles give negative
                     // frequencies, so conjugate pairs are kept together.
-                    freqCalc = (NMathFunctions.Log(eigenvalues[ii]).Imag / (2 * Math.PI)) * (double)frmMain.Fs;
+                    freqCalc = (NMathFunctions.Log(eigenvalues[ii]).Imag / (2 * Math.PI)) * frmMain.Fs;
                     if (freqCalc > (-1 * freqLimit) && freqCalc < freqLimit)
                     {
-                        eigenValCopy[count] = (DoubleComplex)eigenvalues[ii];
+                        eigenValCopy[count] = eigenvalues[ii];
                         ++count;
                     }
                 }
@@ -137,7 +137,7 @@ namespace PRITEVEL
                 // If no root passes the limit, count is 0 and this range is empty or invalid; any
                 // exception there ends in the catch with successful false.
                 Range r = new Range(0, count - 1);
-                Z = (DoubleComplexVector)eigenValCopy[r].Clone();
+                Z = eigenValCopy[r].Clone();
                 modeno = count;
                 successful = true;
 

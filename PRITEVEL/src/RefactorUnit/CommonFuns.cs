@@ -109,14 +109,14 @@ namespace RefactorUnit
                     if (!SaveToOneFile)
                     {
                         //better init it here for checking serializer can be constructed at all
-                        BinaryFormatter serializer1 = null;
-                        XmlSerializer serializer2 = null;
+                        BinaryFormatter binaryserializer = null;
+                        XmlSerializer xmlserializer = null;
                         try
                         {
                             if (SerializeType == 1)
-                                serializer2 = new XmlSerializer(f.FieldType);
+                                xmlserializer = new XmlSerializer(f.FieldType);
                             else if (SerializeType == 2)
-                                serializer1 = new BinaryFormatter();
+                                binaryserializer = new BinaryFormatter();
                         }
                         catch (Exception ex)
                         {
@@ -137,7 +137,7 @@ namespace RefactorUnit
                                 {
                                     // The comparison file is XML whatever SerializeType is, so an
                                     // XML serializer is built for it when the save is binary.
-                                    object obj2 = (serializer2 ?? new XmlSerializer(f.FieldType)).Deserialize(fs2);
+                                    object obj2 = (xmlserializer ?? new XmlSerializer(f.FieldType)).Deserialize(fs2);
                                     // For reference types without an Equals override this is
                                     // reference equality, so a freshly deserialized object always
                                     // reports a difference; the typed checks below repeat the test
@@ -190,9 +190,9 @@ namespace RefactorUnit
                             // into the same directory overwrite each other's files.
                             fs = System.IO.File.Create(directoryname + "\\" + fieldname + (SerializeType == 1 ? ".XML" : ".bin"));
                             if (SerializeType == 1)
-                                serializer2.Serialize(fs, val);
+                                xmlserializer.Serialize(fs, val);
                             else if (SerializeType == 2)
-                                serializer1.Serialize(fs, val);
+                                binaryserializer.Serialize(fs, val);
                             fs.Close();
                         }
                         else
@@ -215,9 +215,9 @@ namespace RefactorUnit
                                 continue;
                             }
                             if (SerializeType == 1)
-                                val = serializer2.Deserialize(fs);
+                                val = xmlserializer.Deserialize(fs);
                             else if (SerializeType == 2)
-                                val = serializer1.Deserialize(fs);
+                                val = binaryserializer.Deserialize(fs);
                             fs.Close();
                             // The loaded value is written back into obj, and static fields are
                             // shared by every instance.
@@ -261,13 +261,13 @@ namespace RefactorUnit
                 {
                     // XmlSerializer on List<object> writes only the element types it is told
                     // of, so the types of the collected values are passed to it.
-                    XmlSerializer serializer1 = new XmlSerializer(typeof(List<object>), fieldvalues.Where(v => v != null).Select(v => v.GetType()).Distinct().ToArray());
-                    serializer1.Serialize(fs, fieldvalues);
+                    XmlSerializer xmlserializer = new XmlSerializer(typeof(List<object>), fieldvalues.Where(v => v != null).Select(v => v.GetType()).Distinct().ToArray());
+                    xmlserializer.Serialize(fs, fieldvalues);
                 }
                 else if (SerializeType == 2)
                 {
-                    BinaryFormatter serializer2 = new BinaryFormatter();
-                    serializer2.Serialize(fs, fieldvalues);
+                    BinaryFormatter binaryserializer = new BinaryFormatter();
+                    binaryserializer.Serialize(fs, fieldvalues);
                 }
                 fs.Close();
             }
@@ -341,9 +341,9 @@ namespace RefactorUnit
         public static void TestTypeSerializable()
         {
             DoubleMatrix a = new DoubleMatrix();
-            XmlSerializer serializer1 = new XmlSerializer(typeof(DoubleMatrix));
+            XmlSerializer xmlserializer = new XmlSerializer(typeof(DoubleMatrix));
             FileStream fs = new FileStream(@"C:\test2.xml", FileMode.Create);
-            serializer1.Serialize(fs, a);
+            xmlserializer.Serialize(fs, a);
             fs.Close();
         }
     }

@@ -940,7 +940,7 @@ namespace PRITEVEL
             out bool successflag, double m_ResidueTrimLevel)
         {
             successflag = true;
-            DoubleComplexMatrix cia1 = new DoubleComplexMatrix(modeNum, channelNum);
+            DoubleComplexMatrix ci = new DoubleComplexMatrix(modeNum, channelNum);
             // calculate the magnitude of the cis (complex residual)
             // calculate the angle of the cis (complex residual)
             // calculate the damping values dn
@@ -966,9 +966,9 @@ namespace PRITEVEL
 
                 // The residue matrix is modes x channels. It is transposed so outputs are channels
                 // x modes.
-                cia1 = NMathFunctions.Product(pinvZ, Y);
-                outputAmplitude = NMathFunctions.Abs(cia1).Transpose();
-                outputPhase = NMathFunctions.Arg(cia1).Transpose();
+                ci = NMathFunctions.Product(pinvZ, Y);
+                outputAmplitude = NMathFunctions.Abs(ci).Transpose();
+                outputPhase = NMathFunctions.Arg(ci).Transpose();
 
                 for (j = 0; j < modeNum; j++)
                 {

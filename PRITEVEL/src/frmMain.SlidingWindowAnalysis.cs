@@ -128,7 +128,7 @@ namespace PRITEVEL
                         // List of captured signals for analysis...
                         form2lstSignals.Clear();
                         // Names are kept in the same checked order as the matrix rows.
-                        for (int index = 0, loopTo = lstSignals.CheckedItems.Count - 1; index <= loopTo; index++)
+                        for (int index = 0; index < lstSignals.CheckedItems.Count; index++)
                             form2lstSignals.Add(lstSignals.CheckedItems[index].ToString());
 
                         // Downsample signal if CB is checked...
@@ -211,7 +211,7 @@ namespace PRITEVEL
                             {
                                 eventbox.BackColor = Color.Red;
                                 string output_sting = "";
-                                for (int index = 0, loopTo1 = PMU.Length - 1; index <= loopTo1; index++)
+                                for (int index = 0; index < PMU.Length; index++)
                                 {
                                     if (Data_With_Events[index])
                                     {
@@ -241,7 +241,7 @@ namespace PRITEVEL
                                 CommonModule.DataPreprocess(ref signalMatrix, dataPointNum, channelNum, chkRmvMean.Checked, chkNormalize.Checked, chkDetrend.Checked, out Max_Abs, out DC_Values);
 
                             // Run analysis...
-                            for (int method = 0, loopTo2 = method_count - 1; method <= loopTo2; method++)
+                            for (int method = 0; method < method_count; method++)
                             {
                                 // Reset per method so a success by one engine does not carry over
                                 // to the next.
@@ -365,12 +365,12 @@ namespace PRITEVEL
                                         else
                                         {
                                             // Scale residue values to retain max abs between -1 and 1...
-                                            for (int index = 0, loopTo3 = channelNum - 1; index <= loopTo3; index++)
+                                            for (int index = 0; index < channelNum; index++)
                                             {
                                                 // Multiplies each channel's residues by that
                                                 // channel's Max_Abs, putting magnitudes back on the
                                                 // scale they had before DataPreprocess.
-                                                for (int ii1 = 0, loopTo4 = modeNum - 1; ii1 <= loopTo4; ii1++)
+                                                for (int ii1 = 0; ii1 < modeNum; ii1++)
                                                     output_r[index, ii1] *= Max_Abs[index];
                                             }
 
@@ -410,7 +410,7 @@ namespace PRITEVEL
                                             lstAlgorithms[Engine_method].Columns.Add("Damping (%)", 80);
                                             lstAlgorithms[Engine_method].Columns.Add("Relative Energy (%)", 110);
 
-                                            for (int index = 0, loopTo5 = modeNum - 1; index <= loopTo5; index++)
+                                            for (int index = 0; index < modeNum; index++)
                                             {
                                                 var itm = new EXListViewItem();
                                                 itm.Text = Frequency[index].ToString("N3");
@@ -419,8 +419,7 @@ namespace PRITEVEL
                                                 itm.SubItems.Add((100 * Damping_Ratio[index]).ToString("N3"));
                                                 itm.SubItems.Add((100 * Relative_Energy[index]).ToString("N3"));
 
-                                                int loopTo6 = channelNum - 1;
-                                                for (int ii1 = 0; ii1 <= loopTo6; ii1++)
+                                                for (int ii1 = 0; ii1 < channelNum; ii1++)
                                                 {
                                                     {
                                                         itm.SubItems.Add(output_r[ii1, index].ToString());
@@ -498,7 +497,7 @@ namespace PRITEVEL
                                                 v2 = new List<double>();
                                                 v3 = new List<double>();
 
-                                                for (int iii = 0, loopTo7 = channelNum - 1; iii <= loopTo7; iii++)
+                                                for (int iii = 0; iii < channelNum; iii++)
                                                 {
                                                     double max;
                                                     int maxIndex;
@@ -560,7 +559,7 @@ namespace PRITEVEL
                                                 v2 = new List<double>();
                                                 v3 = new List<double>();
 
-                                                for (int iii = 0, loopTo8 = channelNum - 1; iii <= loopTo8; iii++)
+                                                for (int iii = 0; iii < channelNum; iii++)
                                                 {
                                                     v2.Add(output_r[iii, modeIndex]);
                                                     v3.Add(output_m[iii, modeIndex]);
@@ -597,7 +596,7 @@ namespace PRITEVEL
                                                 if (Report_Results)
                                                 {
                                                     // The rest of this is for computing the dominant modeshape...
-                                                    for (int iii = 0, loopTo9 = v3.Count - 1; iii <= loopTo9; iii++)
+                                                    for (int iii = 0; iii < v3.Count; iii++)
                                                     {
                                                         v3[iii] -= theta;
 
@@ -654,7 +653,7 @@ namespace PRITEVEL
                                 consis_ratio.Add(dom_ratio.Row(counter));
                                 consis_energy.Add(dom_energy.Row(counter));
 
-                                for (int i = 0, loopTo10 = channelNum - 1; i <= loopTo10; i++)
+                                for (int i = 0; i < channelNum; i++)
                                 {
                                     consis_msm[i].Add(dom_msm[i].Row(counter));
                                     consis_msa[i].Add(dom_msa[i].Row(counter));
@@ -666,7 +665,7 @@ namespace PRITEVEL
                                 // with consis_t.
                                 DoubleVector nan_vector = new DoubleVector(method_count);
 
-                                for (int method = 0, loopTo11 = method_count - 1; method <= loopTo11; method++)
+                                for (int method = 0; method < method_count; method++)
                                     nan_vector[method] = double.NaN;
 
                                 consis_freq.Add(nan_vector);
@@ -691,7 +690,7 @@ namespace PRITEVEL
                             if (consis_t.Count > consistent)
                                 consis_t.RemoveAt(0);
 
-                            for (int i = 0, loopTo12 = channelNum - 1; i <= loopTo12; i++)
+                            for (int i = 0; i < channelNum; i++)
                             {
                                 if (consis_msm[i].Count > consistent)
                                     consis_msm[i].RemoveAt(0);
@@ -712,9 +711,9 @@ namespace PRITEVEL
                                 // Any NaN sets cond false. The break leaves only the inner method
                                 // loop, so collecting continues for the remaining rows but the
                                 // result is rejected below.
-                                for (int ii2 = 0, loopTo13 = consistent - 1; ii2 <= loopTo13; ii2++)
+                                for (int ii2 = 0; ii2 < consistent; ii2++)
                                 {
-                                    for (int jj = 0, loopTo14 = method_count - 1; jj <= loopTo14; jj++)
+                                    for (int jj = 0; jj < method_count; jj++)
                                     {
                                         if (double.IsNaN(consis_freq[ii2][jj]))
                                         {
@@ -725,8 +724,7 @@ namespace PRITEVEL
                                         v0.Add(consis_ratio[ii2][jj]);
                                         v_e.Add(consis_energy[ii2][jj]);
 
-                                        int loopTo15 = channelNum - 1;
-                                        for (int ii1 = 0; ii1 <= loopTo15; ii1++)
+                                        for (int ii1 = 0; ii1 < channelNum; ii1++)
                                         {
                                             // A new list is added per channel on every pass, but
                                             // only the first channelNum lists are filled and read.
@@ -788,13 +786,12 @@ namespace PRITEVEL
                                             List<double> Vector_m = new List<double>();
                                             List<double> Vector_a = new List<double>();
 
-                                            for (int iii = 0, loopTo16 = channelNum - 1; iii <= loopTo16; iii++)
+                                            for (int iii = 0; iii < channelNum; iii++)
                                             {
                                                 // Circular average
                                                 var Circular_AVG = new DoubleComplex(0, 0);
 
-                                                int loopTo17 = v_a[iii].Count - 1;
-                                                for (int jjj = 0; jjj <= loopTo17; jjj++)
+                                                for (int jjj = 0; jjj < v_a[iii].Count; jjj++)
                                                 {
                                                     Circular_AVG.Real += v_m[iii][jjj] * Math.Cos(v_a[iii][jjj]);
                                                     Circular_AVG.Imag += v_m[iii][jjj] * Math.Sin(v_a[iii][jjj]);

@@ -39,17 +39,16 @@ namespace PRITEVEL
                     {
                         if (plotTime.GraphPane.GraphObjList.Count != 0)
                             plotTime.GraphPane.GraphObjList.RemoveAt(0);
-                        PolyObj pos1 = new PolyObj();
+                        PolyObj shadeHorPos = new PolyObj();
                         // The rectangle spans the current window in seconds, from start_time +
                         // window_count * stepsize to that value plus window, over the full Y range
                         // of the plot.
-                        pos1.Points = new PointD[] { new PointD(start_time + window_count * stepsize, plotTime.GraphPane.YAxis.Scale.Min),
-                                                   new PointD(start_time + window + window_count * stepsize, plotTime.GraphPane.YAxis.Scale.Min),
-                                                   new PointD(start_time + window + window_count * stepsize, plotTime.GraphPane.YAxis.Scale.Max),
-                                                   new PointD(start_time + window_count * stepsize, plotTime.GraphPane.YAxis.Scale.Max) };
-                        pos1.Fill = new Fill(Color.LightGreen);
-                        pos1.ZOrder = ZOrder.E_BehindCurves;
-                        PolyObj shadeHorPos = pos1;
+                        shadeHorPos.Points = new PointD[] { new PointD(start_time + window_count * stepsize, plotTime.GraphPane.YAxis.Scale.Min),
+                                                          new PointD(start_time + window + window_count * stepsize, plotTime.GraphPane.YAxis.Scale.Min),
+                                                          new PointD(start_time + window + window_count * stepsize, plotTime.GraphPane.YAxis.Scale.Max),
+                                                          new PointD(start_time + window_count * stepsize, plotTime.GraphPane.YAxis.Scale.Max) };
+                        shadeHorPos.Fill = new Fill(Color.LightGreen);
+                        shadeHorPos.ZOrder = ZOrder.E_BehindCurves;
                         plotTime.GraphPane.GraphObjList.Add(shadeHorPos);
                         plotTime.Refresh();
                     }
@@ -103,7 +102,7 @@ namespace PRITEVEL
                     CommonModule.DataPreprocess(ref data, dataPointNum, channelNum, chkRmvMean.Checked, chkNormalize.Checked, chkDetrend.Checked, out Max_Abs, out DC_Values);
                     Max_Values = Max_Abs;
                     // This snapshot holds the preprocessed data, not the raw data.
-                    form2data = (DoubleMatrix)data.Clone();
+                    form2data = data.Clone();
                     bool flag_dom_found = false;
                     DoubleComplexVector domainSeries = new DoubleComplexVector(512);
                     DoubleMatrix outputAmplitude = new DoubleMatrix();
@@ -336,7 +335,7 @@ namespace PRITEVEL
                                 // reconstructedDataList grows by one matrix for each successful
                                 // method in each window.
                                 reconstructedDataList.Add(reconstructedData);
-                                form2reconstructedData[en] = (DoubleMatrix)reconstructedData.Clone();
+                                form2reconstructedData[en] = reconstructedData.Clone();
                                 e_data = new DoubleMatrix(data.Rows, data.Cols);
 
                                 // The delegate ap runs once per mode index. It fills e_data, which

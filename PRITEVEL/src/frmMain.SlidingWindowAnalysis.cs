@@ -49,19 +49,18 @@ namespace PRITEVEL
                     // full vertical range of the data.
                     plotTime.ZoomOutAll(plotTime.GraphPane);
 
-                    PolyObj threeDline;
+                    PolyObj shadeHorPos;
                     {
-                        threeDline = new PolyObj();
+                        shadeHorPos = new PolyObj();
                         // The rectangle runs from time_index/Fs + 1 to that value plus window, in
                         // seconds. For example, time_index 300, Fs 30 and window 10 give a band
                         // from 11 s to 21 s.
-                        threeDline.Points = new PointD[] { new PointD(time_index / Fs + 1, plotTime.GraphPane.YAxis.Scale.Min), new PointD(window + (time_index / Fs + 1), plotTime.GraphPane.YAxis.Scale.Min), new PointD(window + (time_index / Fs + 1), plotTime.GraphPane.YAxis.Scale.Max), new PointD(time_index / Fs + 1, plotTime.GraphPane.YAxis.Scale.Max) };
-                        threeDline.Fill = new Fill(Color.LightGreen);
+                        shadeHorPos.Points = new PointD[] { new PointD(time_index / Fs + 1, plotTime.GraphPane.YAxis.Scale.Min), new PointD(window + (time_index / Fs + 1), plotTime.GraphPane.YAxis.Scale.Min), new PointD(window + (time_index / Fs + 1), plotTime.GraphPane.YAxis.Scale.Max), new PointD(time_index / Fs + 1, plotTime.GraphPane.YAxis.Scale.Max) };
+                        shadeHorPos.Fill = new Fill(Color.LightGreen);
                         // Drawn behind the curves so the traces stay visible over the shaded band.
-                        threeDline.ZOrder = ZOrder.E_BehindCurves;
+                        shadeHorPos.ZOrder = ZOrder.E_BehindCurves;
                     }
-                    PolyObj item = threeDline;
-                    plotTime.GraphPane.GraphObjList.Add(item);
+                    plotTime.GraphPane.GraphObjList.Add(shadeHorPos);
 
                     plotTime.Refresh();
                 }
@@ -925,8 +924,7 @@ namespace PRITEVEL
                                                         newSig = new TextObj(PMUs[ii2], 0.1, 0.85);
                                                         newSig.FontSpec.Size = 24;
                                                     }
-                                                    TextObj i = newSig;
-                                                    plotModeShape.GraphPane.GraphObjList.Add(i);
+                                                    plotModeShape.GraphPane.GraphObjList.Add(newSig);
                                                     plotModeShape.Refresh();
                                                 }
                                                 else if (ii2 == alt_max_m_index)
@@ -939,8 +937,7 @@ namespace PRITEVEL
                                                         newSig = new TextObj(PMUs[ii2], -0.1, -0.85);
                                                         newSig.FontSpec.Size = 24;
                                                     }
-                                                    TextObj i = newSig;
-                                                    plotModeShape.GraphPane.GraphObjList.Add(i);
+                                                    plotModeShape.GraphPane.GraphObjList.Add(newSig);
                                                     plotModeShape.Refresh();
                                                 }
                                                 // Outside 90 to 270 degrees relative to the max...

@@ -77,11 +77,11 @@ namespace PRITEVEL
                     {
                         if (lstSignals.GetItemChecked(col) == true)
                         {
-                            for (int row2 = 0; row2 < dataPointNum; ++row2)
+                            for (int ptNum = 0; ptNum < dataPointNum; ++ptNum)
                             {
                                 // Reads dataPointNum samples starting at time_index from row 0 of
                                 // each signal.
-                                data[row1, row2] = All_Data[col][0, time_index + row2];
+                                data[row1, ptNum] = All_Data[col][0, time_index + ptNum];
                             }
                             row1++;
                         }
@@ -454,20 +454,20 @@ namespace PRITEVEL
                                         ac.Add(outputAngle[ch, icandidate]);
                                         ms_finite[ch] = !double.IsNaN(outputAmplitude[ch, icandidate]);
                                     }
-                                    double amp2, arg2;
+                                    double maxAmp, refArg;
                                     int maxIndex;
-                                    CommonModule.FindMaximum(fc, 0, fc.Count - 1, out amp2, out maxIndex);
-                                    arg2 = ac[maxIndex];
+                                    CommonModule.FindMaximum(fc, 0, fc.Count - 1, out maxAmp, out maxIndex);
+                                    refArg = ac[maxIndex];
                                     for (int ch = 0; ch < ac.Count; ++ch)
                                     {
-                                        ac[ch] = ac[ch] - arg2;
+                                        ac[ch] = ac[ch] - refArg;
                                         // Wrapping example: an angle of 3.5 rad becomes 3.5 - 2π,
                                         // about -2.78 rad.
                                         if (ac[ch] >= Math.PI)
                                             ac[ch] += -2 * Math.PI;
                                         else if (ac[ch] < -Math.PI)
                                             ac[ch] += 2 * Math.PI;
-                                        dom_msm[ch][this.counter, idx] = fc[ch] / amp2;
+                                        dom_msm[ch][this.counter, idx] = fc[ch] / maxAmp;
                                         dom_msa[ch][this.counter, idx] = ac[ch];
                                     }
 
@@ -483,7 +483,7 @@ namespace PRITEVEL
                                         {
                                             // ac is already relative to the largest channel and
                                             // wrapped above.
-                                            Complete_dom_MSM_List[Complete_dom_MSM_List.Count - 1][idx][ch] = fc[cntr] / amp2;
+                                            Complete_dom_MSM_List[Complete_dom_MSM_List.Count - 1][idx][ch] = fc[cntr] / maxAmp;
                                             Complete_dom_MSA_List[Complete_dom_MSA_List.Count - 1][idx][ch] = ac[cntr];
                                             if (Complete_dom_MSM_List[Complete_dom_MSM_List.Count - 1][idx][ch] >= Math.PI)
                                                 Complete_dom_MSA_List[Complete_dom_MSA_List.Count - 1][idx][ch] += -2 * Math.PI;
@@ -719,16 +719,16 @@ namespace PRITEVEL
                                     {
                                         // Per channel, the phasors amp·e^(j·arg) are summed over
                                         // the methods.
-                                        DoubleComplex var = new DoubleComplex(0, 0);
+                                        DoubleComplex Circular_AVG = new DoubleComplex(0, 0);
                                         for (int i = 0; i < amp[ch].Count; ++i)
                                         {
-                                            var.Real = var.Real + amp[ch][i] * Math.Cos(arg[ch][i]);
-                                            var.Imag = var.Imag + amp[ch][i] * Math.Sin(arg[ch][i]);
+                                            Circular_AVG.Real = Circular_AVG.Real + amp[ch][i] * Math.Cos(arg[ch][i]);
+                                            Circular_AVG.Imag = Circular_AVG.Imag + amp[ch][i] * Math.Sin(arg[ch][i]);
                                         }
                                         // The division by 4 does not change the plot, since the
                                         // magnitudes are normalised by their maximum below.
-                                        sum_amp.Add(NMathFunctions.DoubleComplexAbsFunc(var) / 4);
-                                        sum_arg.Add(NMathFunctions.DoubleComplexArgFunc(var));
+                                        sum_amp.Add(NMathFunctions.DoubleComplexAbsFunc(Circular_AVG) / 4);
+                                        sum_arg.Add(NMathFunctions.DoubleComplexArgFunc(Circular_AVG));
                                     }
 
                                     lblTimeDetected.Text = TimeSpan.FromSeconds(consis_t[0] + Time_Bias).ToString("hh\\:mm\\:ss");

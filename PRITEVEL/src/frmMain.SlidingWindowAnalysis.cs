@@ -139,10 +139,10 @@ namespace PRITEVEL
                             CommonModule.Downsample(ref signalMatrix, ref Fs, ref dataPointNum, 2);
                         }
 
-                        bool eventDetected = false;
+                        bool flag_dom_found = false;
                         // Loop through analysis algorithms...
                         {
-                            eventDetected = false;
+                            flag_dom_found = false;
 
                             DoubleComplexVector y = new DoubleComplexVector(512);
                             DoubleMatrix output_r = new DoubleMatrix();
@@ -244,7 +244,7 @@ namespace PRITEVEL
                             {
                                 // Reset per method so a success by one engine does not carry over
                                 // to the next.
-                                eventDetected = false;
+                                flag_dom_found = false;
 
                                 // Check for valid data...
                                 if (!invalid_data)
@@ -518,12 +518,12 @@ namespace PRITEVEL
                                                 }
 
                                                 // A return of -1 leaves modeIndex at -1 and
-                                                // eventDetected false, so this method falls through
+                                                // flag_dom_found false, so this method falls through
                                                 // to the NaN branch.
                                                 int MS_Index = FindDominantIndex(v1, 0.0001);
                                                 if (MS_Index > -1)
                                                 {
-                                                    eventDetected = true;
+                                                    flag_dom_found = true;
                                                     dom_freq[counter, method] = v1[MS_Index];
                                                     dom_ratio[counter, method] = v2[MS_Index];
                                                     dom_energy[counter, method] = v3[MS_Index];
@@ -543,7 +543,7 @@ namespace PRITEVEL
                                             {
                                                 // Dominant mode...
                                                 modeIndex = 0;
-                                                eventDetected = true;
+                                                flag_dom_found = true;
                                                 dom_freq[counter, method] = Frequency[modeIndex];
                                                 dom_ratio[counter, method] = Damping_Ratio[modeIndex];
                                                 dom_energy[counter, method] = Energy[modeIndex];
@@ -553,7 +553,7 @@ namespace PRITEVEL
                                                 Complete_dom_E_List[Complete_dom_E_List.Count - 1].Add(dom_energy[counter, method]);
                                             }
 
-                                            if (eventDetected && event_lenght >= event_windows)
+                                            if (flag_dom_found && event_lenght >= event_windows)
                                             {
                                                 v2 = new List<double>();
                                                 v3 = new List<double>();
@@ -880,15 +880,15 @@ namespace PRITEVEL
                                                 else
                                                     adaptive_a = Vector_a[ii2] + 2 * Math.PI;
                                                 // The difference is brought into (0, 2π] and is in
-                                                // radians, despite the name.
-                                                double angle_diff_deg = adaptive_a - max_a;
-                                                if (angle_diff_deg <= 0)
-                                                    angle_diff_deg += 2 * Math.PI;
+                                                // radians.
+                                                double angle_diff = adaptive_a - max_a;
+                                                if (angle_diff <= 0)
+                                                    angle_diff += 2 * Math.PI;
                                                 // The second reference is the strongest channel
                                                 // between 90° and 270° from the first, meaning it
                                                 // swings against it. alt_max_m_index stays -1 when
                                                 // no channel qualifies.
-                                                if (Vector_m[ii2] > max_m2 & angle_diff_deg > 0.5 * Math.PI & angle_diff_deg < 1.5 * Math.PI)
+                                                if (Vector_m[ii2] > max_m2 & angle_diff > 0.5 * Math.PI & angle_diff < 1.5 * Math.PI)
                                                 {
                                                     max_m2 = Vector_m[ii2];
                                                     alt_max_m_index = ii2;
@@ -906,9 +906,9 @@ namespace PRITEVEL
                                                 list1.Add(0, 0);
                                                 // Shift the phase angle relative to the max... 
                                                 list1.Add(Vector_m[ii2] / max_m * Math.Cos(Vector_a[ii2] - max_a), Vector_m[ii2] / max_m * Math.Sin(Vector_a[ii2] - max_a));
-                                                double angle_diff_deg = adaptive_a - max_a;
-                                                if (angle_diff_deg <= 0)
-                                                    angle_diff_deg += 2 * Math.PI;
+                                                double angle_diff = adaptive_a - max_a;
+                                                if (angle_diff <= 0)
+                                                    angle_diff += 2 * Math.PI;
 
                                                 LineItem modeShape_curve;
                                                 // Both reference channels get thicker lines and a
@@ -941,7 +941,7 @@ namespace PRITEVEL
                                                     plotModeShape.Refresh();
                                                 }
                                                 // Outside 90 to 270 degrees relative to the max...
-                                                else if (angle_diff_deg < 0.5 * Math.PI | angle_diff_deg > 1.5 * Math.PI)
+                                                else if (angle_diff < 0.5 * Math.PI | angle_diff > 1.5 * Math.PI)
                                                 {
                                                     modeShape_curve = plotModeShape.GraphPane.AddCurve("", list1, ColorList[2], SymbolType.Circle);
                                                     modeShape_curve.Symbol.Size = 20;

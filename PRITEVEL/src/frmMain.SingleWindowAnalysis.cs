@@ -648,7 +648,7 @@ namespace PRITEVEL
 
                     if (consis_freq.Count == 1)
                     {
-                        List<double> sum = new List<double>(), sum1 = new List<double>(), sum2 = new List<double>();
+                        List<double> freqs = new List<double>(), ratios = new List<double>(), energies = new List<double>();
                         List<List<double>> amp = new List<List<double>>();
                         List<List<double>> arg = new List<List<double>>();
                         bool condition = true;
@@ -664,9 +664,9 @@ namespace PRITEVEL
                                     condition = false;
                                     break;
                                 }
-                                sum.Add(consis_freq[spin][det]);
-                                sum1.Add(consis_ratio[spin][det]);
-                                sum2.Add(consis_energy[spin][det]);
+                                freqs.Add(consis_freq[spin][det]);
+                                ratios.Add(consis_ratio[spin][det]);
+                                energies.Add(consis_energy[spin][det]);
                                 for (int ch = 0; ch < channelNum; ++ch)
                                 {
                                     // amp and arg get a new inner list for every (method, channel)
@@ -685,33 +685,33 @@ namespace PRITEVEL
                         // is checked and averaged, giving 0.425.
                         if (condition && method_count > 2)
                         {
-                            sum.Sort();
-                            sum.RemoveAt(0);
+                            freqs.Sort();
+                            freqs.RemoveAt(0);
                             int indx;
-                            sum.RemoveAt(sum.Count - 1);
+                            freqs.RemoveAt(freqs.Count - 1);
                             double max, min;
-                            CommonModule.FindMaximum(sum, 0, sum.Count - 1, out max, out indx);
-                            CommonModule.FindMinimum(sum, 0, sum.Count - 1, out min, out indx);
+                            CommonModule.FindMaximum(freqs, 0, freqs.Count - 1, out max, out indx);
+                            CommonModule.FindMinimum(freqs, 0, freqs.Count - 1, out min, out indx);
                             if (Math.Abs(max - min) < freqRange)
                             {
-                                double avgFreq = CommonModule.FindMeanValue(sum);
-                                sum1.Sort();
-                                sum1.RemoveAt(0);
-                                sum1.RemoveAt(sum1.Count - 1);
+                                double avgFreq = CommonModule.FindMeanValue(freqs);
+                                ratios.Sort();
+                                ratios.RemoveAt(0);
+                                ratios.RemoveAt(ratios.Count - 1);
                                 double avgDamp;
                                 double max1, min1;
-                                CommonModule.FindMaximum(sum1, 0, sum1.Count - 1, out max1, out indx);
-                                CommonModule.FindMinimum(sum1, 0, sum1.Count - 1, out min1, out indx);
+                                CommonModule.FindMaximum(ratios, 0, ratios.Count - 1, out max1, out indx);
+                                CommonModule.FindMinimum(ratios, 0, ratios.Count - 1, out min1, out indx);
                                 if (Math.Abs(max1 - min1) < ratioRange)
                                 {
                                     // The damping ratio is converted to percent only after
                                     // averaging. The energy average uses the same trimmed mean
                                     // without a spread check.
-                                    avgDamp = 100 * CommonModule.FindMeanValue(sum1);
-                                    sum2.Sort();
-                                    sum2.RemoveAt(0);
-                                    sum2.RemoveAt(sum2.Count - 1);
-                                    double avgEnergy = CommonModule.FindMeanValue(sum2);
+                                    avgDamp = 100 * CommonModule.FindMeanValue(ratios);
+                                    energies.Sort();
+                                    energies.RemoveAt(0);
+                                    energies.RemoveAt(energies.Count - 1);
+                                    double avgEnergy = CommonModule.FindMeanValue(energies);
 
                                     List<double> sum_amp = new List<double>();
                                     List<double> sum_arg = new List<double>();

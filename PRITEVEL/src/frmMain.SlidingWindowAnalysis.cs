@@ -700,9 +700,9 @@ namespace PRITEVEL
                             // Evaluated only once the history holds exactly `consistent` rows.
                             if (consis_freq.Count == consistent)
                             {
-                                List<double> v = new List<double>();
-                                List<double> v0 = new List<double>();
-                                List<double> v_e = new List<double>();
+                                List<double> freqs = new List<double>();
+                                List<double> ratios = new List<double>();
+                                List<double> energies = new List<double>();
                                 List<List<double>> v_m = new List<List<double>>();
                                 List<List<double>> v_a = new List<List<double>>();
 
@@ -719,9 +719,9 @@ namespace PRITEVEL
                                             cond = false;
                                             break;
                                         }
-                                        v.Add(consis_freq[ii2][jj]);
-                                        v0.Add(consis_ratio[ii2][jj]);
-                                        v_e.Add(consis_energy[ii2][jj]);
+                                        freqs.Add(consis_freq[ii2][jj]);
+                                        ratios.Add(consis_ratio[ii2][jj]);
+                                        energies.Add(consis_energy[ii2][jj]);
 
                                         for (int ii1 = 0; ii1 < channelNum; ii1++)
                                         {
@@ -740,47 +740,47 @@ namespace PRITEVEL
                                 if (cond & method_count > 2 & Report_Results)
                                 {
                                     // remove max and min
-                                    v.Sort();
-                                    v.RemoveAt(0);
-                                    int kk = v.Count - 1;
-                                    v.RemoveAt(kk);
+                                    freqs.Sort();
+                                    freqs.RemoveAt(0);
+                                    int kk = freqs.Count - 1;
+                                    freqs.RemoveAt(kk);
 
                                     // locate max value
                                     double maxf;
-                                    CommonModule.FindMaximum(v, 0, v.Count - 1, out maxf, out kk);
+                                    CommonModule.FindMaximum(freqs, 0, freqs.Count - 1, out maxf, out kk);
 
                                     // locate min value
                                     double minf;
-                                    CommonModule.FindMinimum(v, 0, v.Count - 1, out minf, out kk);
+                                    CommonModule.FindMinimum(freqs, 0, freqs.Count - 1, out minf, out kk);
 
                                     // if the range is wide, the trend is not smooth
                                     if (Math.Abs(maxf - minf) < freqRange)
                                     {
                                         // remaining values are ok, average them
-                                        double ConsisFreqValue = CommonModule.FindMeanValue(v);
+                                        double ConsisFreqValue = CommonModule.FindMeanValue(freqs);
 
                                         // repeat the same for the damping ratio
-                                        v0.Sort();
-                                        v0.RemoveAt(0);
-                                        int jj = v0.Count - 1;
-                                        v0.RemoveAt(jj);
+                                        ratios.Sort();
+                                        ratios.RemoveAt(0);
+                                        int jj = ratios.Count - 1;
+                                        ratios.RemoveAt(jj);
 
                                         double maxd;
-                                        CommonModule.FindMaximum(v0, 0, v0.Count - 1, out maxd, out jj);
+                                        CommonModule.FindMaximum(ratios, 0, ratios.Count - 1, out maxd, out jj);
 
                                         double mind;
-                                        CommonModule.FindMinimum(v0, 0, v0.Count - 1, out mind, out jj);
+                                        CommonModule.FindMinimum(ratios, 0, ratios.Count - 1, out mind, out jj);
 
                                         if (Math.Abs(maxd - mind) < ratioRange)
                                         {
                                             // Shown in percent, like the damping column above.
-                                            double ConsisDampingValue = 100 * CommonModule.FindMeanValue(v0);
+                                            double ConsisDampingValue = 100 * CommonModule.FindMeanValue(ratios);
 
-                                            v_e.Sort();
-                                            v_e.RemoveAt(0);
-                                            int ii1 = v_e.Count - 1;
-                                            v_e.RemoveAt(ii1);
-                                            double ConsisEnergyValue = CommonModule.FindMeanValue(v_e);
+                                            energies.Sort();
+                                            energies.RemoveAt(0);
+                                            int ii1 = energies.Count - 1;
+                                            energies.RemoveAt(ii1);
+                                            double ConsisEnergyValue = CommonModule.FindMeanValue(energies);
 
                                             List<double> Vector_m = new List<double>();
                                             List<double> Vector_a = new List<double>();

@@ -158,7 +158,7 @@ namespace PRITEVEL
                 counter++;
                 // The window advances by stepsize seconds at the recorded rate. For
                 // example, Fs 30 and stepsize 1 advance 30 samples.
-                time_index += (int)(Sample_Freq * (double)stepsize);
+                time_index += (int)(Sample_Freq * stepsize);
 
                 #endregion
             }
@@ -275,7 +275,7 @@ namespace PRITEVEL
                     Max_Values = Max_Abs;
 
                     // The clone keeps form2data apart from any later changes to data.
-                    form2data = (DoubleMatrix)data.Clone();
+                    form2data = data.Clone();
 
                     DoubleComplexVector singularValues = new DoubleComplexVector(512);
                     DoubleMatrix Amplitude = new DoubleMatrix(), Phase = new DoubleMatrix();
@@ -540,7 +540,7 @@ namespace PRITEVEL
                                 }
                                 // This list gains one entry per method per window.
                                 reconstructedDataList.Add(reconstructedData);
-                                form2reconstructedData[engine] = (DoubleMatrix)reconstructedData.Clone();
+                                form2reconstructedData[engine] = reconstructedData.Clone();
                                 #endregion
 
                                 #region Error Calculation (Energy), absolute values
@@ -703,7 +703,7 @@ namespace PRITEVEL
                     progressBar.Value = (int)((double)counter / (double)dom_freq.Rows * 100);
 
                     counter++;
-                    time_index += (int)(Fs * (double)stepsize);
+                    time_index += (int)(Fs * stepsize);
 
                     #endregion
                 }
@@ -716,7 +716,7 @@ namespace PRITEVEL
                     progressBar.Value = (int)((double)counter / (double)dom_freq.Rows * 100);
 
                     counter++;
-                    time_index += (int)(Fs * (double)stepsize);
+                    time_index += (int)(Fs * stepsize);
                 }
             }
             else

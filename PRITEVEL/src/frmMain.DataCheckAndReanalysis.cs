@@ -277,9 +277,9 @@ namespace PRITEVEL
                     // The clone keeps form2data apart from any later changes to data.
                     form2data = data.Clone();
 
-                    DoubleComplexVector singularValues = new DoubleComplexVector(512);
+                    DoubleComplexVector roots = new DoubleComplexVector(512);
                     DoubleMatrix Amplitude = new DoubleMatrix(), Phase = new DoubleMatrix();
-                    DoubleVector Damping = new DoubleVector(), Frequency = new DoubleVector(), RelativeEnergy = new DoubleVector(), SV_Mag = new DoubleVector();
+                    DoubleVector Damping = new DoubleVector(), Frequency = new DoubleVector(), RelativeEnergy = new DoubleVector(), DampRatio = new DoubleVector();
 
                     DoubleMatrix reconstructedData = new DoubleMatrix();
                     DoubleMatrix Output = new DoubleMatrix(), Energy = new DoubleMatrix();
@@ -288,7 +288,7 @@ namespace PRITEVEL
                     List<double> Engy_Value = new List<double>();
 
                     bool[] dominant_modes = new bool[channelNum];
-                    bool error_flag;
+                    bool model_analysis_solved;
 
 
                     //-------------- SET THE CURRENT WINDOW INDEX TO THE TIME STAMP ARRAY FOR PLOTTING THE DOMINANT MODE ES AND MODE SHAPES AGAINST TIME --------------------
@@ -340,7 +340,7 @@ namespace PRITEVEL
                         RelativeEnergy = new DoubleVector(dataPointNum);
 
                         int engine = Engines[method_num];
-                        error_flag = false;
+                        model_analysis_solved = false;
 
                         #region Mode Analysis and Shape Calculation, ERA Execution
 
@@ -350,45 +350,45 @@ namespace PRITEVEL
                             // Prony takes the requested mode count PmodeNum and returns the count
                             // it actually used in modeNum.
                             modeNum = PmodeNum;
-                            ModelAnalysisEngine.PronyFunction(data, dataPointNum, channelNum, PmodeNum, out singularValues,
-                                out error_flag, out modeNum);
+                            ModelAnalysisEngine.PronyFunction(data, dataPointNum, channelNum, PmodeNum, out roots,
+                                out model_analysis_solved, out modeNum);
                         }
                         else if (engine == 1)
                         {
-                            ModelAnalysisEngine.MatrixPencilFunction(data, dataPointNum, channelNum, out modeNum, out singularValues,
-                                out error_flag, MP_Cutoff);
+                            ModelAnalysisEngine.MatrixPencilFunction(data, dataPointNum, channelNum, out modeNum, out roots,
+                                out model_analysis_solved, MP_Cutoff);
                         }
                         else if (engine == 2)
                         {
-                            ModelAnalysisEngine.HTLStackFunction(data, dataPointNum, channelNum, out modeNum, out singularValues,
-                                out error_flag, HTLS_Cutoff);
+                            ModelAnalysisEngine.HTLStackFunction(data, dataPointNum, channelNum, out modeNum, out roots,
+                                out model_analysis_solved, HTLS_Cutoff);
                         }
                         else if (engine == 3)
                         {
-                            ModelAnalysisEngine.ERAFunction(data, dataPointNum, channelNum, out modeNum, out singularValues,
-                                out error_flag, ERA_Cutoff);
+                            ModelAnalysisEngine.ERAFunction(data, dataPointNum, channelNum, out modeNum, out roots,
+                                out model_analysis_solved, ERA_Cutoff);
                         }
                         #endregion
 
                         #region One-Step Calculate Output, ERA used to get Mode Shapes
                         // Here a true flag lets results through. When it is false, the window is
                         // skipped for this method.
-                        if (error_flag)
+                        if (model_analysis_solved)
                         {
                             Amplitude = new DoubleMatrix(channelNum, modeNum);
                             Phase = new DoubleMatrix(channelNum, modeNum);
 
                             Damping = new DoubleVector(modeNum);
                             Frequency = new DoubleVector(modeNum);
-                            SV_Mag = new DoubleVector(modeNum);
+                            DampRatio = new DoubleVector(modeNum);
 
-                            CommonModule.CalculateOutput(data, dataPointNum, channelNum, modeNum, singularValues, 1.0 / Fs,
-                                ref Amplitude, ref Phase, ref Damping, ref Frequency, ref SV_Mag, out error_flag,
+                            CommonModule.CalculateOutput(data, dataPointNum, channelNum, modeNum, roots, 1.0 / Fs,
+                                ref Amplitude, ref Phase, ref Damping, ref Frequency, ref DampRatio, out model_analysis_solved,
                                 m_ResidueTrimLevel);
 
                             // When CalculateOutput returns false, the window is recorded as NaN
                             // for this method in dom_freq and dom_ratio.
-                            if (!error_flag)
+                            if (!model_analysis_solved)
                             {
                                 dom_freq[counter, method_num] = Double.NaN;
                                 dom_ratio[counter, method_num] = Double.NaN;
@@ -408,7 +408,7 @@ namespace PRITEVEL
 
                                 // The refinement can drop modes outside FreqLo to FreqUp or beyond
                                 // MaxDamping, which shortens the vectors.
-                                CommonModule.RefineOutput1(FreqLo, FreqUp, MaxDamping, ref Frequency, ref Damping, ref SV_Mag,
+                                CommonModule.RefineOutput1(FreqLo, FreqUp, MaxDamping, ref Frequency, ref Damping, ref DampRatio,
                                     ref Amplitude, ref Phase);
 
                                 // modeNum follows the refined length, so the energy arrays below
@@ -421,14 +421,14 @@ namespace PRITEVEL
                                 Energy_dampfreq = new DoubleVector(modeNum);
 
                                 // Calculate energy of each mode
-                                CommonModule.CalculateEnergy(Fs, window, Frequency, Damping, SV_Mag, Amplitude, Phase,
+                                CommonModule.CalculateEnergy(Fs, window, Frequency, Damping, DampRatio, Amplitude, Phase,
                                     ref Output, ref Energy, ref Energy_magphase, ref Energy_dampfreq);
 
 
                                 // Modes below MinEnergy are removed. Energies are then recomputed
                                 // on arrays resized to the smaller set, and the modes are sorted
                                 // by energy.
-                                CommonModule.RefineOutput2(MinEnergy, ref Frequency, ref Damping, ref SV_Mag,
+                                CommonModule.RefineOutput2(MinEnergy, ref Frequency, ref Damping, ref DampRatio,
                                     ref Amplitude, ref Phase, ref Output, ref Energy, ref Energy_magphase, ref Energy_dampfreq);
                                 modeNum = Frequency.Length;
 
@@ -437,11 +437,11 @@ namespace PRITEVEL
                                 Energy = new DoubleMatrix(channelNum, modeNum);
                                 Energy_magphase = new DoubleVector(modeNum);
                                 Energy_dampfreq = new DoubleVector(modeNum);
-                                CommonModule.CalculateEnergy(Fs, window, Frequency, Damping, SV_Mag, Amplitude, Phase,
+                                CommonModule.CalculateEnergy(Fs, window, Frequency, Damping, DampRatio, Amplitude, Phase,
                                       ref Output, ref Energy, ref Energy_magphase, ref Energy_dampfreq);
 
                                 //Sort Modes by Energy levels
-                                CommonModule.SortEnergy(ref Frequency, ref Damping, ref SV_Mag, ref Amplitude, ref Phase,
+                                CommonModule.SortEnergy(ref Frequency, ref Damping, ref DampRatio, ref Amplitude, ref Phase,
                                       ref Output, ref Energy, ref Energy_magphase, ref Energy_dampfreq);
 
                                 #endregion
@@ -458,8 +458,8 @@ namespace PRITEVEL
                                 {
                                     EXListViewItem item = new EXListViewItem();
                                     item.Text = Frequency[i].ToString("N3");
-                                    // The "Damping (%)" column shows SV_Mag times 100.
-                                    item.SubItems.Add((100 * SV_Mag[i]).ToString("N3"));
+                                    // The "Damping (%)" column shows DampRatio times 100.
+                                    item.SubItems.Add((100 * DampRatio[i]).ToString("N3"));
                                     item.SubItems.Add((100 * Energy_dampfreq[i]).ToString("N3"));
                                     for (int j = 0; j < channelNum; j++)
                                     {
@@ -471,8 +471,8 @@ namespace PRITEVEL
 
                                     // Damping below 0 is coloured salmon, below 3% orange, and
                                     // otherwise green.
-                                    if (100 * SV_Mag[i] < 0) item.SubItems[1].BackColor = System.Drawing.Color.Salmon;
-                                    else if (100 * SV_Mag[i] < 3) item.SubItems[1].BackColor = System.Drawing.Color.Orange;
+                                    if (100 * DampRatio[i] < 0) item.SubItems[1].BackColor = System.Drawing.Color.Salmon;
+                                    else if (100 * DampRatio[i] < 3) item.SubItems[1].BackColor = System.Drawing.Color.Orange;
                                     else item.SubItems[1].BackColor = System.Drawing.Color.LightGreen;
 
                                     item.ForeColor = System.Drawing.Color.Black;

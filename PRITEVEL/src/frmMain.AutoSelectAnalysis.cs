@@ -59,18 +59,18 @@ namespace PRITEVEL
                     dataPointNum = (int)(Fs * Double.Parse(windowDisplay.Text));
                     channelNum = lstSignals.CheckedItems.Count;
                     DoubleMatrix newdata = new DoubleMatrix(channelNum, dataPointNum);
-                    List<Double> edt = new List<Double>();
+                    List<Double> thresholds = new List<Double>();
                     PMUs = PMU;
                     int Num = 0;
-                    edt.Clear();
+                    thresholds.Clear();
                     //check all checked PMUs and form a new data matrix
                     for (int i = 0; i < All_Data.Count; i++)
                     {
                         // Row order in newdata follows the checked-item order. Because Num only
-                        // increments for checked items, edt stays aligned with newdata rows.
+                        // increments for checked items, thresholds stay aligned with newdata rows.
                         if (lstSignals.GetItemChecked(i) == true)
                         {
-                            edt.Add(All_EventThresholds[i]);
+                            thresholds.Add(All_EventThresholds[i]);
                             for (int j = 0; j < dataPointNum; j++)
                             {
                                 // Copies channel i from time_index onward. This needs time_index +
@@ -92,7 +92,7 @@ namespace PRITEVEL
                         // values.
                         CommonModule.Downsample(ref newdata, ref Fs, ref dataPointNum, 2);
                     }
-                    DoubleComplexVector y = new DoubleComplexVector(512);
+                    DoubleComplexVector roots = new DoubleComplexVector(512);
                     bool model_analysis_solved = true;
                     // tell if the analysis time is exceed the time limitation;
                     DoubleMatrix residue_re1 = new DoubleMatrix(), residue_im1;
@@ -118,7 +118,7 @@ namespace PRITEVEL
                         // code uses channelNum as the per-engine channel count, so this call must
                         // run before the engine loop.
                         CommonModule.AutoDataEventCheck(ref newdata, ref channelNum, ref PMUs, ref selected_channel,
-                            ref event_test, edt, Reference_Index, Autoselect_Number, 
+                            ref event_test, thresholds, Reference_Index, Autoselect_Number, 
                             ref energized_channel_list);
                     }
                     else
@@ -236,7 +236,7 @@ namespace PRITEVEL
                                             // other engines choose modeNum themselves from their
                                             // cutoffs.
                                             modeNum = PmodeNum;
-                                            ModelAnalysisEngine.PronyFunction(Autoselect_data, dataPointNum, channelNum, PmodeNum, out y, out model_analysis_solved, out modeNum);
+                                            ModelAnalysisEngine.PronyFunction(Autoselect_data, dataPointNum, channelNum, PmodeNum, out roots, out model_analysis_solved, out modeNum);
                                             if (event_test == true)
                                             {
                                                 Complete_dom_MSM_List[Complete_dom_MSM_List.Count - 1].Add(new List<Double>());
@@ -245,7 +245,7 @@ namespace PRITEVEL
                                             break;
                                         case 1: //MP
                                             ModelAnalysisEngine.MatrixPencilFunction(Autoselect_data, dataPointNum, channelNum, 
-                                                out modeNum, out y, out model_analysis_solved, MP_Cutoff);
+                                                out modeNum, out roots, out model_analysis_solved, MP_Cutoff);
                                             if (event_test == true)
                                             {
                                                 Complete_dom_MSM_List[Complete_dom_MSM_List.Count - 1].Add(new List<Double>());
@@ -254,7 +254,7 @@ namespace PRITEVEL
                                             break;
                                         case 2: //HTLS
                                             ModelAnalysisEngine.HTLStackFunction(Autoselect_data, dataPointNum, channelNum, out modeNum, 
-                                                out y, out model_analysis_solved, HTLS_Cutoff);
+                                                out roots, out model_analysis_solved, HTLS_Cutoff);
                                             if (event_test == true)
                                             {
                                                 Complete_dom_MSM_List[Complete_dom_MSM_List.Count - 1].Add(new List<Double>());
@@ -263,7 +263,7 @@ namespace PRITEVEL
                                             break;
                                         case 3: //ERA
                                             ModelAnalysisEngine.ERAFunction(Autoselect_data, dataPointNum, channelNum, out modeNum, 
-                                                out y, out model_analysis_solved, ERA_Cutoff);
+                                                out roots, out model_analysis_solved, ERA_Cutoff);
                                             if (event_test == true)
                                             {
                                                 Complete_dom_MSM_List[Complete_dom_MSM_List.Count - 1].Add(new List<Double>());
@@ -290,7 +290,7 @@ namespace PRITEVEL
                                         // Time step 1 / Fs uses the downsampled Fs when
                                         // downsampling is on, so frequencies and damping come out
                                         // in real units.
-                                        CommonModule.CalculateOutput(Autoselect_data, dataPointNum, channelNum, modeNum, y, 1 / Fs, ref residue_re1, ref residue_im1, ref alpha1, ref dom_test, ref Damping1, out model_analysis_solved, m_ResidueTrimLevel);
+                                        CommonModule.CalculateOutput(Autoselect_data, dataPointNum, channelNum, modeNum, roots, 1 / Fs, ref residue_re1, ref residue_im1, ref alpha1, ref dom_test, ref Damping1, out model_analysis_solved, m_ResidueTrimLevel);
                                         if (model_analysis_solved == false) // if cannot solve the mode shape or time is overused, then quit
                                         {
                                             dom_freq[counter, i0] = Double.NaN;
@@ -411,12 +411,12 @@ namespace PRITEVEL
                                                 lstAlgorithms[this_engine].EnsureVisible(lstAlgorithms[this_engine].Items.Count - 1);
                                             }
                                             //Display current Time
-                                            EXListViewItem item2 = new EXListViewItem();
+                                            EXListViewItem timeitem = new EXListViewItem();
                                             // The wall-clock label marks the window end:
                                             // start_time + window_count * stepsize + window,
                                             // shifted by Time_Bias.
-                                            item2.Text = start_timeDT.Date.ToString("MM/dd/yyyy ") + TimeSpan.FromSeconds(window_count * stepsize + window + start_time + Time_Bias).ToString("hh\\:mm\\:ss");
-                                            lstAlgorithms[this_engine].Items.Add(item2);
+                                            timeitem.Text = start_timeDT.Date.ToString("MM/dd/yyyy ") + TimeSpan.FromSeconds(window_count * stepsize + window + start_time + Time_Bias).ToString("hh\\:mm\\:ss");
+                                            lstAlgorithms[this_engine].Items.Add(timeitem);
                                             lstAlgorithms[this_engine].Refresh();
                                             lstAlgorithms[this_engine].EnsureVisible(lstAlgorithms[this_engine].Items.Count - 1);
                                             //////////Find the dominant freq of each row of dom_test//////////////////////////////////////////
@@ -533,7 +533,7 @@ namespace PRITEVEL
                         Boolean well_sorted = true;
                         for (int i = 0; i < consistent; i++)
                         {
-                            for (int j = 0; j < +method_count; j++)
+                            for (int j = 0; j < method_count; j++)
                             {
                                 //check for a problem, like an event window with fewer than 4 engines, and quit the loop
                                 if (Double.IsNaN(consis_freq[i][j])) { well_sorted = false; break; }
@@ -569,24 +569,24 @@ namespace PRITEVEL
                                 {
                                     // This is the trimmed mean damping shown as percent, not a
                                     // maximum.
-                                    double max_ratio_100 = 100 * CommonModule.FindMeanValue(consis_ratio_new);
+                                    double mean_ratio_100 = 100 * CommonModule.FindMeanValue(consis_ratio_new);
                                     List<Double> msm = new List<double>(); //find the mean values
                                     List<Double> msa = new List<double>();
                                     for (int k = 0; k < channelNum; k++) { msm.Add(CommonModule.FindMeanValue(consis_msm_new[k])); msa.Add(CommonModule.FindMeanValue(consis_msa_new[k])); }
                                     //show the final mode frequency and ratio results in text boxes, and print dots in the time trace figures
                                     lblTimeDetected.Text = TimeSpan.FromSeconds(consis_t[consistent - 1] + Time_Bias).ToString("hh\\:mm\\:ss");
                                     lblMeanFreq.Text = mean_freq.ToString("N2") + " Hz";
-                                    lblMeanDamp.Text = max_ratio_100.ToString("N2") + " %";
+                                    lblMeanDamp.Text = mean_ratio_100.ToString("N2") + " %";
                                     lblTimeDetected.Refresh();
                                     lblMeanFreq.Refresh();
                                     lblMeanDamp.Refresh();
                                     //update the event results list
-                                    ListViewItem item3 = new ListViewItem();
-                                    item3.Text = TimeSpan.FromSeconds(consis_t[consistent - 1] + Time_Bias).ToString("hh\\:mm\\:ss");
-                                    item3.SubItems.Add("Dominant");
-                                    item3.SubItems.Add(mean_freq.ToString("N2"));
-                                    item3.SubItems.Add(max_ratio_100.ToString("N2"));
-                                    lstResults.Items.Add(item3);
+                                    ListViewItem resultitem = new ListViewItem();
+                                    resultitem.Text = TimeSpan.FromSeconds(consis_t[consistent - 1] + Time_Bias).ToString("hh\\:mm\\:ss");
+                                    resultitem.SubItems.Add("Dominant");
+                                    resultitem.SubItems.Add(mean_freq.ToString("N2"));
+                                    resultitem.SubItems.Add(mean_ratio_100.ToString("N2"));
+                                    lstResults.Items.Add(resultitem);
                                     AddModes(dom_test, Damping1, residue_re1, residue_re1.Rows);
                                     lstResults.Refresh();
                                     lstResults.EnsureVisible(lstResults.Items.Count - 1);
@@ -630,9 +630,9 @@ namespace PRITEVEL
                                     }
                                     // Labels the reference channel; ip indexes the auto-selected
                                     // channels.
-                                    TextObj text2 = new TextObj(Autoselect_PMUs[ip], 0, 0.8);
-                                    text2.FontSpec.Size = 24;
-                                    plotModeShape.GraphPane.GraphObjList.Add(text2);
+                                    TextObj refLabel = new TextObj(Autoselect_PMUs[ip], 0, 0.8);
+                                    refLabel.FontSpec.Size = 24;
+                                    plotModeShape.GraphPane.GraphObjList.Add(refLabel);
                                     plotModeShape.GraphPane.Title.Text = "ModeShape " + start_timeDT.Date.ToString("MM/dd/yyyy ") + TimeSpan.FromSeconds(consis_t[consistent - 1] + Time_Bias).ToString("hh\\:mm\\:ss");
 
                                     plotModeShape.RestoreScale(plotModeShape.GraphPane);

@@ -95,10 +95,10 @@ namespace PRITEVEL
                     DoubleComplexVector roots = new DoubleComplexVector(512);
                     bool model_analysis_solved = true;
                     // tell if the analysis time is exceed the time limitation;
-                    DoubleMatrix residue_re1 = new DoubleMatrix(), residue_im1;
-                    DoubleVector alpha1, dom_test = new DoubleVector(), Damping1 = new DoubleVector();
+                    DoubleMatrix Amplitude = new DoubleMatrix(), Phase;
+                    DoubleVector alpha1, Frequency = new DoubleVector(), Damping1 = new DoubleVector();
                     DoubleMatrix residue_re2, residue_im2, residue_ratio;
-                    DoubleVector dom_test_ratio = new DoubleVector();
+                    DoubleVector Total_Energy = new DoubleVector();
                     // Stops the timer when counter hits the end of timestamp. The write below then
                     // indexes out of range, and the catch absorbs it for this last tick.
                     if (counter == timestamp.Length)
@@ -280,17 +280,17 @@ namespace PRITEVEL
                                     }
                                     else
                                     {
-                                        residue_re1 = new DoubleMatrix(channelNum, modeNum);
-                                        residue_im1 = new DoubleMatrix(channelNum, modeNum);
+                                        Amplitude = new DoubleMatrix(channelNum, modeNum);
+                                        Phase = new DoubleMatrix(channelNum, modeNum);
                                         alpha1 = new DoubleVector(modeNum);
-                                        dom_test = new DoubleVector(modeNum);
+                                        Frequency = new DoubleVector(modeNum);
                                         Damping1 = new DoubleVector(modeNum);
                                         DoubleComplexMatrix residue = new DoubleComplexMatrix(modeNum, channelNum);
-                                        dom_test_ratio = new DoubleVector(modeNum);
+                                        Total_Energy = new DoubleVector(modeNum);
                                         // Time step 1 / Fs uses the downsampled Fs when
                                         // downsampling is on, so frequencies and damping come out
                                         // in real units.
-                                        CommonModule.CalculateOutput(Autoselect_data, dataPointNum, channelNum, modeNum, roots, 1 / Fs, ref residue_re1, ref residue_im1, ref alpha1, ref dom_test, ref Damping1, out model_analysis_solved, m_ResidueTrimLevel);
+                                        CommonModule.CalculateOutput(Autoselect_data, dataPointNum, channelNum, modeNum, roots, 1 / Fs, ref Amplitude, ref Phase, ref alpha1, ref Frequency, ref Damping1, out model_analysis_solved, m_ResidueTrimLevel);
                                         if (model_analysis_solved == false) // if cannot solve the mode shape or time is overused, then quit
                                         {
                                             dom_freq[counter, i0] = Double.NaN;
@@ -301,7 +301,7 @@ namespace PRITEVEL
                                             residue_re2 = new DoubleMatrix(channelNum, modeNum);
                                             residue_im2 = new DoubleMatrix(channelNum, modeNum);
                                             residue_ratio = new DoubleMatrix(channelNum, modeNum);
-                                            List<Double> Max_Ratio = new List<Double>(); List<Double> Max_Test_Ratio = new List<Double>();
+                                            List<Double> Channel_Freq = new List<Double>(); List<Double> Channel_Damping = new List<Double>();
                                             Max_Amps.Add(new List<double>());
                                             for (int i = 0; i < channelNum; i++)
                                             {
@@ -309,29 +309,29 @@ namespace PRITEVEL
                                                 {
                                                     residue_re2[i, j] = 0;
                                                     // residue holds each mode's complex residue (magnitude, phase in radians).
-                                                    residue[j, i] = new DoubleComplex(residue_re1[i, j] * Math.Cos(residue_im1[i, j]), residue_re1[i, j] * Math.Sin(residue_im1[i, j]));
+                                                    residue[j, i] = new DoubleComplex(Amplitude[i, j] * Math.Cos(Phase[i, j]), Amplitude[i, j] * Math.Sin(Phase[i, j]));
                                                     // Modes with near-zero frequency, damping above
                                                     // MaxDamping, or frequency outside FreqLo..FreqUp
                                                     // get energy 0. They can then never be chosen as a
                                                     // channel's dominant mode.
-                                                    if (dom_test[j] < 0.000001) continue; //if the angle frequency not big enough to get ratio
+                                                    if (Frequency[j] < 0.000001) continue; //if the angle frequency not big enough to get ratio
                                                     if (Damping1[j] > MaxDamping) continue;
-                                                    if (dom_test[j] < FreqLo || dom_test[j] > FreqUp) continue;
+                                                    if (Frequency[j] < FreqLo || Frequency[j] > FreqUp) continue;
                                                     // The energy sums the squared reconstructed signal
                                                     // over the first modeNum samples, using the residue
                                                     // magnitude, the decay alpha1 and the phase given in
                                                     // degrees. It is then averaged by modeNum.
                                                     for (int k = 0; k < modeNum; k++) // used to calculate the recontructed result
                                                         residue_re2[i, j] = residue_re2[i, j] +
-                                                            residue_re1[i, j] * Math.Exp(alpha1[j] * (0 + k) / Fs) * 2 * Math.Cos(2 * Math.PI * dom_test[j] * (0 + k) / Fs + residue_im1[i, j] / 180 * Math.PI) *
-                                                            residue_re1[i, j] * Math.Exp(alpha1[j] * (0 + k) / Fs) * 2 * Math.Cos(2 * Math.PI * dom_test[j] * (0 + k) / Fs + residue_im1[i, j] / 180 * Math.PI);
+                                                            Amplitude[i, j] * Math.Exp(alpha1[j] * (0 + k) / Fs) * 2 * Math.Cos(2 * Math.PI * Frequency[j] * (0 + k) / Fs + Phase[i, j] / 180 * Math.PI) *
+                                                            Amplitude[i, j] * Math.Exp(alpha1[j] * (0 + k) / Fs) * 2 * Math.Cos(2 * Math.PI * Frequency[j] * (0 + k) / Fs + Phase[i, j] / 180 * Math.PI);
                                                     residue_ratio[i, j] = residue_re2[i, j] / modeNum;
                                                     // After the energy is computed, both residue_re2 and
                                                     // residue_im2 are overwritten with the residue
                                                     // magnitudes. gmax below is therefore the largest
                                                     // magnitude in the row.
-                                                    residue_re2[i, j] = residue_re1[i, j];
-                                                    residue_im2[i, j] = residue_re1[i, j];
+                                                    residue_re2[i, j] = Amplitude[i, j];
+                                                    residue_im2[i, j] = Amplitude[i, j];
                                                 }
                                                 // find the max value for this row and the global max value
                                                 double gmax = 0; int maxindex;
@@ -343,30 +343,30 @@ namespace PRITEVEL
                                                 // A channel takes part only if its top mode energy
                                                 // exceeds MinEnergy and its largest residue
                                                 // magnitude exceeds 0.0001. Otherwise it contributes
-                                                // NaN, keeping Max_Ratio aligned with the channels.
+                                                // NaN, keeping Channel_Freq aligned with the channels.
                                                 if (max_row > MinEnergy && gmax > 0.0001)
                                                 {
                                                     //normalize the amplitudes
                                                     for (int j = 0; j < modeNum; j++) residue_re2[i, j] = residue_re2[i, j] / max_row;
                                                     // record the ratios
-                                                    Max_Ratio.Add(Math.Abs(dom_test[max_index_row])); Max_Test_Ratio.Add(Damping1[max_index_row]);
+                                                    Channel_Freq.Add(Math.Abs(Frequency[max_index_row])); Channel_Damping.Add(Damping1[max_index_row]);
                                                 }
                                                 else
                                                 {
-                                                    Max_Ratio.Add(Double.NaN); Max_Test_Ratio.Add(Double.NaN);
+                                                    Channel_Freq.Add(Double.NaN); Channel_Damping.Add(Double.NaN);
                                                 }
                                             }
                                             //find the overall energy for each mode
-                                            for (int i = 0; i < dom_test.Length; i++)
+                                            for (int i = 0; i < Frequency.Length; i++)
                                             {
                                                 // Total energy per mode is summed over channels only
                                                 // for in-band, adequately damped modes. It is used
                                                 // to filter the listing. The lower bound here is 0,
                                                 // not FreqLo.
-                                                if (dom_test[i] <= 0 | dom_test[i] > FreqUp) continue;
+                                                if (Frequency[i] <= 0 | Frequency[i] > FreqUp) continue;
                                                 if (Damping1[i] > MaxDamping) continue;
                                                 for (int j = 0; j < channelNum; j++)
-                                                    dom_test_ratio[i] = dom_test_ratio[i] + residue_ratio[j, i];
+                                                    Total_Energy[i] = Total_Energy[i] + residue_ratio[j, i];
                                             }
                                             //Display ranking list **************************************************
                                             lstAlgorithms[this_engine].Clear();
@@ -377,25 +377,25 @@ namespace PRITEVEL
                                             lstAlgorithms[this_engine].Columns.Add("Frequency (Hz)", 90);
                                             lstAlgorithms[this_engine].Columns.Add("Damping (%)", 80);
                                             lstAlgorithms[this_engine].Columns.Add("Total Energy", 90);
-                                            for (int i = 0; i < dom_test.Length; i++)
+                                            for (int i = 0; i < Frequency.Length; i++)
                                             {
                                                 EXListViewItem item = new EXListViewItem();
-                                                item.Text = dom_test[i].ToString("N3");
+                                                item.Text = Frequency[i].ToString("N3");
                                                 item.SubItems.Add((100 * Damping1[i]).ToString("N3"));
-                                                item.SubItems.Add(dom_test_ratio[i].ToString("N3"));
+                                                item.SubItems.Add(Total_Energy[i].ToString("N3"));
                                                 for (int j = 0; j < channelNum; j++)
                                                 {
                                                     // The residue is scaled back by the per-channel
                                                     // factor from preprocessing, so the listed amplitude
                                                     // is in the original signal units.
-                                                    item.SubItems.Add((residue_re1[j, i] * Max_Abs[j]).ToString("N3"));
-                                                    item.SubItems.Add(residue_im1[j, i].ToString("N3"));
+                                                    item.SubItems.Add((Amplitude[j, i] * Max_Abs[j]).ToString("N3"));
+                                                    item.SubItems.Add(Phase[j, i].ToString("N3"));
                                                 }
                                                 // Rows for near-zero-frequency or low-energy modes
                                                 // are built but never added, so only meaningful
                                                 // modes appear in the list.
-                                                if (dom_test[i] < 0.000001) continue; //if the angle frequency not big enough to get ratio
-                                                if (dom_test_ratio[i] < MinEnergy)
+                                                if (Frequency[i] < 0.000001) continue; //if the angle frequency not big enough to get ratio
+                                                if (Total_Energy[i] < MinEnergy)
                                                     continue;
 
                                                 // Damping colour bands: negative (growing
@@ -419,16 +419,16 @@ namespace PRITEVEL
                                             lstAlgorithms[this_engine].Items.Add(timeitem);
                                             lstAlgorithms[this_engine].Refresh();
                                             lstAlgorithms[this_engine].EnsureVisible(lstAlgorithms[this_engine].Items.Count - 1);
-                                            //////////Find the dominant freq of each row of dom_test//////////////////////////////////////////
-                                            List<Double> max_row_real = new List<Double>();
-                                            List<Double> max_row_img = new List<Double>();
+                                            //////////Find the dominant freq over the channels//////////////////////////////////////////
+                                            List<Double> ModeShape_Mag = new List<Double>();
+                                            List<Double> ModeShape_Angle = new List<Double>();
                                             // check whether there are freq n degree trusted, if not, the dom_freq and ratio are NaN
-                                            int dom_index = FindDominantIndex(Max_Ratio, 0.0001);
+                                            int dom_index = FindDominantIndex(Channel_Freq, 0.0001);
                                             if ((dom_index > -1) &
                                                 event_lenght >= event_windows) //if no dominant vector was found, return -1, and no indicator announced
                                             {
-                                                dom_freq[counter, i0] = Max_Ratio[dom_index];
-                                                dom_ratio[counter, i0] = Max_Test_Ratio[dom_index];
+                                                dom_freq[counter, i0] = Channel_Freq[dom_index];
+                                                dom_ratio[counter, i0] = Channel_Damping[dom_index];
                                                 //form the mode shape
                                                 List<double> Shape_Scale = new List<double>(Max_Abs);
                                                 if (Scale_Back == false)
@@ -440,20 +440,20 @@ namespace PRITEVEL
                                                 }
                                                 // index_overall is looked up by frequency value; it
                                                 // is the row of residue for the dominant mode.
-                                                int index_overall = CommonModule.FindIndex(Max_Ratio[dom_index], dom_test);
+                                                int index_overall = CommonModule.FindIndex(Channel_Freq[dom_index], Frequency);
                                                 for (int i = 0; i < channelNum; i++)
                                                 {
-                                                    max_row_real.Add(NMathFunctions.Abs(residue[index_overall, i] * Shape_Scale[i]));
-                                                    max_row_img.Add(DoubleComplex.Arg(residue[index_overall, i] * Shape_Scale[i]));
+                                                    ModeShape_Mag.Add(NMathFunctions.Abs(residue[index_overall, i] * Shape_Scale[i]));
+                                                    ModeShape_Angle.Add(DoubleComplex.Arg(residue[index_overall, i] * Shape_Scale[i]));
                                                 }
                                                 //identify the max amplitude of mode shape
                                                 double Max_ModeShape_Magnitude;
                                                 int maxindex_row;
-                                                CommonModule.FindMaximum(max_row_real, 0, max_row_real.Count - 1, out Max_ModeShape_Magnitude, out maxindex_row);
+                                                CommonModule.FindMaximum(ModeShape_Mag, 0, ModeShape_Mag.Count - 1, out Max_ModeShape_Magnitude, out maxindex_row);
                                                 // Phases are measured relative to the channel with
                                                 // the largest mode-shape magnitude, so that channel
                                                 // sits at angle 0.
-                                                double Reference_Phase = max_row_img[maxindex_row];
+                                                double Reference_Phase = ModeShape_Angle[maxindex_row];
 
                                                 // The reference magnitude is captured at
                                                 // event_lenght == event_windows + 2, the third analysed
@@ -472,18 +472,18 @@ namespace PRITEVEL
                                                 if (event_lenght == event_windows | event_lenght == event_windows + 1) Report_Results = true; // Always print the engine results for 2 windows after event detection
                                                 if (Report_Results == true)
                                                 {
-                                                    for (int i = 0; i < max_row_img.Count; i++)
+                                                    for (int i = 0; i < ModeShape_Angle.Count; i++)
                                                     {
-                                                        max_row_img[i] = max_row_img[i] - Reference_Phase;
+                                                        ModeShape_Angle[i] = ModeShape_Angle[i] - Reference_Phase;
                                                         // Wraps the relative phase into [-pi, pi). For
                                                         // example, 3.5 rad becomes 3.5 - 2pi, about -2.78
                                                         // rad.
-                                                        if (max_row_img[i] >= Math.PI) max_row_img[i] = max_row_img[i] + (-2 * Math.PI);
-                                                        else if (max_row_img[i] < -Math.PI) max_row_img[i] = max_row_img[i] + (2 * Math.PI);
+                                                        if (ModeShape_Angle[i] >= Math.PI) ModeShape_Angle[i] = ModeShape_Angle[i] + (-2 * Math.PI);
+                                                        else if (ModeShape_Angle[i] < -Math.PI) ModeShape_Angle[i] = ModeShape_Angle[i] + (2 * Math.PI);
                                                         // Magnitudes are normalised so that the reference
                                                         // channel is 1.0.
-                                                        dom_msm[i][counter, i0] = max_row_real[i] / Max_ModeShape_Magnitude;
-                                                        dom_msa[i][counter, i0] = max_row_img[i];
+                                                        dom_msm[i][counter, i0] = ModeShape_Mag[i] / Max_ModeShape_Magnitude;
+                                                        dom_msa[i][counter, i0] = ModeShape_Angle[i];
                                                     }
                                                     Complete_dom_F_List[Complete_dom_F_List.Count - 1].Add(dom_freq[counter, i0]);
                                                     Complete_dom_R_List[Complete_dom_R_List.Count - 1].Add(dom_ratio[counter, i0]);
@@ -587,7 +587,7 @@ namespace PRITEVEL
                                     resultitem.SubItems.Add(mean_freq.ToString("N2"));
                                     resultitem.SubItems.Add(mean_ratio_100.ToString("N2"));
                                     lstResults.Items.Add(resultitem);
-                                    AddModes(dom_test, Damping1, residue_re1, residue_re1.Rows);
+                                    AddModes(Frequency, Damping1, Amplitude, Amplitude.Rows);
                                     lstResults.Refresh();
                                     lstResults.EnsureVisible(lstResults.Items.Count - 1);
                                     

@@ -282,8 +282,8 @@ namespace PRITEVEL
                     DoubleVector Damping = new DoubleVector(), Frequency = new DoubleVector(), RelativeEnergy = new DoubleVector(), DampRatio = new DoubleVector();
 
                     DoubleMatrix reconstructedData = new DoubleMatrix();
-                    DoubleMatrix Output = new DoubleMatrix(), Energy = new DoubleMatrix();
-                    DoubleVector Energy_dampfreq = new DoubleVector(), Energy_magphase = new DoubleVector();
+                    DoubleMatrix Channel_Energy = new DoubleMatrix(), Channel_RelEnergy = new DoubleMatrix();
+                    DoubleVector Total_RelEnergy = new DoubleVector(), Total_Energy = new DoubleVector();
                     List<double> Ampl_Value = new List<double>();
                     List<double> Engy_Value = new List<double>();
 
@@ -415,34 +415,34 @@ namespace PRITEVEL
                                 // match the surviving modes.
                                 modeNum = Frequency.Length;
 
-                                Energy = new DoubleMatrix(channelNum, modeNum);
-                                Output = new DoubleMatrix(channelNum, modeNum);
-                                Energy_magphase = new DoubleVector(modeNum);
-                                Energy_dampfreq = new DoubleVector(modeNum);
+                                Channel_RelEnergy = new DoubleMatrix(channelNum, modeNum);
+                                Channel_Energy = new DoubleMatrix(channelNum, modeNum);
+                                Total_Energy = new DoubleVector(modeNum);
+                                Total_RelEnergy = new DoubleVector(modeNum);
 
                                 // Calculate energy of each mode
                                 CommonModule.CalculateEnergy(Fs, window, Frequency, Damping, DampRatio, Amplitude, Phase,
-                                    ref Output, ref Energy, ref Energy_magphase, ref Energy_dampfreq);
+                                    ref Channel_Energy, ref Channel_RelEnergy, ref Total_Energy, ref Total_RelEnergy);
 
 
                                 // Modes below MinEnergy are removed. Energies are then recomputed
                                 // on arrays resized to the smaller set, and the modes are sorted
                                 // by energy.
                                 CommonModule.RefineOutput2(MinEnergy, ref Frequency, ref Damping, ref DampRatio,
-                                    ref Amplitude, ref Phase, ref Output, ref Energy, ref Energy_magphase, ref Energy_dampfreq);
+                                    ref Amplitude, ref Phase, ref Channel_Energy, ref Channel_RelEnergy, ref Total_Energy, ref Total_RelEnergy);
                                 modeNum = Frequency.Length;
 
                                 // Calculate energy of REFINED modes
-                                Output = new DoubleMatrix(channelNum, modeNum);
-                                Energy = new DoubleMatrix(channelNum, modeNum);
-                                Energy_magphase = new DoubleVector(modeNum);
-                                Energy_dampfreq = new DoubleVector(modeNum);
+                                Channel_Energy = new DoubleMatrix(channelNum, modeNum);
+                                Channel_RelEnergy = new DoubleMatrix(channelNum, modeNum);
+                                Total_Energy = new DoubleVector(modeNum);
+                                Total_RelEnergy = new DoubleVector(modeNum);
                                 CommonModule.CalculateEnergy(Fs, window, Frequency, Damping, DampRatio, Amplitude, Phase,
-                                      ref Output, ref Energy, ref Energy_magphase, ref Energy_dampfreq);
+                                      ref Channel_Energy, ref Channel_RelEnergy, ref Total_Energy, ref Total_RelEnergy);
 
                                 //Sort Modes by Energy levels
                                 CommonModule.SortEnergy(ref Frequency, ref Damping, ref DampRatio, ref Amplitude, ref Phase,
-                                      ref Output, ref Energy, ref Energy_magphase, ref Energy_dampfreq);
+                                      ref Channel_Energy, ref Channel_RelEnergy, ref Total_Energy, ref Total_RelEnergy);
 
                                 #endregion
 
@@ -460,7 +460,7 @@ namespace PRITEVEL
                                     item.Text = Frequency[i].ToString("N3");
                                     // The "Damping (%)" column shows DampRatio times 100.
                                     item.SubItems.Add((100 * DampRatio[i]).ToString("N3"));
-                                    item.SubItems.Add((100 * Energy_dampfreq[i]).ToString("N3"));
+                                    item.SubItems.Add((100 * Total_RelEnergy[i]).ToString("N3"));
                                     for (int j = 0; j < channelNum; j++)
                                     {
                                         // Amplitude and phase for every channel follow as extra

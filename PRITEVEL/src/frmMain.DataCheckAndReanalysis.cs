@@ -279,7 +279,7 @@ namespace PRITEVEL
 
                     DoubleComplexVector roots = new DoubleComplexVector(512);
                     DoubleMatrix Amplitude = new DoubleMatrix(), Phase = new DoubleMatrix();
-                    DoubleVector Damping = new DoubleVector(), Frequency = new DoubleVector(), RelativeEnergy = new DoubleVector(), DampRatio = new DoubleVector();
+                    DoubleVector Damping = new DoubleVector(), Frequency = new DoubleVector(), SampleError = new DoubleVector(), DampRatio = new DoubleVector();
 
                     DoubleMatrix reconstructedData = new DoubleMatrix();
                     DoubleMatrix Channel_Energy = new DoubleMatrix(), Channel_RelEnergy = new DoubleMatrix();
@@ -337,7 +337,7 @@ namespace PRITEVEL
                         // A fresh matrix for each method, so reconstructions do not add up across
                         // methods.
                         reconstructedData = new DoubleMatrix(data.Rows, data.Cols);
-                        RelativeEnergy = new DoubleVector(dataPointNum);
+                        SampleError = new DoubleVector(dataPointNum);
 
                         int engine = Engines[method_num];
                         model_analysis_solved = false;
@@ -573,18 +573,18 @@ namespace PRITEVEL
                                         // channel over windows, which feeds the channel ordering
                                         // below.
                                         Channel_Errors[Engines[method_num]][i] += Math.Pow(e_data[i, j], 2);
-                                        // RelativeEnergy[j] sums squared error over channels at
+                                        // SampleError[j] sums squared error over channels at
                                         // sample j. For example, errors 0.1 and 0.2 give 0.05.
                                         // totalError is the sum of these values over the window.
-                                        RelativeEnergy[j] += Math.Pow(e_data[i, j], 2);
+                                        SampleError[j] += Math.Pow(e_data[i, j], 2);
                                     }
-                                    totalError += RelativeEnergy[j];
+                                    totalError += SampleError[j];
 
                                 }
 
                                 PointPairList list = new PointPairList();
                                 for (int j = 0; j < dataPointNum; j++)
-                                    list.Add(j / Fs, RelativeEnergy[j]);
+                                    list.Add(j / Fs, SampleError[j]);
 
                                 // Plots are indexed by engine number, matching Channel_Errors and
                                 // TotalErrorList.

@@ -71,7 +71,7 @@ namespace PRITEVEL
             myPane.XAxis.Scale.FontSpec.Size = 24;
 
 
-            if ((object)yvalues != null)
+            if (yvalues != null)
             {
                 // One curve is added per configured method, in the order of Engines.
                 // AddDataToGraph depends on this order when it appends points by curve index.
@@ -127,7 +127,7 @@ namespace PRITEVEL
             // The axis end is taken from the last point, so yvalues must be non-empty and in time
             // order.
             myPane.XAxis.Scale.Max = yvalues[yvalues.Count - 1].X;
-            if ((object)yvalues != null)
+            if (yvalues != null)
             {
                 LineItem curve;
                 if (colorindex < ColorList.Count)
@@ -162,7 +162,7 @@ namespace PRITEVEL
 
 
             myPane.XAxis.Scale.Max = yvalues[yvalues.Count - 1].X;
-            if ((object)yvalues != null)
+            if (yvalues != null)
             {
                 LineItem curve;
                 if (colorindex < ColorList.Count)
@@ -208,7 +208,7 @@ namespace PRITEVEL
             myPane.XAxis.Scale.Min = Xmin;
             myPane.XAxis.Scale.Max = Xmax;
 
-            if ((object)yvalues != null)
+            if (yvalues != null)
             {
                 // Only indices 0 to 3 are valid for this local four-colour list.
                 LineItem curve = myPane.AddCurve(title, yvalues, colorlist[colorindex], SymbolType.None);
@@ -235,7 +235,7 @@ namespace PRITEVEL
             myPane.YAxis.Scale.MagAuto = false;
 
             myPane.XAxis.Scale.Max = yvalues[yvalues.Count - 1].X;
-            if ((object)yvalues != null)
+            if (yvalues != null)
             {
                 LineItem curve;
                 if (colorindex < ColorList.Count)
@@ -271,7 +271,7 @@ namespace PRITEVEL
             myPane.XAxis.Scale.Max = yvalues[yvalues.Count - 1].X;
             myPane.YAxis.Scale.MagAuto = false;
 
-            if ((object)yvalues != null)
+            if (yvalues != null)
             {
                 LineItem curve;
                 if (colorindex < ColorList.Count)
@@ -307,7 +307,7 @@ namespace PRITEVEL
             myPane.XAxis.Scale.Max = Xmax;
             myPane.YAxis.Scale.MagAuto = false;
 
-            if ((object)yvalues != null)
+            if (yvalues != null)
             {
                 LineItem curve;
                 if (colorindex < ColorList.Count)
@@ -350,7 +350,7 @@ namespace PRITEVEL
                     IPointListEdit list1 = curve1.Points as IPointListEdit;
 
 
-                    list1.Add((XDate)xValue, yvalues[i]);
+                    list1.Add(xValue, yvalues[i]);
                 }
                 else if (engine == 1)
                 {
@@ -360,7 +360,7 @@ namespace PRITEVEL
                     IPointListEdit list2 = curve2.Points as IPointListEdit;
 
 
-                    list2.Add((XDate)xValue, yvalues[i]);
+                    list2.Add(xValue, yvalues[i]);
                 }
                 else if (engine == 2)
                 {
@@ -370,7 +370,7 @@ namespace PRITEVEL
                     IPointListEdit list3 = curve3.Points as IPointListEdit;
 
 
-                    list3.Add((XDate)xValue, yvalues[i]);
+                    list3.Add(xValue, yvalues[i]);
                 }
                 else if (engine == 3)
                 {
@@ -380,7 +380,7 @@ namespace PRITEVEL
                     IPointListEdit list4 = curve4.Points as IPointListEdit;
 
 
-                    list4.Add((XDate)xValue, yvalues[i]);
+                    list4.Add(xValue, yvalues[i]);
                 }
                 else
                 {
@@ -390,7 +390,7 @@ namespace PRITEVEL
                     IPointListEdit list5 = curve5.Points as IPointListEdit;
 
 
-                    list5.Add((XDate)xValue, yvalues[i]);
+                    list5.Add(xValue, yvalues[i]);
                 }
 
             }
@@ -547,7 +547,7 @@ namespace PRITEVEL
                 graphsymbol.Type = SymbolType.Circle;
 
             // The spinner value is cut to a whole number before use as the symbol size.
-            graphsymbol.Size = (float)(int)numericUpDown1.Value;
+            graphsymbol.Size = (int)numericUpDown1.Value;
 
             foreach (ZedGraphControl graph in graphs)
             {
@@ -556,7 +556,7 @@ namespace PRITEVEL
                 graph.GraphPane.XAxis.ScaleFormatEvent += new Axis.ScaleFormatHandler(axiscustomlabel);
                 // Symbols are swapped only on the frequency and damping plots; the time plots keep
                 // their line style.
-                if ((object)graph != (object)plotFreq && (object)graph != (object)plotDamp)
+                if (graph != plotFreq && graph != plotDamp)
                     continue;
                 foreach (CurveItem curve in graph.GraphPane.CurveList)
                 {

@@ -414,7 +414,7 @@ namespace PRITEVEL
                         break;
                     }
                 }
-                time = new double[(int)All_Data[sel_index].Cols];
+                time = new double[All_Data[sel_index].Cols];
                 Fs = Sample_Freq;
                 // From here on, start and end times are relative to the first sample, because
                 // Time_Bias is subtracted.

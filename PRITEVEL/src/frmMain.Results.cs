@@ -102,15 +102,14 @@ namespace PRITEVEL
                             // This counts the TextObj labels and then removes that many objects
                             // from the end of GraphObjList. It relies on the labels being the last
                             // objects in the list.
-                            int counter = 0;
+                            int labelCount = 0;
                             TextObj txt = new TextObj();
                             foreach (GraphObj item in plotModeShape.GraphPane.GraphObjList)
                             {
-                                object dummy = item;
-                                if (dummy.GetType().Equals(txt.GetType()))
-                                    counter++;
+                                if (item.GetType().Equals(txt.GetType()))
+                                    labelCount++;
                             }
-                            for (int i = 0; i < counter; i++)
+                            for (int i = 0; i < labelCount; i++)
                                 plotModeShape.GraphPane.GraphObjList.RemoveAt(plotModeShape.GraphPane.GraphObjList.Count - 1);
                             while (plotModeShape.GraphPane.CurveList.Count > 1)
                                 plotModeShape.GraphPane.CurveList.RemoveAt(plotModeShape.GraphPane.CurveList.Count - 1);
@@ -291,15 +290,14 @@ namespace PRITEVEL
                         }
                         else
                         {
-                            int counter = 0;
+                            int labelCount = 0;
                             TextObj txt = new TextObj();
                             foreach (GraphObj item in plotModeShape.GraphPane.GraphObjList)
                             {
-                                object dummy = item;
-                                if (dummy.GetType().Equals(txt.GetType()))
-                                    counter++;
+                                if (item.GetType().Equals(txt.GetType()))
+                                    labelCount++;
                             }
-                            for (int i = 0; i < counter; i++)
+                            for (int i = 0; i < labelCount; i++)
                                 plotModeShape.GraphPane.GraphObjList.RemoveAt(plotModeShape.GraphPane.GraphObjList.Count - 1);
 
 

@@ -543,15 +543,15 @@ namespace PRITEVEL
                 plotDamp.AxisChange();
                 plotFreq.ZoomOutAll(plotFreq.GraphPane);
                 plotDamp.ZoomOutAll(plotDamp.GraphPane);
-                int counter2 = 0;
+                int labelCount = 0;
                 // Text labels are counted first and then removed from the end of the list. This
                 // assumes the labels are the last objects in the list.
                 foreach (Object o in plotModeShape.GraphPane.GraphObjList)
                 {
                     if (Object.Equals(o.GetType(), new TextObj().GetType()))
-                        counter2++;
+                        labelCount++;
                 }
-                for (int i = 0; i < counter2; i++)
+                for (int i = 0; i < labelCount; i++)
                     plotModeShape.GraphPane.GraphObjList.RemoveAt(plotModeShape.GraphPane.GraphObjList.Count - 1);
                 // The first curve on the mode-shape plot is kept, and every other curve is
                 // removed.

@@ -457,11 +457,11 @@ namespace PRITEVEL
         /// </summary>
         private void cmdSinglewindow_Click(object sender, EventArgs e) 
         {
-            // noname works as an abort flag. Once it is true, the later checks show no more
+            // err works as an abort flag. Once it is true, the later checks show no more
             // messages and the analysis block is skipped.
-            bool noname = false;
+            bool err = false;
             if (lstResults.SelectedItems.Count == 0)
-                noname = true;
+                err = true;
             // The dominant and consistent mode-shape stores are replaced with new empty lists at
             // the start of every run.
             dom_msm = new List<DoubleMatrix>();
@@ -611,7 +611,7 @@ namespace PRITEVEL
             {
                 CommonModule.WriteToLogfile("Error in reading setting file.", false);
                 MessageBox.Show("Error in reading setting file", "", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                noname = true;
+                err = true;
             }
 
             // advsettings.stg is read outside any try block, so a missing file or a bad value
@@ -634,34 +634,34 @@ namespace PRITEVEL
 
             // With the non-short-circuit &, both sides are evaluated, but a message appears only
             // if no earlier check has already failed.
-            if (lstSignals.CheckedIndices.Count < 1 & noname==false)
+            if (lstSignals.CheckedIndices.Count < 1 & err==false)
             {
                 CommonModule.WriteToLogfile("Error: No signal was checekd.", false);
                 MessageBox.Show("Please Check a Signal to start analysis", "Select Signal", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                noname = true;
+                err = true;
             }
 
-            if (lstSignals.SelectedIndex == -1 & noname==false)
+            if (lstSignals.SelectedIndex == -1 & err==false)
             {
                 CommonModule.WriteToLogfile("Error: No reference signal.", false);
                 MessageBox.Show("Please select a Reference Signal to start analysis", "Select Signal", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                noname = true;
+                err = true;
             }
 
 
 
             // The modal order cannot exceed the number of samples in the window. For example, a 10
             // s window at 30 samples per second allows at most 300.
-            if (PronyModeO > double.Parse(windowDisplay.Text) * Sample_Freq & noname==false)
+            if (PronyModeO > double.Parse(windowDisplay.Text) * Sample_Freq & err==false)
             {
                 CommonModule.WriteToLogfile("Error: modal order is not appropriate.", false);
                 MessageBox.Show("Please Select an appropriate modal order. Max = " + (int)(double.Parse(windowDisplay.Text) * Sample_Freq), "Modal Order issue", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                noname = true;
+                err = true;
             }
 
 
 
-            if (noname == false)
+            if (err == false)
             {
                 sel_index = lstSignals.SelectedIndex;
                 Reference_Index = 0;

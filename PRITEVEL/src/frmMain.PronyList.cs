@@ -28,17 +28,15 @@ namespace PRITEVEL
                     if (foundItem)
                     {
                         {
-                            var withBlock = plotModeShape;
                             int count = 0;
                             // clear labels
                             ZedGraph.TextObj Temp = new ZedGraph.TextObj();
                             // Only counts TextObj items. The loop below then removes that many
                             // items from the end of the list, so it clears the labels only while
                             // every TextObj sits after any other kind of GraphObj.
-                            foreach (ZedGraph.GraphObj obj in (System.Collections.Generic.List<ZedGraph.GraphObj>)withBlock.GraphPane.GraphObjList)
+                            foreach (ZedGraph.GraphObj obj in plotModeShape.GraphPane.GraphObjList)
                             {
-                                System.Type typeOfObject = obj.GetType();
-                                if (object.Equals(typeOfObject, Temp.GetType()))
+                                if (object.Equals(obj.GetType(), Temp.GetType()))
                                 {
                                     count += 1;
 
@@ -46,13 +44,13 @@ namespace PRITEVEL
                             }
 
                             for (int i = 0; i < count; i += 1)
-                                ((System.Collections.Generic.List<ZedGraph.GraphObj>)withBlock.GraphPane.GraphObjList).RemoveAt(((System.Collections.Generic.List<ZedGraph.GraphObj>)withBlock.GraphPane.GraphObjList).Count - 1);
+                                plotModeShape.GraphPane.GraphObjList.RemoveAt(plotModeShape.GraphPane.GraphObjList.Count - 1);
 
                             // The first curve is kept and every curve added after it is removed,
                             // so a fresh set of vectors is drawn on each click without stacking on
                             // the previous mode.
-                            while (((System.Collections.Generic.List<ZedGraph.CurveItem>)withBlock.GraphPane.CurveList).Count > 1)
-                                ((System.Collections.Generic.List<ZedGraph.CurveItem>)withBlock.GraphPane.CurveList).RemoveAt(((System.Collections.Generic.List<ZedGraph.CurveItem>)withBlock.GraphPane.CurveList).Count - 1);
+                            while (plotModeShape.GraphPane.CurveList.Count > 1)
+                                plotModeShape.GraphPane.CurveList.RemoveAt(plotModeShape.GraphPane.CurveList.Count - 1);
 
                             double max_mag = 0;
                             double max_phi = 0;
@@ -142,7 +140,7 @@ namespace PRITEVEL
                                 // would otherwise fall in the in-phase group.
                                 if (j == max_mag_index)
                                 {
-                                    ZedGraph.LineItem a = withBlock.GraphPane.AddCurve("", list, ColorList[3], ZedGraph.SymbolType.Circle);
+                                    ZedGraph.LineItem a = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], ZedGraph.SymbolType.Circle);
                                     a.Symbol.Size = 20;
                                     a.Line.Width = 5;
                                     // TextObj coordinates here are in the pane's default
@@ -150,28 +148,28 @@ namespace PRITEVEL
                                     // opposing label bottom-left, so the two do not overlap.
                                     ZedGraph.TextObj t = new ZedGraph.TextObj(PMUs[j], 0.1, 0.85);
                                     t.FontSpec.Size = 24;
-                                    withBlock.GraphPane.GraphObjList.Add(t);
-                                    withBlock.Refresh();
+                                    plotModeShape.GraphPane.GraphObjList.Add(t);
+                                    plotModeShape.Refresh();
                                 }
                                 else if (j == max_phi_index)
                                 {
-                                    ZedGraph.LineItem a = withBlock.GraphPane.AddCurve("", list, ColorList[3], ZedGraph.SymbolType.Circle);
+                                    ZedGraph.LineItem a = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], ZedGraph.SymbolType.Circle);
                                     a.Symbol.Size = 20;
                                     a.Line.Width = 5;
                                     ZedGraph.TextObj t = new ZedGraph.TextObj(PMUs[j], -0.1, -0.85);
                                     t.FontSpec.Size = 24;
-                                    withBlock.GraphPane.GraphObjList.Add(t);
-                                    withBlock.Refresh();
+                                    plotModeShape.GraphPane.GraphObjList.Add(t);
+                                    plotModeShape.Refresh();
                                 }
                                 else if (def_phi < System.Math.PI / 2 || def_phi > (3 * System.Math.PI) / 2)
                                 {
-                                    ZedGraph.LineItem a = withBlock.GraphPane.AddCurve("", list, ColorList[2], ZedGraph.SymbolType.Circle);
+                                    ZedGraph.LineItem a = plotModeShape.GraphPane.AddCurve("", list, ColorList[2], ZedGraph.SymbolType.Circle);
                                     a.Symbol.Size = 20;
                                     a.Line.Width = 4;
                                 }
                                 else
                                 {
-                                    ZedGraph.LineItem a = withBlock.GraphPane.AddCurve("", list, ColorList[1], ZedGraph.SymbolType.Circle);
+                                    ZedGraph.LineItem a = plotModeShape.GraphPane.AddCurve("", list, ColorList[1], ZedGraph.SymbolType.Circle);
                                     a.Symbol.Size = 20;
                                     a.Line.Width = 4;
                                 }
@@ -179,11 +177,11 @@ namespace PRITEVEL
 
                             // The title uses the last row of lstAlgorithms[0], not the clicked
                             // row. It fails if that list is empty.
-                            withBlock.GraphPane.Title.Text = "ModeShape " + lstAlgorithms[0].Items[lstAlgorithms[0].Items.Count - 1].SubItems[2].Text + lstAlgorithms[0].Items[lstAlgorithms[0].Items.Count - 1].SubItems[1].Text;
+                            plotModeShape.GraphPane.Title.Text = "ModeShape " + lstAlgorithms[0].Items[lstAlgorithms[0].Items.Count - 1].SubItems[2].Text + lstAlgorithms[0].Items[lstAlgorithms[0].Items.Count - 1].SubItems[1].Text;
                             // RestoreScale and ZoomOutAll reset any user zoom so the unit-length
                             // vectors are fully visible.
-                            withBlock.RestoreScale(withBlock.GraphPane);
-                            withBlock.ZoomOutAll(withBlock.GraphPane);
+                            plotModeShape.RestoreScale(plotModeShape.GraphPane);
+                            plotModeShape.ZoomOutAll(plotModeShape.GraphPane);
 
                             // update EventInfo entries
                             lblTimeDetected.Text = txtEndTime.Text + " s";
@@ -214,23 +212,21 @@ namespace PRITEVEL
                     if (foundItem)
                     {
                         {
-                            var withBlock = plotModeShape;
                             int count = 0;
                             // clear labels
                             ZedGraph.TextObj Temp = new ZedGraph.TextObj();
-                            foreach (ZedGraph.GraphObj obj in (System.Collections.Generic.List<ZedGraph.GraphObj>)withBlock.GraphPane.GraphObjList)
+                            foreach (ZedGraph.GraphObj obj in plotModeShape.GraphPane.GraphObjList)
                             {
-                                System.Type typeOfObject = obj.GetType();
-                                if (object.Equals(typeOfObject, Temp.GetType()))
+                                if (object.Equals(obj.GetType(), Temp.GetType()))
                                     count += 1;
 
                             }
 
                             for (int i = 0; i < count; i += 1)
-                                ((System.Collections.Generic.List<ZedGraph.GraphObj>)withBlock.GraphPane.GraphObjList).RemoveAt(((System.Collections.Generic.List<ZedGraph.GraphObj>)withBlock.GraphPane.GraphObjList).Count - 1);
+                                plotModeShape.GraphPane.GraphObjList.RemoveAt(plotModeShape.GraphPane.GraphObjList.Count - 1);
 
-                            while (((System.Collections.Generic.List<ZedGraph.CurveItem>)withBlock.GraphPane.CurveList).Count > 1)
-                                ((System.Collections.Generic.List<ZedGraph.CurveItem>)withBlock.GraphPane.CurveList).RemoveAt(((System.Collections.Generic.List<ZedGraph.CurveItem>)withBlock.GraphPane.CurveList).Count - 1);
+                            while (plotModeShape.GraphPane.CurveList.Count > 1)
+                                plotModeShape.GraphPane.CurveList.RemoveAt(plotModeShape.GraphPane.CurveList.Count - 1);
 
                             double max_mag = 0;
                             double max_phi = 0;
@@ -291,33 +287,33 @@ namespace PRITEVEL
                                     def_phi = def_phi + (2 * System.Math.PI);
                                 if (j == max_mag_index)
                                 {
-                                    ZedGraph.LineItem a = withBlock.GraphPane.AddCurve("", list, ColorList[3], ZedGraph.SymbolType.Circle);
+                                    ZedGraph.LineItem a = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], ZedGraph.SymbolType.Circle);
                                     a.Symbol.Size = 20;
                                     a.Line.Width = 5;
                                     ZedGraph.TextObj t = new ZedGraph.TextObj(PMUs[j], 0.1, 0.85);
                                     t.FontSpec.Size = 24;
-                                    withBlock.GraphPane.GraphObjList.Add(t);
-                                    withBlock.Refresh();
+                                    plotModeShape.GraphPane.GraphObjList.Add(t);
+                                    plotModeShape.Refresh();
                                 }
                                 else if (j == max_phi_index)
                                 {
-                                    ZedGraph.LineItem a = withBlock.GraphPane.AddCurve("", list, ColorList[3], ZedGraph.SymbolType.Circle);
+                                    ZedGraph.LineItem a = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], ZedGraph.SymbolType.Circle);
                                     a.Symbol.Size = 20;
                                     a.Line.Width = 5;
                                     ZedGraph.TextObj t = new ZedGraph.TextObj(PMUs[j], -0.1, -0.85);
                                     t.FontSpec.Size = 24;
-                                    withBlock.GraphPane.GraphObjList.Add(t);
-                                    withBlock.Refresh();
+                                    plotModeShape.GraphPane.GraphObjList.Add(t);
+                                    plotModeShape.Refresh();
                                 }
                                 else if (def_phi < System.Math.PI / 2 || def_phi > (3 * System.Math.PI) / 2)
                                 {
-                                    ZedGraph.LineItem a = withBlock.GraphPane.AddCurve("", list, ColorList[2], ZedGraph.SymbolType.Circle);
+                                    ZedGraph.LineItem a = plotModeShape.GraphPane.AddCurve("", list, ColorList[2], ZedGraph.SymbolType.Circle);
                                     a.Symbol.Size = 20;
                                     a.Line.Width = 4;
                                 }
                                 else
                                 {
-                                    ZedGraph.LineItem a = withBlock.GraphPane.AddCurve("", list, ColorList[1], ZedGraph.SymbolType.Circle);
+                                    ZedGraph.LineItem a = plotModeShape.GraphPane.AddCurve("", list, ColorList[1], ZedGraph.SymbolType.Circle);
                                     a.Symbol.Size = 20;
                                     a.Line.Width = 4;
                                 }
@@ -325,9 +321,9 @@ namespace PRITEVEL
 
                             // Built from the last row of lstAlgorithms[0], the same as in the
                             // right-button branch.
-                            withBlock.GraphPane.Title.Text = "ModeShape " + lstAlgorithms[0].Items[lstAlgorithms[0].Items.Count - 1].SubItems[2].Text + lstAlgorithms[0].Items[lstAlgorithms[0].Items.Count - 1].SubItems[1].Text;
-                            withBlock.RestoreScale(withBlock.GraphPane);
-                            withBlock.ZoomOutAll(withBlock.GraphPane);
+                            plotModeShape.GraphPane.Title.Text = "ModeShape " + lstAlgorithms[0].Items[lstAlgorithms[0].Items.Count - 1].SubItems[2].Text + lstAlgorithms[0].Items[lstAlgorithms[0].Items.Count - 1].SubItems[1].Text;
+                            plotModeShape.RestoreScale(plotModeShape.GraphPane);
+                            plotModeShape.ZoomOutAll(plotModeShape.GraphPane);
 
                             // update EventInfo entries
                             lblTimeDetected.Text = txtEndTime.Text + " s";

@@ -53,9 +53,9 @@ namespace PRITEVEL
                                 plotModeShape.GraphPane.CurveList.RemoveAt(plotModeShape.GraphPane.CurveList.Count - 1);
 
                             double max_mag = 0;
-                            double max_phi = 0;
+                            double opp_mag = 0;
                             int max_mag_index = 0;
-                            int max_phi_index = -1;
+                            int opp_index = -1;
                             double ref_phi = 0;
                             double temp_phi = 0;
                             // find max mag angle
@@ -106,12 +106,12 @@ namespace PRITEVEL
                                     def_phi = def_phi + (2 * System.Math.PI);
                                 // Picks the largest site whose relative phase lies strictly
                                 // between π/2 and 3π/2, meaning it swings against the reference.
-                                // max_phi_index stays -1 when no site qualifies, and then no
+                                // opp_index stays -1 when no site qualifies, and then no
                                 // second label is drawn.
-                                if (double.Parse(lstProny.Items[ms_ind].SubItems[j * 2 + 2 + 1].Text) > max_phi && (def_phi > System.Math.PI / 2 && def_phi < (3 * System.Math.PI) / 2))
+                                if (double.Parse(lstProny.Items[ms_ind].SubItems[j * 2 + 2 + 1].Text) > opp_mag && (def_phi > System.Math.PI / 2 && def_phi < (3 * System.Math.PI) / 2))
                                 {
-                                    max_phi = double.Parse(lstProny.Items[ms_ind].SubItems[j * 2 + 2 + 1].Text);
-                                    max_phi_index = j;
+                                    opp_mag = double.Parse(lstProny.Items[ms_ind].SubItems[j * 2 + 2 + 1].Text);
+                                    opp_index = j;
                                 }
                             }
 
@@ -151,7 +151,7 @@ namespace PRITEVEL
                                     plotModeShape.GraphPane.GraphObjList.Add(t);
                                     plotModeShape.Refresh();
                                 }
-                                else if (j == max_phi_index)
+                                else if (j == opp_index)
                                 {
                                     ZedGraph.LineItem a = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], ZedGraph.SymbolType.Circle);
                                     a.Symbol.Size = 20;
@@ -229,9 +229,9 @@ namespace PRITEVEL
                                 plotModeShape.GraphPane.CurveList.RemoveAt(plotModeShape.GraphPane.CurveList.Count - 1);
 
                             double max_mag = 0;
-                            double max_phi = 0;
+                            double opp_mag = 0;
                             int max_mag_index = 0;
-                            int max_phi_index = -1;
+                            int opp_index = -1;
                             double ref_phi = 0;
                             double temp_phi = 0;
                             // find max mag angle
@@ -263,10 +263,10 @@ namespace PRITEVEL
                                 double def_phi = temp_phi - ref_phi;
                                 if (def_phi <= 0)
                                     def_phi = def_phi + (2 * System.Math.PI);
-                                if (double.Parse(lstProny.Items[ms_ind].SubItems[j * 2 + 2 + 1].Text) > max_phi && (def_phi > System.Math.PI / 2 && def_phi < (3 * System.Math.PI) / 2))
+                                if (double.Parse(lstProny.Items[ms_ind].SubItems[j * 2 + 2 + 1].Text) > opp_mag && (def_phi > System.Math.PI / 2 && def_phi < (3 * System.Math.PI) / 2))
                                 {
-                                    max_phi = double.Parse(lstProny.Items[ms_ind].SubItems[j * 2 + 2 + 1].Text);
-                                    max_phi_index = j;
+                                    opp_mag = double.Parse(lstProny.Items[ms_ind].SubItems[j * 2 + 2 + 1].Text);
+                                    opp_index = j;
                                 }
                             }
 
@@ -295,7 +295,7 @@ namespace PRITEVEL
                                     plotModeShape.GraphPane.GraphObjList.Add(t);
                                     plotModeShape.Refresh();
                                 }
-                                else if (j == max_phi_index)
+                                else if (j == opp_index)
                                 {
                                     ZedGraph.LineItem a = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], ZedGraph.SymbolType.Circle);
                                     a.Symbol.Size = 20;

@@ -45,8 +45,7 @@ namespace PRITEVEL
                     TextObj txtObj = new TextObj();
                     foreach (GraphObj obj in this.plotModeShape.GraphPane.GraphObjList)
                     {
-                        object o = obj;
-                        if (Object.Equals(o.GetType(), txtObj.GetType()))
+                        if (Object.Equals(obj.GetType(), txtObj.GetType()))
                         {
                             textCount = textCount + 1;
                         }
@@ -196,8 +195,7 @@ namespace PRITEVEL
                     TextObj txtObj = new TextObj();
                     foreach (GraphObj obj in this.plotModeShape.GraphPane.GraphObjList)
                     {
-                        object o = obj;
-                        if (Object.Equals(o.GetType(), txtObj.GetType()))
+                        if (Object.Equals(obj.GetType(), txtObj.GetType()))
                         {
                             textCount = textCount + 1;
                         }

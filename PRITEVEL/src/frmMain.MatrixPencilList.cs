@@ -61,9 +61,9 @@ namespace PRITEVEL
                     #endregion
                     #region Find Max mag, Max angle
                     double maxMag = 0;
-                    double maxLoc = 0;
+                    double oppMag = 0;
                     int maxInd = 0;
-                    int minMagInd = (-1);
+                    int oppInd = (-1);
 
                     double maxAngle = 0;
                     double angRef = 0;
@@ -103,12 +103,12 @@ namespace PRITEVEL
                             angledif = angledif + 2 * Math.PI;
                         }
                         // The opposing unit is the largest magnitude whose relative phase is
-                        // strictly between 90° and 270°. With none in that band minMagInd stays -1
+                        // strictly between 90° and 270°. With none in that band oppInd stays -1
                         // and no opposing label is drawn.
-                        if (double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) > maxLoc && angledif > Math.PI / 2 && angledif < 3 * (Math.PI / 2))
+                        if (double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) > oppMag && angledif > Math.PI / 2 && angledif < 3 * (Math.PI / 2))
                         {
-                            maxLoc = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text);
-                            minMagInd = j;
+                            oppMag = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text);
+                            oppInd = j;
                         }
                     }
                     #endregion
@@ -146,7 +146,7 @@ namespace PRITEVEL
                             this.plotModeShape.GraphPane.GraphObjList.Add(text);
                             plotModeShape.Refresh();
                         }
-                        else if (j == minMagInd)
+                        else if (j == oppInd)
                         {
                             myCurve = plotModeShape.GraphPane.AddCurve("", list, frmMain.ColorList[3], SymbolType.Triangle);
                             myCurve.Symbol.Size = 20;
@@ -207,9 +207,9 @@ namespace PRITEVEL
                     #endregion
                     #region Find Max mag, Max angle
                     double maxMag = 0;
-                    double maxLoc = 0;
+                    double oppMag = 0;
                     int maxInd = 0;
-                    int minMagInd = (-1);
+                    int oppInd = (-1);
 
                     double maxAngle = 0;
                     double angRef = 0;
@@ -239,10 +239,10 @@ namespace PRITEVEL
                         {
                             angledif = angledif + 2 * Math.PI;
                         }
-                        if (double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) > maxLoc && angledif > Math.PI / 2 && angledif < 3 * (Math.PI / 2))
+                        if (double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) > oppMag && angledif > Math.PI / 2 && angledif < 3 * (Math.PI / 2))
                         {
-                            maxLoc = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text);
-                            minMagInd = j;
+                            oppMag = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text);
+                            oppInd = j;
                         }
                     }
                     #endregion
@@ -272,7 +272,7 @@ namespace PRITEVEL
                             this.plotModeShape.GraphPane.GraphObjList.Add(text);
                             plotModeShape.Refresh();
                         }
-                        else if (j == minMagInd)
+                        else if (j == oppInd)
                         {
                             myCurve = plotModeShape.GraphPane.AddCurve("", list, frmMain.ColorList[3], SymbolType.Triangle);
                             myCurve.Symbol.Size = 20;

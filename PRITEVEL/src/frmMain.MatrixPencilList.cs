@@ -66,23 +66,23 @@ namespace PRITEVEL
                     int oppInd = (-1);
 
                     double maxAngle = 0;
-                    double angRef = 0;
+                    double curAng = 0;
                     for (int j = 0; j < PMUs.Count(); j++)
                     {
                         // Each unit takes two subitems from index 3: magnitude at 2*j+3 and phase
                         // in radians at 2*j+4. For j = 1 that is 5 and 6. A negative phase is
                         // moved into [0, 2π), so -π/2 becomes 3π/2.
                         if (double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) >= 0)
-                            angRef = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
+                            curAng = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
                         else
-                            angRef = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
+                            curAng = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
                         // Strict > keeps the first unit on ties. If every magnitude is zero,
                         // maxInd stays 0 and maxMag stays 0, so the division by maxMag below
                         // yields NaN or infinite points.
                         if (double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) > maxMag)
                         {
                             maxMag = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text);
-                            maxAngle = angRef;
+                            maxAngle = curAng;
                             maxInd = j;
                         }
                     }
@@ -91,13 +91,13 @@ namespace PRITEVEL
                     for (int j = 0; j < PMUs.Count(); j++)
                     {
                         if (double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) >= 0)
-                            angRef = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
+                            curAng = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
                         else
-                            angRef = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
+                            curAng = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
                         // Phase of each unit relative to the strongest one, moved into (0, 2π].
                         // The strongest unit itself gets 2π, not 0, which places it outside the
                         // opposing band below.
-                        double angledif = angRef - maxAngle;
+                        double angledif = curAng - maxAngle;
                         if (angledif <= 0)
                         {
                             angledif = angledif + 2 * Math.PI;
@@ -116,9 +116,9 @@ namespace PRITEVEL
                     for (int j = 0; j < PMUs.Count(); j++)
                     {
                         if (double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) >= 0)
-                            angRef = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
+                            curAng = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
                         else
-                            angRef = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
+                            curAng = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
                         PointPairList list = new PointPairList();
                         list.Add(0, 0);
                         // Each vector runs from the origin with length magnitude/maxMag and angle
@@ -128,7 +128,7 @@ namespace PRITEVEL
                         // and sin give the same point as with the wrapped phase.
                         list.Add((double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) / maxMag) * Math.Cos(double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) - maxAngle), (double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) / maxMag) * Math.Sin(double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) - maxAngle));
                         LineItem myCurve;
-                        double angledif = angRef - maxAngle;
+                        double angledif = curAng - maxAngle;
                         if (angledif <= 0)
                         {
                             angledif = angledif + 2 * Math.PI;
@@ -212,17 +212,17 @@ namespace PRITEVEL
                     int oppInd = (-1);
 
                     double maxAngle = 0;
-                    double angRef = 0;
+                    double curAng = 0;
                     for (int j = 0; j < PMUs.Count(); j++)
                     {
                         if (double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) >= 0)
-                            angRef = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
+                            curAng = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
                         else
-                            angRef = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
+                            curAng = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
                         if (double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) > maxMag)
                         {
                             maxMag = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text);
-                            maxAngle = angRef;
+                            maxAngle = curAng;
                             maxInd = j;
                         }
                     }
@@ -231,10 +231,10 @@ namespace PRITEVEL
                     for (int j = 0; j < PMUs.Count(); j++)
                     {
                         if (double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) >= 0)
-                            angRef = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
+                            curAng = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
                         else
-                            angRef = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
-                        double angledif = angRef - maxAngle;
+                            curAng = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
+                        double angledif = curAng - maxAngle;
                         if (angledif <= 0)
                         {
                             angledif = angledif + 2 * Math.PI;
@@ -250,14 +250,14 @@ namespace PRITEVEL
                     for (int j = 0; j < PMUs.Count(); j++)
                     {
                         if (double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) >= 0)
-                            angRef = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
+                            curAng = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
                         else
-                            angRef = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
+                            curAng = double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
                         PointPairList list = new PointPairList();
                         list.Add(0, 0);
                         list.Add((double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) / maxMag) * Math.Cos(double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) - maxAngle), (double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) / maxMag) * Math.Sin(double.Parse(lstMP.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) - maxAngle));
                         LineItem myCurve;
-                        double angledif = angRef - maxAngle;
+                        double angledif = curAng - maxAngle;
                         if (angledif <= 0)
                         {
                             angledif = angledif + 2 * Math.PI;

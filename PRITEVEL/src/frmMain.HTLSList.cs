@@ -21,13 +21,11 @@ namespace PRITEVEL
             {
                 MS_listindex = 2;
                 bool ischecked = false;
-                ListViewItem itm;
                 // Right click will list more information (peak of MS)
                 if (e.Button == MouseButtons.Right)
                 {
-                    foreach (ListViewItem itm_loopVariable in lstHTLS.Items)
+                    foreach (ListViewItem itm in lstHTLS.Items)
                     {
-                        itm = itm_loopVariable;
                         // The row is found by hit-testing the click position against each row's
                         // bounds, not by the current selection. ms_ind then decides which row's
                         // columns are plotted.
@@ -45,9 +43,8 @@ namespace PRITEVEL
                         int j;
                         j = 0;
                         TextObj my = new TextObj();
-                        foreach (GraphObj item_loopVariable in plotModeShape.GraphPane.GraphObjList)
+                        foreach (GraphObj item in plotModeShape.GraphPane.GraphObjList)
                         {
-                            GraphObj item = item_loopVariable;
                             if (Equals(item.GetType(), my.GetType()))
                             {
                                 j += 1;
@@ -200,9 +197,8 @@ namespace PRITEVEL
                 // drawing logic has to be made in both branches.
                 if (e.Button == MouseButtons.Left)
                 {
-                    foreach (ListViewItem itm_loopVariable in lstHTLS.Items)
+                    foreach (ListViewItem itm in lstHTLS.Items)
                     {
-                        itm = itm_loopVariable;
                         if (itm.Bounds.Contains(new Point(e.X, e.Y)))
                         {
                             ms_ind = itm.Index;
@@ -215,9 +211,8 @@ namespace PRITEVEL
                         int j;
                         j = 0;
                         TextObj my = new TextObj();
-                        foreach (GraphObj item_loopVariable in plotModeShape.GraphPane.GraphObjList)
+                        foreach (GraphObj item in plotModeShape.GraphPane.GraphObjList)
                         {
-                            GraphObj item = item_loopVariable;
                             if (Equals(item.GetType(), my.GetType()))
                             {
                                 j += 1;

@@ -78,26 +78,26 @@ namespace PRITEVEL
                             // For example, point 0 uses columns 3 and 4, and point 2 uses columns
                             // 7 and 8. The angle is read in radians and a negative value is
                             // shifted by 2π, so -π/2 becomes 3π/2.
-                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) >= 0)
-                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text);
+                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) >= 0)
+                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
                             else
-                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) + 2 * Math.PI;
+                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
                             // The comparison is strict, so on a tie the first point with the
                             // largest amplitude becomes the reference. MaxAmpliAng is the
                             // reference angle that every other point is measured against.
-                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1)].Text) > MaxAmpli)
+                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) > MaxAmpli)
                             {
-                                MaxAmpli = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1)].Text);
+                                MaxAmpli = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text);
                                 MaxAmpliAng = CurrAng;
                                 MaxAmpliIdx = j;
                             }
                         }
                         for(j = 0; j < PMUs.Count(); j++)
                         {
-                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) >= 0)
-                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text);
+                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) >= 0)
+                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
                             else
-                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) + 2 * Math.PI;
+                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
 
 
                             // Both angles lie in [0, 2π), so the difference lies in (-2π, 2π). The
@@ -111,9 +111,9 @@ namespace PRITEVEL
                                 RelAngDiff += 2 * Math.PI;
                             // Within pi/2 and 3pi/2
 
-                            if (((double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1)].Text) > MaxAmpliLocal) && ((RelAngDiff > Math.PI / 2) && (RelAngDiff < 3 * Math.PI / 2))))
+                            if (((double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) > MaxAmpliLocal) && ((RelAngDiff > Math.PI / 2) && (RelAngDiff < 3 * Math.PI / 2))))
                             {
-                                MaxAmpliLocal = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1)].Text);
+                                MaxAmpliLocal = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text);
                                 MaxAmpliLocalIdx = j;
                             }
                            
@@ -121,10 +121,10 @@ namespace PRITEVEL
                         }
                         for (j = 0; j < PMUs.Count(); j++)
                         {
-                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) >= 0)
-                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text);
+                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) >= 0)
+                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
                             else
-                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) + 2 * Math.PI;
+                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
 
                             PointPairList list = new PointPairList();
                             list.Add(0, 0);
@@ -133,7 +133,7 @@ namespace PRITEVEL
                             // instead of the shifted one, which gives the same result because cos
                             // and sin repeat every 2π. For example, amplitude 0.5 with a maximum
                             // of 2 and an angle difference of π is drawn at (-0.25, 0).
-                            list.Add(double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1)].Text) / MaxAmpli * Math.Cos(double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) - MaxAmpliAng), double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1)].Text) / MaxAmpli * Math.Sin(double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) - MaxAmpliAng));
+                            list.Add(double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) / MaxAmpli * Math.Cos(double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) - MaxAmpliAng), double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) / MaxAmpli * Math.Sin(double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) - MaxAmpliAng));
 
                             // The same (0, 2π] difference as in the search loop, reused here to
                             // pick the colour.
@@ -238,23 +238,23 @@ namespace PRITEVEL
 
                             // Same column layout as above: amplitude at 2j+3 and angle at 2j+4,
                             // with a negative angle shifted by 2π.
-                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) >= 0)
-                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text);
+                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) >= 0)
+                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
                             else
-                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) + 2 * Math.PI;
-                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1)].Text) > MaxAmpli)
+                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
+                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) > MaxAmpli)
                             {
-                                MaxAmpli = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1)].Text);
+                                MaxAmpli = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text);
                                 MaxAmpliAng = CurrAng;
                                 MaxAmpliIdx = j;
                             }
                         }
                         for (j = 0; j < PMUs.Count(); j++)
                         {
-                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) >= 0)
-                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text);
+                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) >= 0)
+                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
                             else
-                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) + 2 * Math.PI;
+                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
 
 
                             var RelAngDiff = CurrAng - MaxAmpliAng;
@@ -265,9 +265,9 @@ namespace PRITEVEL
                                 RelAngDiff += 2 * Math.PI;
                             // Within pi/2 and 3pi/2
 
-                            if (((double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1)].Text) > MaxAmpliLocal) && ((RelAngDiff > Math.PI / 2) && (RelAngDiff < 3 * Math.PI / 2))))
+                            if (((double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) > MaxAmpliLocal) && ((RelAngDiff > Math.PI / 2) && (RelAngDiff < 3 * Math.PI / 2))))
                             {
-                                MaxAmpliLocal = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1)].Text);
+                                MaxAmpliLocal = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text);
                                 MaxAmpliLocalIdx = j;
                             }
 
@@ -275,16 +275,16 @@ namespace PRITEVEL
                         }
                         for (j = 0; j < PMUs.Count(); j++)
                         {
-                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) >= 0)
-                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text);
+                            if (double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) >= 0)
+                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text);
                             else
-                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) + 2 * Math.PI;
+                                CurrAng = double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) + 2 * Math.PI;
 
                             PointPairList list = new PointPairList();
                             list.Add(0, 0);
                             // The vector is scaled by the largest amplitude and rotated by the
                             // reference angle, so the strongest point is drawn at (1, 0).
-                            list.Add(double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1)].Text) / MaxAmpli * Math.Cos(double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) - MaxAmpliAng), double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1)].Text) / MaxAmpli * Math.Sin(double.Parse(lstHTLS.Items[ms_ind].SubItems[(int)((j * 2) + 2 + 1 + 1)].Text) - MaxAmpliAng));
+                            list.Add(double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) / MaxAmpli * Math.Cos(double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) - MaxAmpliAng), double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1].Text) / MaxAmpli * Math.Sin(double.Parse(lstHTLS.Items[ms_ind].SubItems[(j * 2) + 2 + 1 + 1].Text) - MaxAmpliAng));
 
                             var RelAngDiff = CurrAng - MaxAmpliAng;
                             if (RelAngDiff <= 0)

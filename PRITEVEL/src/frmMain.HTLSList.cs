@@ -20,7 +20,7 @@ namespace PRITEVEL
             try
             {
                 MS_listindex = 2;
-                bool ischecked = false;
+                bool found = false;
                 // Right click will list more information (peak of MS)
                 if (e.Button == MouseButtons.Right)
                 {
@@ -32,13 +32,13 @@ namespace PRITEVEL
                         if (itm.Bounds.Contains(new Point(e.X, e.Y)))
                         {
                             ms_ind = itm.Index;
-                            ischecked = true;
+                            found = true;
                             break;
                         }
                     }
                     // Nothing is cleared or redrawn when the click misses every row, so the
                     // previous mode shape stays on screen.
-                    if (ischecked)
+                    if (found)
                     {
                         int j;
                         j = 0;
@@ -202,11 +202,11 @@ namespace PRITEVEL
                         if (itm.Bounds.Contains(new Point(e.X, e.Y)))
                         {
                             ms_ind = itm.Index;
-                            ischecked = true;
+                            found = true;
                             break;
                         }
                     }
-                    if (ischecked)
+                    if (found)
                     {
                         int j;
                         j = 0;

@@ -149,9 +149,9 @@ namespace PRITEVEL
                                 // The label for the strongest point goes near the top of the
                                 // chart. The opposing label uses the mirrored position (-0.1,
                                 // -0.85), so the two labels do not overlap.
-                                TextObj testing1 = new TextObj(PMUs[j], 0.1, 0.85);
-                                testing1.FontSpec.Size = 24;
-                                plotModeShape.GraphPane.GraphObjList.Add(testing1);
+                                TextObj text = new TextObj(PMUs[j], 0.1, 0.85);
+                                text.FontSpec.Size = 24;
+                                plotModeShape.GraphPane.GraphObjList.Add(text);
                                 plotModeShape.Refresh();
                             }
                             else if (j == MaxAmpliLocalIdx)
@@ -159,9 +159,9 @@ namespace PRITEVEL
                                 LineItem legend3 = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], SymbolType.Circle);
                                 legend3.Symbol.Size = 20f;
                                 legend3.Line.Width = 5f;
-                                TextObj testing1 = new TextObj(PMUs[j], -0.1, -0.85);
-                                testing1.FontSpec.Size = 24;
-                                plotModeShape.GraphPane.GraphObjList.Add(testing1);
+                                TextObj text = new TextObj(PMUs[j], -0.1, -0.85);
+                                text.FontSpec.Size = 24;
+                                plotModeShape.GraphPane.GraphObjList.Add(text);
                                 plotModeShape.Refresh();
                             }
                             else if (RelAngDiff < Math.PI / 2 || RelAngDiff > 3 * Math.PI / 2)
@@ -295,9 +295,9 @@ namespace PRITEVEL
                                 LineItem legend3 = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], SymbolType.Circle);
                                 legend3.Symbol.Size = 20f;
                                 legend3.Line.Width = 5f;
-                                TextObj testing1 = new TextObj(PMUs[j], 0.1, 0.85);
-                                testing1.FontSpec.Size = 24;
-                                plotModeShape.GraphPane.GraphObjList.Add(testing1);
+                                TextObj text = new TextObj(PMUs[j], 0.1, 0.85);
+                                text.FontSpec.Size = 24;
+                                plotModeShape.GraphPane.GraphObjList.Add(text);
                                 plotModeShape.Refresh();
                             }
                             else if (j == MaxAmpliLocalIdx)
@@ -305,9 +305,9 @@ namespace PRITEVEL
                                 LineItem legend3 = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], SymbolType.Circle);
                                 legend3.Symbol.Size = 20f;
                                 legend3.Line.Width = 5f;
-                                TextObj testing1 = new TextObj(PMUs[j], -0.1, -0.85);
-                                testing1.FontSpec.Size = 24;
-                                plotModeShape.GraphPane.GraphObjList.Add(testing1);
+                                TextObj text = new TextObj(PMUs[j], -0.1, -0.85);
+                                text.FontSpec.Size = 24;
+                                plotModeShape.GraphPane.GraphObjList.Add(text);
                                 plotModeShape.Refresh();
                             }
                             else if (RelAngDiff < Math.PI / 2 || RelAngDiff > 3 * Math.PI / 2)

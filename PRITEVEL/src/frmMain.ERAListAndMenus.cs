@@ -49,8 +49,7 @@ namespace PRITEVEL
                         TextObj TextN = new TextObj();
                         foreach (var graph in plotModeShape.GraphPane.GraphObjList)
                         {
-                            Object thisObj = graph;
-                            if (object.Equals(thisObj.GetType(), TextN.GetType()))
+                            if (object.Equals(graph.GetType(), TextN.GetType()))
                             {
                                 count += 1;
                             }
@@ -370,8 +369,7 @@ namespace PRITEVEL
                         // Drawn behind the curves so that the signal stays visible over the
                         // shading.
                         myPolygon4.ZOrder = ZOrder.E_BehindCurves;
-                        PolyObj myPolygon5 = myPolygon4;
-                        plotTime.GraphPane.GraphObjList.Add(myPolygon5);
+                        plotTime.GraphPane.GraphObjList.Add(myPolygon4);
                     }
                 }
 
@@ -413,8 +411,7 @@ namespace PRITEVEL
                     List<int> checked_index = new List<int>();
                     for (int i = 0; i < lstSignals.CheckedIndices.Count; i++)
                     {
-                        int temp = lstSignals.CheckedIndices[i];
-                        checked_index.Add(temp);
+                        checked_index.Add(lstSignals.CheckedIndices[i]);
                     }
                     // CheckedIndices are ascending, and each removal shifts later entries down by
                     // one. For example, checked items 1 and 3 are removed at 1 and then at 3-1=2.
@@ -518,7 +515,7 @@ namespace PRITEVEL
 
             RadarPointList[] lstPointList = new RadarPointList[nPolygons];
             LineItem[] curve = new LineItem[nPolygons];
-            double stepLength = (double)length / nPolygons;
+            double stepLength = length / nPolygons;
             for (int i = 0; i < nPolygons; i++)
             {
                 lstPointList[i] = new RadarPointList();

@@ -68,7 +68,7 @@ namespace PRITEVEL
                         int pos = 0;
                         int pos2 = -1;
                         double pos2_max_mag = 0;
-                        double pos2_max_phase = 0;
+                        double ref_phase = 0;
                         double tmp_phase = 0;
                         // For PMU i the row holds the magnitude in subitem i*2+3 and the phase in
                         // radians in subitem i*2+4. For example, PMU 0 uses columns 3 and 4 and
@@ -88,7 +88,7 @@ namespace PRITEVEL
                             if (Double.Parse(lstERA.Items[ms_ind].SubItems[i * 2 + 2 + 1].Text) > max_mag)
                             {
                                 max_mag = Double.Parse(lstERA.Items[ms_ind].SubItems[i * 2 + 2 + 1].Text);
-                                pos2_max_phase = tmp_phase;
+                                ref_phase = tmp_phase;
 
                                 pos = i;
                             }
@@ -104,7 +104,7 @@ namespace PRITEVEL
                             else
                                 tmp_phase = Double.Parse(lstERA.Items[ms_ind].SubItems[i * 2 + 2 + 1 + 1].Text) + 2 * Math.PI;
 
-                            double pos2_phase_diff = tmp_phase - pos2_max_phase;
+                            double pos2_phase_diff = tmp_phase - ref_phase;
                             // Wraps the difference into (0, 2π]. The reference PMU itself
                             // therefore gets 2π and can never be chosen as pos2.
                             if (pos2_phase_diff <= 0)
@@ -133,9 +133,9 @@ namespace PRITEVEL
                             // lies within the unit circle. For example, mag 0.5 with max 1 and a
                             // difference of π gives (-0.5, 0). The raw phase can be used here
                             // because cos and sin have period 2π.
-                            list1.Add(Double.Parse(lstERA.Items[ms_ind].SubItems[i * 2 + 2 + 1].Text) / max_mag * Math.Cos(Double.Parse(lstERA.Items[ms_ind].SubItems[i * 2 + 2 + 1 + 1].Text) - pos2_max_phase), Double.Parse(lstERA.Items[ms_ind].SubItems[i * 2 + 2 + 1].Text) / max_mag * Math.Sin(Double.Parse(lstERA.Items[ms_ind].SubItems[i * 2 + 2 + 1 + 1].Text) - pos2_max_phase));
+                            list1.Add(Double.Parse(lstERA.Items[ms_ind].SubItems[i * 2 + 2 + 1].Text) / max_mag * Math.Cos(Double.Parse(lstERA.Items[ms_ind].SubItems[i * 2 + 2 + 1 + 1].Text) - ref_phase), Double.Parse(lstERA.Items[ms_ind].SubItems[i * 2 + 2 + 1].Text) / max_mag * Math.Sin(Double.Parse(lstERA.Items[ms_ind].SubItems[i * 2 + 2 + 1 + 1].Text) - ref_phase));
 
-                            double phase_diff = tmp_phase - pos2_max_phase;
+                            double phase_diff = tmp_phase - ref_phase;
                             if (phase_diff <= 0)
                                 phase_diff = phase_diff + 2 * Math.PI;
 

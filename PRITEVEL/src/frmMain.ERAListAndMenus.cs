@@ -415,21 +415,21 @@ namespace PRITEVEL
                     }
                     // CheckedIndices are ascending, and each removal shifts later entries down by
                     // one. For example, checked items 1 and 3 are removed at 1 and then at 3-1=2.
-                    int num2 = 0;
+                    int removed = 0;
                     for (int i = 0; i < checked_index.Count; i++)
                     {
                         int temp = checked_index[i];
 
                         // All_Data, All_Headers, lstSignals, All_Events and All_EventThresholds
                         // are parallel by index and must lose the same entry together.
-                        All_Data.RemoveAt(temp - num2);
-                        All_Headers.RemoveAt(temp - num2);
-                        lstSignals.Items.RemoveAt(temp - num2);
+                        All_Data.RemoveAt(temp - removed);
+                        All_Headers.RemoveAt(temp - removed);
+                        lstSignals.Items.RemoveAt(temp - removed);
 
-                        All_Events.RemoveAt(temp - num2);
-                        All_EventThresholds.RemoveAt(temp - num2);
+                        All_Events.RemoveAt(temp - removed);
+                        All_EventThresholds.RemoveAt(temp - removed);
 
-                        num2 += 1;
+                        removed += 1;
                     }
                     plotTime.GraphPane.CurveList.Clear();
                     plotTime.ZoomOutAll(plotTime.GraphPane);

@@ -357,7 +357,7 @@ namespace PRITEVEL
                     // spacing is about 0.00183 Hz, and bin 1000 sits at about 1.83 Hz. The vector
                     // runs to just below Fs; the spectrum plots cut the axis at FreqUp.
                     for (int ii = 0; ii < FFTLength; ii++) 
-                        FreqVector[ii] = (double)ii / (double)FFTLength * (double)frmMain.Fs;                   
+                        FreqVector[ii] = (double)ii / FFTLength * frmMain.Fs;                   
 
                 }
                 catch { }
@@ -807,9 +807,9 @@ namespace PRITEVEL
                                     // back as normalized·Max_Values + DC_Values, so 0.5 with max 2
                                     // and DC 60 plots as 61. The error curve gets only the scale,
                                     // since the offset cancels in a difference.
-                                    plist1.Add((double)(frmMain.start_time_S + ii / frmMain.Fs), frmMain.form2data[frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index]]);
-                                    plist2.Add((double)(frmMain.start_time_S + ii / frmMain.Fs), frmMain.form2reconstructedData[TabReal][frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index]]);
-                                    plist3.Add((double)(frmMain.start_time_S + ii / frmMain.Fs), form2Error[TabReal][frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index]]);
+                                    plist1.Add(frmMain.start_time_S + ii / frmMain.Fs, frmMain.form2data[frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index]]);
+                                    plist2.Add(frmMain.start_time_S + ii / frmMain.Fs, frmMain.form2reconstructedData[TabReal][frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index]]);
+                                    plist3.Add(frmMain.start_time_S + ii / frmMain.Fs, form2Error[TabReal][frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index]]);
                                 }
                                 // Colour index 0 (black) draws the measured signal; 3 (red) draws
                                 // the reconstruction and the error.
@@ -834,7 +834,7 @@ namespace PRITEVEL
                                     // Spectra use the normalized rows of form2data and of the
                                     // reconstruction. They do not get the Max_Values scale and DC
                                     // offset applied to the time plots.
-                                    xxm[0, tt] = frmMain.form2data[(int)frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index], tt];
+                                    xxm[0, tt] = frmMain.form2data[frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index], tt];
                                     xxm2[0, tt] = frmMain.form2reconstructedData[TabReal][frmMain.Soretd_Indices_Normal[Method_Tab][Selected_Index], tt];
                                 }
                                 CalculatePSD(xxm, FFTLength, FreqLo, FreqUp, window_toolStripComboBox.SelectedIndex, ref FFT_Mags, ref PSDs, ref Total_PSD);
@@ -868,9 +868,9 @@ namespace PRITEVEL
                             {
                                 for (int ii = 0; ii < frmMain.dataPointNum; ii++)
                                 {
-                                    plist1.Add((double)(frmMain.start_time_S + ii / frmMain.Fs), frmMain.form2data[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index]]);
-                                    plist2.Add((double)(frmMain.start_time_S + ii / frmMain.Fs), frmMain.form2reconstructedData[TabReal][frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index]]);
-                                    plist3.Add((double)(frmMain.start_time_S + ii / frmMain.Fs), form2Error[TabReal][frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index]]);
+                                    plist1.Add(frmMain.start_time_S + ii / frmMain.Fs, frmMain.form2data[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index]]);
+                                    plist2.Add(frmMain.start_time_S + ii / frmMain.Fs, frmMain.form2reconstructedData[TabReal][frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index]]);
+                                    plist3.Add(frmMain.start_time_S + ii / frmMain.Fs, form2Error[TabReal][frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index]]);
                                 }
                                 CreateTimePlot(plotAlgorithms[TabReal], plist1, frmMain.form2lstSignals[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index]].ToString(), "Time", "Magnitude", 0, plist1[0].X, plist1[plist1.Count - 1].X);
                                 CreateReconstructedPlot(plotAlgorithms[TabReal], plist2, frmMain.form2lstSignals[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index]].ToString(), "Time", "Magnitude", 3, plist2[0].X, plist2[plist2.Count - 1].X);
@@ -884,7 +884,7 @@ namespace PRITEVEL
                                 DoubleMatrix xxm2 = new DoubleMatrix(1, frmMain.dataPointNum);
                                 for (int tt = 0; tt < frmMain.dataPointNum; tt++)
                                 {
-                                    xxm[0, tt] = frmMain.form2data[(int)frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index], tt];
+                                    xxm[0, tt] = frmMain.form2data[frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index], tt];
                                     xxm2[0, tt] = frmMain.form2reconstructedData[TabReal][frmMain.Soretd_Indices_Min[Method_Tab][Selected_Index], tt];
                                 }
                                 CalculatePSD(xxm, FFTLength, FreqLo, FreqUp, window_toolStripComboBox.SelectedIndex, ref FFT_Mags, ref PSDs, ref Total_PSD);
@@ -913,9 +913,9 @@ namespace PRITEVEL
                             {
                                 for (int ii = 0; ii < frmMain.dataPointNum; ii++)
                                 {
-                                    plist1.Add((double)(frmMain.start_time_S + ii / frmMain.Fs), frmMain.form2data[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index]]);
-                                    plist2.Add((double)(frmMain.start_time_S + ii / frmMain.Fs), frmMain.form2reconstructedData[TabReal][frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index]]);
-                                    plist3.Add((double)(frmMain.start_time_S + ii / frmMain.Fs), form2Error[TabReal][frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index]]);
+                                    plist1.Add(frmMain.start_time_S + ii / frmMain.Fs, frmMain.form2data[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index]]);
+                                    plist2.Add(frmMain.start_time_S + ii / frmMain.Fs, frmMain.form2reconstructedData[TabReal][frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index]]);
+                                    plist3.Add(frmMain.start_time_S + ii / frmMain.Fs, form2Error[TabReal][frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index]]);
                                 }
                                 CreateTimePlot(plotAlgorithms[TabReal], plist1, frmMain.form2lstSignals[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index]].ToString(), "Time", "Magnitude", 0, plist1[0].X, plist1[plist1.Count - 1].X);
                                 CreateReconstructedPlot(plotAlgorithms[TabReal], plist2, frmMain.form2lstSignals[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index]].ToString(), "Time", "Magnitude", 3, plist2[0].X, plist2[plist2.Count - 1].X);
@@ -929,7 +929,7 @@ namespace PRITEVEL
                                 DoubleMatrix xxm2 = new DoubleMatrix(1, frmMain.dataPointNum);
                                 for (int tt = 0; tt < frmMain.dataPointNum; tt++)
                                 {
-                                    xxm[0, tt] = frmMain.form2data[(int)frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index], tt];
+                                    xxm[0, tt] = frmMain.form2data[frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index], tt];
                                     xxm2[0, tt] = frmMain.form2reconstructedData[TabReal][frmMain.Soretd_Indices_Max[Method_Tab][Selected_Index], tt];
                                 }
                                 CalculatePSD(xxm, FFTLength, FreqLo, FreqUp, window_toolStripComboBox.SelectedIndex, ref FFT_Mags, ref PSDs, ref Total_PSD);
@@ -956,9 +956,9 @@ namespace PRITEVEL
                             {
                                 for (int ii = 0; ii < frmMain.dataPointNum; ii++)
                                 {
-                                    plist1.Add((double)(frmMain.start_time_S + ii / frmMain.Fs), frmMain.form2data[frmMain.Soretd_Indices_DC[Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_DC[Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_DC[Selected_Index]]);
-                                    plist2.Add((double)(frmMain.start_time_S + ii / frmMain.Fs), frmMain.form2reconstructedData[TabReal][frmMain.Soretd_Indices_DC[Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_DC[Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_DC[Selected_Index]]);
-                                    plist3.Add((double)(frmMain.start_time_S + ii / frmMain.Fs), form2Error[TabReal][frmMain.Soretd_Indices_DC[Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_DC[Selected_Index]]);
+                                    plist1.Add(frmMain.start_time_S + ii / frmMain.Fs, frmMain.form2data[frmMain.Soretd_Indices_DC[Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_DC[Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_DC[Selected_Index]]);
+                                    plist2.Add(frmMain.start_time_S + ii / frmMain.Fs, frmMain.form2reconstructedData[TabReal][frmMain.Soretd_Indices_DC[Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_DC[Selected_Index]] + frmMain.DC_Values[frmMain.Soretd_Indices_DC[Selected_Index]]);
+                                    plist3.Add(frmMain.start_time_S + ii / frmMain.Fs, form2Error[TabReal][frmMain.Soretd_Indices_DC[Selected_Index], ii] * frmMain.Max_Values[frmMain.Soretd_Indices_DC[Selected_Index]]);
                                 }
                                 CreateTimePlot(plotAlgorithms[TabReal], plist1, frmMain.form2lstSignals[frmMain.Soretd_Indices_DC[Selected_Index]].ToString(), "Time", "Magnitude", 0, plist1[0].X, plist1[plist1.Count - 1].X);
                                 CreateReconstructedPlot(plotAlgorithms[TabReal], plist2, frmMain.form2lstSignals[frmMain.Soretd_Indices_DC[Selected_Index]].ToString(), "Time", "Magnitude", 3, plist2[0].X, plist2[plist2.Count - 1].X);
@@ -972,7 +972,7 @@ namespace PRITEVEL
                                 DoubleMatrix xxm2 = new DoubleMatrix(1, frmMain.dataPointNum);
                                 for (int tt = 0; tt < frmMain.dataPointNum; tt++)
                                 {
-                                    xxm[0, tt] = frmMain.form2data[(int)frmMain.Soretd_Indices_DC[Selected_Index], tt];
+                                    xxm[0, tt] = frmMain.form2data[frmMain.Soretd_Indices_DC[Selected_Index], tt];
                                     xxm2[0, tt] = frmMain.form2reconstructedData[TabReal][frmMain.Soretd_Indices_DC[Selected_Index], tt];
                                 }
                                 CalculatePSD(xxm, FFTLength, FreqLo, FreqUp, window_toolStripComboBox.SelectedIndex, ref FFT_Mags, ref PSDs, ref Total_PSD);

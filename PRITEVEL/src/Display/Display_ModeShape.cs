@@ -99,7 +99,7 @@ namespace Display
                             // Rows whose phase still differs by π/2 or more after the shift are
                             // left out of both the angle and the magnitude average for this
                             // channel.
-                            if (Math.Abs(this.An[j] - TemAn) < 1.5707963267948966)
+                            if (Math.Abs(this.An[j] - TemAn) < Math.PI / 2)
                             {
 
                                 // The running mean weights the stored angle by the Cnt[j] rows
@@ -203,7 +203,7 @@ namespace Display
                 this.CreateModeShape(this.plotModeShape);
 
                 ZedGraph.PointPairList ModeShapeList;
-                ZedGraph.LineItem Xaxis1;
+                ZedGraph.LineItem PMUcurve;
 
                 ModeShapeList = new ZedGraph.PointPairList();
 
@@ -211,9 +211,9 @@ namespace Display
                 // The highlighted channel is drawn first. The loop below draws the same channel
                 // again in red, so that arrow appears twice.
                 ModeShapeList.Add(this.Mag[this.SelectedPMU] * Math.Cos(this.An[this.SelectedPMU]), this.Mag[this.SelectedPMU] * Math.Sin(this.An[this.SelectedPMU]));
-                Xaxis1 = this.plotModeShape.GraphPane.AddCurve("", ModeShapeList, this.ColorList[2], ZedGraph.SymbolType.Circle);
-                Xaxis1.Symbol.Size = 20F;
-                Xaxis1.Line.Width = 4F;
+                PMUcurve = this.plotModeShape.GraphPane.AddCurve("", ModeShapeList, this.ColorList[2], ZedGraph.SymbolType.Circle);
+                PMUcurve.Symbol.Size = 20F;
+                PMUcurve.Line.Width = 4F;
 
                 this.txtHighlightPMU.Text = PRITEVEL.frmMain.PMU[ID[SelectedPMU]];
                 this.txtHighlightPMU.Text += Environment.NewLine + " Magnitude:          " + this.Mag[this.SelectedPMU].ToString("F4");
@@ -229,22 +229,22 @@ namespace Display
                     ModeShapeList = new ZedGraph.PointPairList();
                     ModeShapeList.Add(0.0, 0.0);
                     ModeShapeList.Add(this.Mag[i] * Math.Cos(this.An[i]), this.Mag[i] * Math.Sin(this.An[i]));
-                    int j = 1;
+                    int colorIndex = 1;
                     // Colours come from ColorList: red (2) for the selected channel, blue (0) for
                     // the opposing group and green (1) for the rest. The test here uses > π/2,
                     // while the handlers below use >= π/2, so a channel at exactly π/2 can change
                     // colour after a click.
                     if (i == this.SelectedPMU)
                     {
-                        j = 2;
+                        colorIndex = 2;
                     }
                     else if ((this.An[i] > Math.PI / 2.0 & this.An[i] <= 3 * Math.PI / 2))
                     {
-                        j = 0;
+                        colorIndex = 0;
                     }
-                    Xaxis1 = this.plotModeShape.GraphPane.AddCurve("", ModeShapeList, this.ColorList[j], ZedGraph.SymbolType.Circle);
-                    Xaxis1.Symbol.Size = 20F;
-                    Xaxis1.Line.Width = 4F;
+                    PMUcurve = this.plotModeShape.GraphPane.AddCurve("", ModeShapeList, this.ColorList[colorIndex], ZedGraph.SymbolType.Circle);
+                    PMUcurve.Symbol.Size = 20F;
+                    PMUcurve.Line.Width = 4F;
                 }
 
 
@@ -380,7 +380,7 @@ namespace Display
             ZedGraph.LineItem[] Rf = new ZedGraph.LineItem[ModeSplitNum];
             // With ModeSplitNum = 1 there is one ring of radius 1. A larger value would add rings
             // of radius 1 − k·Delta. The spokes always use ring 0.
-            double Delta = (double)MaxMag / ModeSplitNum;
+            double Delta = MaxMag / ModeSplitNum;
             for (int j = 0; j < ModeSplitNum; j++)
             {
                 RLf[j] = new ZedGraph.RadarPointList();
@@ -403,11 +403,11 @@ namespace Display
             for (int i = 0; i < 20; i++)
             {
                 // Each spoke runs from the origin to one of the 20 ring points.
-                ZedGraph.LineObj Matrix = new ZedGraph.ArrowObj(Color.Black, 0.0F, 0, 0, (float)RLf[0][i].X, (float)RLf[0][i].Y);
-                Matrix.Line.Style = System.Drawing.Drawing2D.DashStyle.Custom;
-                Matrix.Line.DashOn = 1;
-                Matrix.Line.DashOff = 4;
-                myPane.GraphObjList.Add(Matrix);
+                ZedGraph.LineObj arrow = new ZedGraph.ArrowObj(Color.Black, 0.0F, 0, 0, (float)RLf[0][i].X, (float)RLf[0][i].Y);
+                arrow.Line.Style = System.Drawing.Drawing2D.DashStyle.Custom;
+                arrow.Line.DashOn = 1;
+                arrow.Line.DashOff = 4;
+                myPane.GraphObjList.Add(arrow);
             }
 
             zgc.AxisChange();
@@ -433,16 +433,16 @@ namespace Display
                 if (this.chkPMU.GetItemChecked(this.SelectedPMU))
                 {
                     ZedGraph.PointPairList ModeShapeList;
-                    ZedGraph.LineItem Xaxis1;
+                    ZedGraph.LineItem PMUcurve;
 
                     ModeShapeList = new ZedGraph.PointPairList();
 
                     ModeShapeList.Add(0.0, 0.0);
                     ModeShapeList.Add(this.Mag[this.SelectedPMU] * Math.Cos(this.An[this.SelectedPMU]), this.Mag[this.SelectedPMU] * Math.Sin(this.An[this.SelectedPMU]));
-                    int j = 2;
-                    Xaxis1 = this.plotModeShape.GraphPane.AddCurve("", ModeShapeList, this.ColorList[j], ZedGraph.SymbolType.Circle);
-                    Xaxis1.Symbol.Size = 20F;
-                    Xaxis1.Line.Width = 4F;
+                    int colorIndex = 2;
+                    PMUcurve = this.plotModeShape.GraphPane.AddCurve("", ModeShapeList, this.ColorList[colorIndex], ZedGraph.SymbolType.Circle);
+                    PMUcurve.Symbol.Size = 20F;
+                    PMUcurve.Line.Width = 4F;
 
                     this.txtHighlightPMU.Text = PRITEVEL.frmMain.PMU[ID[SelectedPMU]];
                     this.txtHighlightPMU.Text += Environment.NewLine + " Magnitude:          " + this.Mag[this.SelectedPMU].ToString("F4");
@@ -455,22 +455,22 @@ namespace Display
                     if (this.chkPMU.GetItemChecked(i))
                     {
                         ZedGraph.PointPairList ModeShapeList;
-                        ZedGraph.LineItem Xaxis1;
+                        ZedGraph.LineItem PMUcurve;
                         ModeShapeList = new ZedGraph.PointPairList();
                         ModeShapeList.Add(0.0, 0.0);
                         ModeShapeList.Add(this.Mag[i] * Math.Cos(this.An[i]), this.Mag[i] * Math.Sin(this.An[i]));
-                        int j = 1;
+                        int colorIndex = 1;
                         if (i == this.SelectedPMU)
                         {
-                            j = 2;
+                            colorIndex = 2;
                         }
                         else if ((this.An[i] >= Math.PI / 2 && this.An[i] <= 3 * Math.PI / 2))
                         {
-                            j = 0;
+                            colorIndex = 0;
                         }
-                        Xaxis1 = this.plotModeShape.GraphPane.AddCurve("", ModeShapeList, this.ColorList[j], ZedGraph.SymbolType.Circle);
-                        Xaxis1.Symbol.Size = 20F;
-                        Xaxis1.Line.Width = 4F;
+                        PMUcurve = this.plotModeShape.GraphPane.AddCurve("", ModeShapeList, this.ColorList[colorIndex], ZedGraph.SymbolType.Circle);
+                        PMUcurve.Symbol.Size = 20F;
+                        PMUcurve.Line.Width = 4F;
                     }
                 }
 
@@ -517,16 +517,16 @@ namespace Display
                 if (this.chkPMU.GetItemChecked(this.SelectedPMU))
                 {
                     ZedGraph.PointPairList ModeShapeList;
-                    ZedGraph.LineItem Xaxis1;
+                    ZedGraph.LineItem PMUcurve;
 
                     ModeShapeList = new ZedGraph.PointPairList();
 
                     ModeShapeList.Add(0.0, 0.0);
                     ModeShapeList.Add(this.Mag[this.SelectedPMU] * Math.Cos(this.An[this.SelectedPMU]), this.Mag[this.SelectedPMU] * Math.Sin(this.An[this.SelectedPMU]));
-                    int j = 2;
-                    Xaxis1 = this.plotModeShape.GraphPane.AddCurve("", ModeShapeList, this.ColorList[j], ZedGraph.SymbolType.Circle);
-                    Xaxis1.Symbol.Size = 20F;
-                    Xaxis1.Line.Width = 4F;
+                    int colorIndex = 2;
+                    PMUcurve = this.plotModeShape.GraphPane.AddCurve("", ModeShapeList, this.ColorList[colorIndex], ZedGraph.SymbolType.Circle);
+                    PMUcurve.Symbol.Size = 20F;
+                    PMUcurve.Line.Width = 4F;
 
                     this.txtHighlightPMU.Text = PRITEVEL.frmMain.PMU[ID[SelectedPMU]];
                     this.txtHighlightPMU.Text += Environment.NewLine + " Magnitude:          " + this.Mag[this.SelectedPMU].ToString("F4");
@@ -541,22 +541,22 @@ namespace Display
                     if (this.chkPMU.GetItemChecked(i))
                     {
                         ZedGraph.PointPairList ModeShapeList;
-                        ZedGraph.LineItem Xaxis1;
+                        ZedGraph.LineItem PMUcurve;
                         ModeShapeList = new ZedGraph.PointPairList();
                         ModeShapeList.Add(0.0, 0.0);
                         ModeShapeList.Add(this.Mag[i] * Math.Cos(this.An[i]), this.Mag[i] * Math.Sin(this.An[i]));
-                        int j = 1;
+                        int colorIndex = 1;
                         if (i == this.SelectedPMU)
                         {
-                            j = 2;
+                            colorIndex = 2;
                         }
                         else if ((this.An[i] >= Math.PI / 2 && this.An[i] <= 3 * Math.PI / 2))
                         {
-                            j = 0;
+                            colorIndex = 0;
                         }
-                        Xaxis1 = this.plotModeShape.GraphPane.AddCurve("", ModeShapeList, this.ColorList[j], ZedGraph.SymbolType.Circle);
-                        Xaxis1.Symbol.Size = 20F;
-                        Xaxis1.Line.Width = 4F;
+                        PMUcurve = this.plotModeShape.GraphPane.AddCurve("", ModeShapeList, this.ColorList[colorIndex], ZedGraph.SymbolType.Circle);
+                        PMUcurve.Symbol.Size = 20F;
+                        PMUcurve.Line.Width = 4F;
                     }
                 }
 

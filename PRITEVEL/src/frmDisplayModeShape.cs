@@ -310,13 +310,13 @@ namespace PRITEVEL
                         PMUp.Add(0.0, 0.0);
                         PMUp.Add(Mag[j] * Math.Cos(An[j]), Mag[j] * Math.Sin(An[j]));
 
-                        int gg = 1;
+                        int colorIndex = 1;
                         // Colour choice: index 2 (red) for the selected unit, index 0 (blue) for
                         // left half-plane arrows, and index 1 (green) for all others. This test
                         // uses > π/2, while the click handlers use >= π/2, so an arrow at exactly
                         // π/2 may change colour after a click.
-                        if (j == SelectedPMU) { gg = 2; } else if (An[j] > Math.PI / 2 & An[j] <= 1.5 * Math.PI) { gg = 0; }
-                        LineItem PMUcurve = plotModeShape.GraphPane.AddCurve("", PMUp, ColorList[gg], SymbolType.Circle);
+                        if (j == SelectedPMU) { colorIndex = 2; } else if (An[j] > Math.PI / 2 & An[j] <= 1.5 * Math.PI) { colorIndex = 0; }
+                        LineItem PMUcurve = plotModeShape.GraphPane.AddCurve("", PMUp, ColorList[colorIndex], SymbolType.Circle);
                         PMUcurve.Symbol.Size = (float)20;
                         PMUcurve.Line.Width = (float)4;
                     }
@@ -400,29 +400,29 @@ namespace PRITEVEL
             myPane.YAxis.Scale.Min = -1;
             // With nos_circles = 1, this draws a single dashed unit circle that frames the
             // normalized arrows, whose length is at most 1.
-            RadarPointList[] Catest = new RadarPointList[nos_circles];
+            RadarPointList[] circlePoints = new RadarPointList[nos_circles];
             LineItem[] angleCurve = new LineItem[nos_circles];
-            double rroutt = (double)rad / nos_circles;
+            double Delta = rad / nos_circles;
             for (int k = 0; k < nos_circles; k++)
             {
-                Catest[k] = new RadarPointList();
+                circlePoints[k] = new RadarPointList();
                 // A RadarPointList spreads its points evenly around a full turn. Twenty points of
                 // radius rad give a 20-sided outline, which is smoothed into a circle. The second
                 // argument of Add is not used for placement here.
-                for (int j = 0; j < 20; j++) { Catest[k].Add((double)rad, 1); }
-                angleCurve[k] = myPane.AddCurve("", Catest[k], Color.Black, SymbolType.None);
+                for (int j = 0; j < 20; j++) { circlePoints[k].Add(rad, 1); }
+                angleCurve[k] = myPane.AddCurve("", circlePoints[k], Color.Black, SymbolType.None);
                 angleCurve[k].Line.IsSmooth = true;
                 angleCurve[k].Line.SmoothTension = (float)0.6;
                 angleCurve[k].Line.Style = System.Drawing.Drawing2D.DashStyle.Custom;
                 angleCurve[k].Line.DashOff = (float)2;
                 angleCurve[k].Line.DashOn = (float)4;
-                rad = rad - rroutt;
+                rad = rad - Delta;
             }
             for (int jh = 0; jh < 20; jh++)
             {
                 // Twenty dotted spokes from the origin to the circle points, one every 18 degrees.
-                // Catest[0] must already hold 20 points.
-                LineObj arrow = new ArrowObj(Color.Black, (float)0.0, 0, 0, (float)Catest[0][jh].X, (float)Catest[0][jh].Y);
+                // circlePoints[0] must already hold 20 points.
+                LineObj arrow = new ArrowObj(Color.Black, (float)0.0, 0, 0, (float)circlePoints[0][jh].X, (float)circlePoints[0][jh].Y);
                 arrow.Line.Style = System.Drawing.Drawing2D.DashStyle.Custom;
                 arrow.Line.DashOn = (float)1;
                 arrow.Line.DashOff = (float)4;
@@ -447,7 +447,7 @@ namespace PRITEVEL
                 txtHighlightPMU.Text = "";
 
                 PointPairList REFp;                
-                int gg;
+                int colorIndex;
                 LineItem REFcurve;
 
                 // The highlight text is only filled in when the selected row is checked; otherwise
@@ -460,9 +460,9 @@ namespace PRITEVEL
                     REFp.Add(Mag[SelectedPMU] * Math.Cos(An[SelectedPMU]), Mag[SelectedPMU] * Math.Sin(An[SelectedPMU]));
                     
                     
-                    gg = 1;
-                    gg = 2;
-                    REFcurve = plotModeShape.GraphPane.AddCurve("", REFp, ColorList[gg], SymbolType.Circle);
+                    colorIndex = 1;
+                    colorIndex = 2;
+                    REFcurve = plotModeShape.GraphPane.AddCurve("", REFp, ColorList[colorIndex], SymbolType.Circle);
                     REFcurve.Symbol.Size = (float)20;
                     REFcurve.Line.Width = (float)4;
                     txtHighlightPMU.Text = frmMain.PMU[ID[SelectedPMU]];
@@ -482,9 +482,9 @@ namespace PRITEVEL
                         REFp.Add(0.0, 0.0);
                         REFp.Add(Mag[j] * Math.Cos(An[j]), Mag[j] * Math.Sin(An[j]));
 
-                        gg = 1;
-                        if (j == SelectedPMU) { gg = 2; } else if (An[j] >= Math.PI / 2 & An[j] <= 1.5 * Math.PI) { gg = 0; }
-                        REFcurve = plotModeShape.GraphPane.AddCurve("", REFp, ColorList[gg], SymbolType.Circle);
+                        colorIndex = 1;
+                        if (j == SelectedPMU) { colorIndex = 2; } else if (An[j] >= Math.PI / 2 & An[j] <= 1.5 * Math.PI) { colorIndex = 0; }
+                        REFcurve = plotModeShape.GraphPane.AddCurve("", REFp, ColorList[colorIndex], SymbolType.Circle);
                         REFcurve.Symbol.Size = (float)20;
                         REFcurve.Line.Width = (float)4;
                     }
@@ -536,7 +536,7 @@ namespace PRITEVEL
                 txtHighlightPMU.Text = "";
 
                 PointPairList REFp;
-                int gg;
+                int colorIndex;
                 LineItem REFcurve;
 
 
@@ -548,12 +548,12 @@ namespace PRITEVEL
                         REFp.Add(0.0, 0.0);
                         REFp.Add(Mag[j] * Math.Cos(An[j]), Mag[j] * Math.Sin(An[j]));
 
-                        gg = 1;
+                        colorIndex = 1;
                         // This first pass uses the load-time colours, 2 for the selected unit and
                         // 0 for the left half-plane. The chart draws earlier curves on top, so
                         // these are the colours shown over the second pass.
-                        if (j == SelectedPMU) { gg = 2;} else if (An[j] >= Math.PI / 2 & An[j] <= 1.5 * Math.PI) { gg = 0; }
-                        REFcurve = plotModeShape.GraphPane.AddCurve("", REFp, ColorList[gg], SymbolType.Circle);
+                        if (j == SelectedPMU) { colorIndex = 2;} else if (An[j] >= Math.PI / 2 & An[j] <= 1.5 * Math.PI) { colorIndex = 0; }
+                        REFcurve = plotModeShape.GraphPane.AddCurve("", REFp, ColorList[colorIndex], SymbolType.Circle);
                         REFcurve.Symbol.Size = (float)20;
                         REFcurve.Line.Width = (float)4;
 
@@ -574,9 +574,9 @@ namespace PRITEVEL
                         REFp.Add(0.0, 0.0);
                         REFp.Add(Mag[j] * Math.Cos(An[j]), Mag[j] * Math.Sin(An[j]));
 
-                        gg = 1;
-                        if (j == SelectedPMU) { gg = 2; } else if (An[j] >= Math.PI / 2 & An[j] <= 1.5 * Math.PI) { gg = 0; }
-                        REFcurve = plotModeShape.GraphPane.AddCurve("", REFp, ColorList[gg], SymbolType.Circle);
+                        colorIndex = 1;
+                        if (j == SelectedPMU) { colorIndex = 2; } else if (An[j] >= Math.PI / 2 & An[j] <= 1.5 * Math.PI) { colorIndex = 0; }
+                        REFcurve = plotModeShape.GraphPane.AddCurve("", REFp, ColorList[colorIndex], SymbolType.Circle);
                         REFcurve.Symbol.Size = (float)20;
                         REFcurve.Line.Width = (float)4;
                     }

@@ -43,36 +43,36 @@ public class frmModes : Form
 			return;
 		}
 		int count = 0;
-		int num = 0;
-		while (num < Current_Modes.Count - 2)
+		int residue = 0;
+		while (residue < Current_Modes.Count - 2)
 		{
-			lstModes.Columns.Add("Residue " + (num + 1));
+			lstModes.Columns.Add("Residue " + (residue + 1));
 			count++;
-			num++;
+			residue++;
 		}
-		int num2 = 0;
-		for (int num3 = 0; num3 < Current_Modes[0].Length; num3++)
+		int rowNumber = 0;
+		for (int mode = 0; mode < Current_Modes[0].Length; mode++)
 		{
 			// Only positive frequencies get rows, numbered consecutively. For example, frequencies
 			// -0.5, 0.5 and 0.8 give rows 1 and 2.
-			if (!(Current_Modes[0][num3] <= 0.0))
+			if (!(Current_Modes[0][mode] <= 0.0))
 			{
-				num2++;
+				rowNumber++;
 				ListViewItem listViewItem = new ListViewItem();
-				listViewItem.Text = num2.ToString();
-				listViewItem.SubItems.Add(Current_Modes[0][num3].ToString("#.####"));
+				listViewItem.Text = rowNumber.ToString();
+				listViewItem.SubItems.Add(Current_Modes[0][mode].ToString("#.####"));
 				// Damping is stored as a ratio, so 0.05 shows as 5. "#.####" keeps up to four
 				// decimals and drops the leading zero, so 0.5 shows as ".5".
-				listViewItem.SubItems.Add((Current_Modes[1][num3] * 100.0).ToString("#.####"));
+				listViewItem.SubItems.Add((Current_Modes[1][mode] * 100.0).ToString("#.####"));
 				for (int i = 0; i < count; i++)
 				{
-					if (Current_Modes[i + 2][num3] == 0.0)
+					if (Current_Modes[i + 2][mode] == 0.0)
 					{
 						listViewItem.SubItems.Add("0");
 					}
 					else
 					{
-						listViewItem.SubItems.Add(Current_Modes[i + 2][num3].ToString("#.####"));
+						listViewItem.SubItems.Add(Current_Modes[i + 2][mode].ToString("#.####"));
 					}
 				}
 				lstModes.Items.Add(listViewItem);

@@ -320,13 +320,13 @@ namespace PRITEVEL
             {
                 // The x value is in seconds. For example, i = 60 with Start_Point = 0 and no bias
                 // gives 2.0 s.
-                points_mean.Add((double)(i + Start_Point + Starttime_bias * SamplingFs) / SamplingFs, sigma[0, i]);
+                points_mean.Add((i + Start_Point + Starttime_bias * SamplingFs) / SamplingFs, sigma[0, i]);
             }
 
             // Windows whose sigma is above the whole-segment stdev are set to 0 before averaging.
             // The zeros still count in the mean, so var_mu is the quiet-window level scaled by the
             // fraction of windows that are quiet.
-            DoubleMatrix var = (DoubleMatrix)sigma.Clone();
+            DoubleMatrix var = sigma.Clone();
             for (int i = 0; i < data.Cols; i++)
             {
                 if (var[0, i] > Threshold_matrix[0, i])//The std in the algorithm can be modified to smaller value
@@ -347,7 +347,7 @@ namespace PRITEVEL
             points_mean = new PointPairList();
             for (int i = 0; i < data.Cols; ++i)
             {
-                points_mean.Add((double)(i + Start_Point + Starttime_bias * SamplingFs) / SamplingFs, Threshold * Threshold_matrix[0, i]);
+                points_mean.Add((i + Start_Point + Starttime_bias * SamplingFs) / SamplingFs, Threshold * Threshold_matrix[0, i]);
             }
 
             DoubleMatrix alarm = new DoubleMatrix(1, data.Cols);
@@ -483,7 +483,7 @@ namespace PRITEVEL
 
                 // Uses the same exclusion rule as STD_Mean, so this returned value equals the
                 // alarm level STD_Mean applies to segments of this length.
-                DoubleMatrix var = (DoubleMatrix)sigma.Clone();
+                DoubleMatrix var = sigma.Clone();
                 for (int i = 0; i < data.Cols; i++)
                 {
                     if (var[0, i] > Threshold_matrix[0, i])//The std in the algorithm can be modified to smaller value

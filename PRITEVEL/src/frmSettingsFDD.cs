@@ -74,14 +74,14 @@ namespace PRITEVEL
 				// RemoveEmptyEntries lets "\r\n" count as one break and skips blank lines. The
 				// file needs at least five non-empty lines in the fixed order window, modes,
 				// confidence, MP_TH, refresh; with fewer, array indexing throws.
-				string[] array = text.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+				string[] settingArray = text.Split(separator, StringSplitOptions.RemoveEmptyEntries);
 				// double.Parse uses the current culture, which matches how txtDone_Click writes
 				// the values with WriteLine.
-				this.WindowLength = (double)double.Parse(array[0]);
-				this.MaximumModeNumber = (int)int.Parse(array[1]);
-				this.MinConfi = (double)double.Parse(array[2]);
-				this.MP_TH = (double)double.Parse(array[3]);
-				this.RepeatTimeFDD = (double)double.Parse(array[4]);
+				this.WindowLength = double.Parse(settingArray[0]);
+				this.MaximumModeNumber = int.Parse(settingArray[1]);
+				this.MinConfi = double.Parse(settingArray[2]);
+				this.MP_TH = double.Parse(settingArray[3]);
+				this.RepeatTimeFDD = double.Parse(settingArray[4]);
 				streamReader.Close();
 			}
 			this.textWindowL.Text = frmMain.WindowLength.ToString();
@@ -101,7 +101,7 @@ namespace PRITEVEL
 			try
 			{
 				streamWriter.WriteLine(double.Parse(this.textWindowL.Text));
-				this.WindowLength = (double)double.Parse(this.textWindowL.Text);
+				this.WindowLength = double.Parse(this.textWindowL.Text);
 			}
 			catch
 			{
@@ -113,7 +113,7 @@ namespace PRITEVEL
 			try
 			{
 				streamWriter.WriteLine(int.Parse(this.textMaxModeN.Text));
-				this.MaximumModeNumber = (int)int.Parse(this.textMaxModeN.Text);
+				this.MaximumModeNumber = int.Parse(this.textMaxModeN.Text);
 			}
 			catch
 			{
@@ -123,7 +123,7 @@ namespace PRITEVEL
 			try
 			{
 				streamWriter.WriteLine(double.Parse(this.textMinConfi.Text));
-				this.MinConfi = (double)double.Parse(this.textMinConfi.Text);
+				this.MinConfi = double.Parse(this.textMinConfi.Text);
 			}
 			catch
 			{
@@ -133,7 +133,7 @@ namespace PRITEVEL
 			try
 			{
 				streamWriter.WriteLine(double.Parse(this.textMP_TH.Text));
-				this.MP_TH = (double)double.Parse(this.textMP_TH.Text);
+				this.MP_TH = double.Parse(this.textMP_TH.Text);
 			}
 			catch
 			{
@@ -143,7 +143,7 @@ namespace PRITEVEL
 			try
 			{
 				streamWriter.WriteLine(double.Parse(this.textRepeatTimeFDD.Text));
-				this.RepeatTimeFDD = (double)double.Parse(this.textRepeatTimeFDD.Text);
+				this.RepeatTimeFDD = double.Parse(this.textRepeatTimeFDD.Text);
 			}
 			catch
 			{

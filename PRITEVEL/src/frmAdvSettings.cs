@@ -36,8 +36,8 @@ namespace PRITEVEL
             // Read advanced settings
             StreamReader sr_adv = new StreamReader(".\\advsettings.stg");
             string adv_Setting = sr_adv.ReadToEnd();
-            string[] adv = new string[] { "\r", "\n" };
-            string[] adv_Settings = adv_Setting.Split(adv, StringSplitOptions.RemoveEmptyEntries);
+            string[] separator = new string[] { "\r", "\n" };
+            string[] adv_Settings = adv_Setting.Split(separator, StringSplitOptions.RemoveEmptyEntries);
             // adv_Settings is in the order of eventthresh, minnum, window, stepsize
             EventThresh = double.Parse(adv_Settings[0]);
             Event_Threshold_Adv_Input.Text = adv_Settings[0];
@@ -124,24 +124,24 @@ namespace PRITEVEL
             // Read import setting files
             StreamReader sr = new StreamReader(".\\Importsettings.stg");
             string Import_Settings = sr.ReadToEnd();
-            string[] two = new string[] { "\r", "\n" };
-            string[] Eight_Settings = Import_Settings.Split(two, StringSplitOptions.RemoveEmptyEntries);
-            string ref_a_pre = Eight_Settings[0];
-            string ref_f_pre = Eight_Settings[1];
-            string ref_v_pre = Eight_Settings[2];
-            string DS_mag_pre = Eight_Settings[3];
-            bool Historical;
-            bool Realtime;
-            if (Eight_Settings[4] == "1") Historical = true;
-            else Historical = false;
-            if (Eight_Settings[5] == "1") Realtime = true;
-            else Realtime = false;
+            string[] separator = new string[] { "\r", "\n" };
+            string[] Eight_Settings = Import_Settings.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+            string missMax_pre = Eight_Settings[0];
+            string missData_pre = Eight_Settings[1];
+            string jumpThresh_pre = Eight_Settings[2];
+            string eventThresh_pre = Eight_Settings[3];
+            bool importAll;
+            bool preProcessing;
+            if (Eight_Settings[4] == "1") importAll = true;
+            else importAll = false;
+            if (Eight_Settings[5] == "1") preProcessing = true;
+            else preProcessing = false;
             sr.Close();
             // Write on the setting file
             StreamWriter sw = new StreamWriter(".\\Importsettings.stg");
-            sw.WriteLine(double.Parse(ref_a_pre));
-            sw.WriteLine(double.Parse(ref_f_pre));
-            sw.WriteLine(double.Parse(ref_v_pre));
+            sw.WriteLine(double.Parse(missMax_pre));
+            sw.WriteLine(double.Parse(missData_pre));
+            sw.WriteLine(double.Parse(jumpThresh_pre));
             // Save eventThresh
             try
             {
@@ -155,7 +155,7 @@ namespace PRITEVEL
                 EventThresh = 5;
             }
 
-            if (Historical == true)
+            if (importAll == true)
             {
                 sw.WriteLine("1");
             }
@@ -163,7 +163,7 @@ namespace PRITEVEL
             {
                 sw.WriteLine("0");
             }
-            if (Realtime == true)
+            if (preProcessing == true)
             {
                 sw.WriteLine("1");
             }

@@ -72,8 +72,8 @@ namespace PRITEVEL
                 // and LF files. For example, "5\r\n10\r\n" gives ["5", "10"]. Blank lines are
                 // dropped entirely, so an empty value line shifts every later value up one
                 // position.
-                string[] temp = { "\r", "\n" };
-                string[] strSplit = strAll.Split(temp, StringSplitOptions.RemoveEmptyEntries);
+                string[] separator = { "\r", "\n" };
+                string[] strSplit = strAll.Split(separator, StringSplitOptions.RemoveEmptyEntries);
 
                 // The boxes are filled before the statics are parsed, so a value that does not
                 // parse stays in its box beside the others, and Done writes the default for that

@@ -111,39 +111,39 @@ public class frmLog : Form
 			lstLog.Columns.Add("Message/Action", lstLog.Width - 200);
 			// Only the last 4000 lines are scanned. For example, 10000 lines start at index 6000,
 			// and lines before the first "*" from there are skipped.
-			int num = 4000;
+			int maxLines = 4000;
 			if (buffs.Length > 0)
 			{
-				int num2;
-				if (buffs.Length < num)
+				int i;
+				if (buffs.Length < maxLines)
 				{
-					num2 = 0;
-					while (num2 < buffs.Length)
+					i = 0;
+					while (i < buffs.Length)
 					{
-						if (buffs[num2] == "*")
+						if (buffs[i] == "*")
 						{
-							num2++;
+							i++;
 							// A separator on the last line opens no block.
-							if (num2 == buffs.Length)
+							if (i == buffs.Length)
 							{
 								break;
 							}
-							Times.Add(Convert.ToDateTime(buffs[num2]));
-							Times_string.Add(buffs[num2]);
-							if (num2 < buffs.Length)
+							Times.Add(Convert.ToDateTime(buffs[i]));
+							Times_string.Add(buffs[i]);
+							if (i < buffs.Length)
 							{
-								while (buffs[num2] != "*")
+								while (buffs[i] != "*")
 								{
-									num2++;
-									if (num2 == buffs.Length)
+									i++;
+									if (i == buffs.Length)
 									{
 										break;
 									}
-									if (buffs[num2] != "*")
+									if (buffs[i] != "*")
 									{
-										Messages.Add(buffs[num2]);
+										Messages.Add(buffs[i]);
 										// Each message row repeats the time of its block.
-										WriteonList(lstLog, Times_string[Times_string.Count - 1], buffs[num2]);
+										WriteonList(lstLog, Times_string[Times_string.Count - 1], buffs[i]);
 									}
 								}
 								// An empty row separates one block from the next.
@@ -152,38 +152,38 @@ public class frmLog : Form
 						}
 						else
 						{
-							num2++;
+							i++;
 						}
 					}
 				}
 				else
 				{
-					num2 = buffs.Length - num;
-					while (num2 < buffs.Length)
+					i = buffs.Length - maxLines;
+					while (i < buffs.Length)
 					{
-						if (buffs[num2] == "*")
+						if (buffs[i] == "*")
 						{
-							num2++;
+							i++;
 							// A separator on the last line opens no block.
-							if (num2 == buffs.Length)
+							if (i == buffs.Length)
 							{
 								break;
 							}
-							Times.Add(Convert.ToDateTime(buffs[num2]));
-							Times_string.Add(buffs[num2]);
-							if (num2 < buffs.Length)
+							Times.Add(Convert.ToDateTime(buffs[i]));
+							Times_string.Add(buffs[i]);
+							if (i < buffs.Length)
 							{
-								while (buffs[num2] != "*")
+								while (buffs[i] != "*")
 								{
-									num2++;
-									if (num2 == buffs.Length)
+									i++;
+									if (i == buffs.Length)
 									{
 										break;
 									}
-									if (buffs[num2] != "*")
+									if (buffs[i] != "*")
 									{
-										Messages.Add(buffs[num2]);
-										WriteonList(lstLog, Times_string[Times_string.Count - 1], buffs[num2]);
+										Messages.Add(buffs[i]);
+										WriteonList(lstLog, Times_string[Times_string.Count - 1], buffs[i]);
 									}
 								}
 								WriteonList(lstLog, "", "");
@@ -191,7 +191,7 @@ public class frmLog : Form
 						}
 						else
 						{
-							num2++;
+							i++;
 						}
 					}
 				}
@@ -233,14 +233,14 @@ public class frmLog : Form
 		lstLog.Clear();
 		lstLog.Columns.Add("Time", 200);
 		lstLog.Columns.Add("Message/Action", lstLog.Width - 200);
-		DateTime value = DateTime.Now.Date.AddMonths(-1);
+		DateTime cutoff = DateTime.Now.Date.AddMonths(-1);
 		DateTime dateTime = Convert.ToDateTime(buffs[buffs.Length - 2]);
-		int num = 0;
-		while (DateTime.Compare(dateTime, value) >= 0)
+		int offset = 0;
+		while (DateTime.Compare(dateTime, cutoff) >= 0)
 		{
-			WriteonList(lstLog, buffs[buffs.Length - 2 - num], buffs[buffs.Length - 1 - num]);
-			num += 2;
-			dateTime = Convert.ToDateTime(buffs[buffs.Length - 2 - num]);
+			WriteonList(lstLog, buffs[buffs.Length - 2 - offset], buffs[buffs.Length - 1 - offset]);
+			offset += 2;
+			dateTime = Convert.ToDateTime(buffs[buffs.Length - 2 - offset]);
 		}
 	}
 
@@ -253,10 +253,10 @@ public class frmLog : Form
 	/// </summary>
 	private void WriteonList(EXControls.EXListView List, string note1, string note2)
 	{
-		EXControls.EXListViewItem eXListViewItem = new EXControls.EXListViewItem();
-		eXListViewItem.Text = note1;
-		eXListViewItem.SubItems.Add(note2);
-		lstLog.Items.Add(eXListViewItem);
+		EXControls.EXListViewItem item = new EXControls.EXListViewItem();
+		item.Text = note1;
+		item.SubItems.Add(note2);
+		lstLog.Items.Add(item);
 		lstLog.Refresh();
 		lstLog.EnsureVisible(lstLog.Items.Count - 1);
 	}

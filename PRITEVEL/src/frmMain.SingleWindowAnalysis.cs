@@ -104,7 +104,7 @@ namespace PRITEVEL
                     // This snapshot holds the preprocessed data, not the raw data.
                     form2data = data.Clone();
                     bool flag_dom_found = false;
-                    DoubleComplexVector domainSeries = new DoubleComplexVector(512);
+                    DoubleComplexVector roots = new DoubleComplexVector(512);
                     DoubleMatrix outputAmplitude = new DoubleMatrix();
                     DoubleMatrix outputAngle = new DoubleMatrix();
                     DoubleVector outputFrequency = new DoubleVector();
@@ -183,7 +183,7 @@ namespace PRITEVEL
                         {
                             // modeNum is overwritten by the out parameter of the Prony call.
                             modeNum = PmodeNum;
-                            ModelAnalysisEngine.PronyFunction(data, dataPointNum, channelNum, PmodeNum, out domainSeries, out success, out modeNum);
+                            ModelAnalysisEngine.PronyFunction(data, dataPointNum, channelNum, PmodeNum, out roots, out success, out modeNum);
                             // A mode-shape list is appended for every method even when it later
                             // fails, so the [idx] indexing below stays aligned.
                             Complete_dom_MSM_List[Complete_dom_MSM_List.Count - 1].Add(new List<double>());
@@ -191,19 +191,19 @@ namespace PRITEVEL
                         }
                         else if (en == 1)
                         {
-                            ModelAnalysisEngine.MatrixPencilFunction(data, dataPointNum, channelNum, out modeNum, out domainSeries, out success, MP_Cutoff);
+                            ModelAnalysisEngine.MatrixPencilFunction(data, dataPointNum, channelNum, out modeNum, out roots, out success, MP_Cutoff);
                             Complete_dom_MSM_List[Complete_dom_MSM_List.Count - 1].Add(new List<double>());
                             Complete_dom_MSA_List[Complete_dom_MSA_List.Count - 1].Add(new List<double>());
                         }
                         else if (en == 2)
                         {
-                            ModelAnalysisEngine.HTLStackFunction(data, dataPointNum, channelNum, out modeNum, out domainSeries, out success, HTLS_Cutoff);
+                            ModelAnalysisEngine.HTLStackFunction(data, dataPointNum, channelNum, out modeNum, out roots, out success, HTLS_Cutoff);
                             Complete_dom_MSM_List[Complete_dom_MSM_List.Count - 1].Add(new List<double>());
                             Complete_dom_MSA_List[Complete_dom_MSA_List.Count - 1].Add(new List<double>());
                         }
                         else if (en == 3)
                         {
-                            ModelAnalysisEngine.ERAFunction(data, dataPointNum, channelNum, out modeNum, out domainSeries, out success, ERA_Cutoff);
+                            ModelAnalysisEngine.ERAFunction(data, dataPointNum, channelNum, out modeNum, out roots, out success, ERA_Cutoff);
                             Complete_dom_MSM_List[Complete_dom_MSM_List.Count - 1].Add(new List<double>());
                             Complete_dom_MSA_List[Complete_dom_MSA_List.Count - 1].Add(new List<double>());
                         }
@@ -222,7 +222,7 @@ namespace PRITEVEL
                             outputDamping = new DoubleVector(modeNum);
                             outputFrequency = new DoubleVector(modeNum);
                             outputDampingRatio = new DoubleVector(modeNum);
-                            CommonModule.CalculateOutput(data, dataPointNum, channelNum, modeNum, domainSeries, 1.0 / Fs, ref outputAmplitude, ref outputAngle, ref outputDamping, ref outputFrequency, ref outputDampingRatio, out success, m_ResidueTrimLevel);
+                            CommonModule.CalculateOutput(data, dataPointNum, channelNum, modeNum, roots, 1.0 / Fs, ref outputAmplitude, ref outputAngle, ref outputDamping, ref outputFrequency, ref outputDampingRatio, out success, m_ResidueTrimLevel);
                             if (!success)
                             {
                                 dom_freq[counter, idx] = double.NaN;

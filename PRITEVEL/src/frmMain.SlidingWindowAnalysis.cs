@@ -144,7 +144,7 @@ namespace PRITEVEL
                         {
                             flag_dom_found = false;
 
-                            DoubleComplexVector y = new DoubleComplexVector(512);
+                            DoubleComplexVector roots = new DoubleComplexVector(512);
                             DoubleMatrix output_r = new DoubleMatrix();
                             DoubleMatrix output_m;
                             DoubleVector Frequency = new DoubleVector();
@@ -289,7 +289,7 @@ namespace PRITEVEL
                                         modeNum = PmodeNum;
                                         // modeNum is preset to PmodeNum. Prony returns the number
                                         // of modes it actually produced.
-                                        ModelAnalysisEngine.PronyFunction(signalMatrix, dataPointNum, channelNum, PmodeNum, out y, out converged, out modeNum);
+                                        ModelAnalysisEngine.PronyFunction(signalMatrix, dataPointNum, channelNum, PmodeNum, out roots, out converged, out modeNum);
 
                                         if (event_detected)
                                         {
@@ -304,7 +304,7 @@ namespace PRITEVEL
                                     else if (Engine_method == 1)
                                     {
                                         // MP
-                                        ModelAnalysisEngine.MatrixPencilFunction(signalMatrix, dataPointNum, channelNum, out modeNum, out y, out converged, MP_Cutoff);
+                                        ModelAnalysisEngine.MatrixPencilFunction(signalMatrix, dataPointNum, channelNum, out modeNum, out roots, out converged, MP_Cutoff);
                               
                                         if (event_detected)
                                         {
@@ -315,7 +315,7 @@ namespace PRITEVEL
                                     else if (Engine_method == 2)
                                     {
                                         // eHTLS
-                                        ModelAnalysisEngine.HTLStackFunction(signalMatrix, dataPointNum, channelNum, out modeNum, out y, out converged, HTLS_Cutoff);
+                                        ModelAnalysisEngine.HTLStackFunction(signalMatrix, dataPointNum, channelNum, out modeNum, out roots, out converged, HTLS_Cutoff);
 
                                         if (event_detected)
                                         {
@@ -326,7 +326,7 @@ namespace PRITEVEL
                                     else if (Engine_method == 3)
                                     {
                                         // ERA
-                                        ModelAnalysisEngine.ERAFunction(signalMatrix, dataPointNum, channelNum, out modeNum, out y, out converged, ERA_Cutoff);
+                                        ModelAnalysisEngine.ERAFunction(signalMatrix, dataPointNum, channelNum, out modeNum, out roots, out converged, ERA_Cutoff);
 
                                         if (event_detected)
                                         {
@@ -353,7 +353,7 @@ namespace PRITEVEL
 
                                         // The sample spacing is 1/Fs, which is the decimated rate
                                         // when downsampling is on.
-                                        CommonModule.CalculateOutput(signalMatrix, dataPointNum, channelNum, modeNum, y, 1 / Fs, ref output_r, ref output_m, ref Eigen_Val_Real, ref Frequency, ref Damping_Ratio, out converged, m_ResidueTrimLevel);
+                                        CommonModule.CalculateOutput(signalMatrix, dataPointNum, channelNum, modeNum, roots, 1 / Fs, ref output_r, ref output_m, ref Eigen_Val_Real, ref Frequency, ref Damping_Ratio, out converged, m_ResidueTrimLevel);
 
                                         if (!converged)
                                         {

@@ -143,9 +143,9 @@ namespace PRITEVEL
 
                             if (j == MaxAmpliIdx)
                             {
-                                LineItem legend3 = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], SymbolType.Circle);
-                                legend3.Symbol.Size = 20f;
-                                legend3.Line.Width = 5f;
+                                LineItem myCurve = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], SymbolType.Circle);
+                                myCurve.Symbol.Size = 20f;
+                                myCurve.Line.Width = 5f;
                                 // The label for the strongest point goes near the top of the
                                 // chart. The opposing label uses the mirrored position (-0.1,
                                 // -0.85), so the two labels do not overlap.
@@ -156,9 +156,9 @@ namespace PRITEVEL
                             }
                             else if (j == MaxAmpliLocalIdx)
                             {
-                                LineItem legend3 = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], SymbolType.Circle);
-                                legend3.Symbol.Size = 20f;
-                                legend3.Line.Width = 5f;
+                                LineItem myCurve = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], SymbolType.Circle);
+                                myCurve.Symbol.Size = 20f;
+                                myCurve.Line.Width = 5f;
                                 TextObj text = new TextObj(PMUs[j], -0.1, -0.85);
                                 text.FontSpec.Size = 24;
                                 plotModeShape.GraphPane.GraphObjList.Add(text);
@@ -166,15 +166,15 @@ namespace PRITEVEL
                             }
                             else if (RelAngDiff < Math.PI / 2 || RelAngDiff > 3 * Math.PI / 2)
                             {
-                                LineItem legend = plotModeShape.GraphPane.AddCurve("", list, ColorList[2], SymbolType.Circle);
-                                legend.Symbol.Size = 20f;
-                                legend.Line.Width = 4f;
+                                LineItem myCurve = plotModeShape.GraphPane.AddCurve("", list, ColorList[2], SymbolType.Circle);
+                                myCurve.Symbol.Size = 20f;
+                                myCurve.Line.Width = 4f;
                             }
                             else
                             {
-                                LineItem legend = plotModeShape.GraphPane.AddCurve("", list, ColorList[1], SymbolType.Circle);
-                                legend.Symbol.Size = 20f;
-                                legend.Line.Width = 4f;
+                                LineItem myCurve = plotModeShape.GraphPane.AddCurve("", list, ColorList[1], SymbolType.Circle);
+                                myCurve.Symbol.Size = 20f;
+                                myCurve.Line.Width = 4f;
                             }
 
                         }
@@ -292,9 +292,9 @@ namespace PRITEVEL
 
                             if (j == MaxAmpliIdx)
                             {
-                                LineItem legend3 = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], SymbolType.Circle);
-                                legend3.Symbol.Size = 20f;
-                                legend3.Line.Width = 5f;
+                                LineItem myCurve = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], SymbolType.Circle);
+                                myCurve.Symbol.Size = 20f;
+                                myCurve.Line.Width = 5f;
                                 TextObj text = new TextObj(PMUs[j], 0.1, 0.85);
                                 text.FontSpec.Size = 24;
                                 plotModeShape.GraphPane.GraphObjList.Add(text);
@@ -302,9 +302,9 @@ namespace PRITEVEL
                             }
                             else if (j == MaxAmpliLocalIdx)
                             {
-                                LineItem legend3 = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], SymbolType.Circle);
-                                legend3.Symbol.Size = 20f;
-                                legend3.Line.Width = 5f;
+                                LineItem myCurve = plotModeShape.GraphPane.AddCurve("", list, ColorList[3], SymbolType.Circle);
+                                myCurve.Symbol.Size = 20f;
+                                myCurve.Line.Width = 5f;
                                 TextObj text = new TextObj(PMUs[j], -0.1, -0.85);
                                 text.FontSpec.Size = 24;
                                 plotModeShape.GraphPane.GraphObjList.Add(text);
@@ -312,15 +312,15 @@ namespace PRITEVEL
                             }
                             else if (RelAngDiff < Math.PI / 2 || RelAngDiff > 3 * Math.PI / 2)
                             {
-                                LineItem legend = plotModeShape.GraphPane.AddCurve("", list, ColorList[2], SymbolType.Circle);
-                                legend.Symbol.Size = 20f;
-                                legend.Line.Width = 4f;
+                                LineItem myCurve = plotModeShape.GraphPane.AddCurve("", list, ColorList[2], SymbolType.Circle);
+                                myCurve.Symbol.Size = 20f;
+                                myCurve.Line.Width = 4f;
                             }
                             else
                             {
-                                LineItem legend = plotModeShape.GraphPane.AddCurve("", list, ColorList[1], SymbolType.Circle);
-                                legend.Symbol.Size = 20f;
-                                legend.Line.Width = 4f;
+                                LineItem myCurve = plotModeShape.GraphPane.AddCurve("", list, ColorList[1], SymbolType.Circle);
+                                myCurve.Symbol.Size = 20f;
+                                myCurve.Line.Width = 4f;
                             }
 
                         }

@@ -405,20 +405,20 @@ namespace PRITEVEL
                                     // The tolerance 1e-4 is passed to FindDominantIndex along with
                                     // the votes. A negative result means no dominant mode was
                                     // found, and the method's row is set to NaN below.
-                                    int m_FinalIdx = FindDominantIndex(remaining_freq, 1e-4);    // to check if enough channel exist same dominant mode
-                                    if (m_FinalIdx > -1)
+                                    int MS_Index = FindDominantIndex(remaining_freq, 1e-4);    // to check if enough channel exist same dominant mode
+                                    if (MS_Index > -1)
                                     {
                                         flag_dom_found = true;
-                                        dom_freq[this.counter, idx] = remaining_freq[m_FinalIdx];
-                                        dom_ratio[this.counter, idx] = remaining_ratio[m_FinalIdx];
-                                        dom_energy[this.counter, idx] = remaining_energy[m_FinalIdx];
+                                        dom_freq[this.counter, idx] = remaining_freq[MS_Index];
+                                        dom_ratio[this.counter, idx] = remaining_ratio[MS_Index];
+                                        dom_energy[this.counter, idx] = remaining_energy[MS_Index];
                                         Complete_dom_F_List[Complete_dom_F_List.Count - 1].Add(dom_freq[this.counter, idx]);
                                         Complete_dom_R_List[Complete_dom_R_List.Count - 1].Add(dom_ratio[this.counter, idx]);
                                         Complete_dom_E_List[Complete_dom_E_List.Count - 1].Add(dom_energy[this.counter, idx]);
                                         // icandidate is the position of the voted frequency in
                                         // outputFrequency, which is used for the mode shape. The
                                         // vote stored the absolute frequency.
-                                        icandidate = CommonModule.FindIndex(remaining_freq[m_FinalIdx], outputFrequency);
+                                        icandidate = CommonModule.FindIndex(remaining_freq[MS_Index], outputFrequency);
                                     }
                                 }
 
